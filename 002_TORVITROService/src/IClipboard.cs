@@ -1,0 +1,13 @@
+using TORVITRO.ServiceFramework;
+
+namespace TORVITRO.Service
+{
+    /// <summary>
+    /// Clipboard access exposed as a framework service.
+    /// </summary>
+    public interface IClipboard : IService
+    {
+        string Paste();
+        void Copy(string content);
+    }
+}

@@ -1,0 +1,22 @@
+using Syvelio.Common;
+using GG.Debug;
+using TORVITRO.Service;
+using Debugger;
+
+public class GameServiceLoader : GG.ServiceFramework.ServiceLoader {
+	/// <summary>
+	/// Load this instance.
+	/// </summary>
+	public override GG.ServiceFramework.IService[] Load ()
+	{
+        // Every call creates new service instances, returned in this order.
+        return new GG.ServiceFramework.IService[]
+		{ 
+			new GeoQuery(), 
+			new ClientCollector(),
+            new GiantPlatform(),
+            new CALMENO.TalkingData.AdTracking.TalkingDataAdTracking(),
+			new ClipBoard(),
+		};
+    }
+}

@@ -1,0 +1,7 @@
+namespace ProtoBuf.Meta
+{
+	/// <summary>
+	/// Raised when taking the type model's lock was contended.
+	/// </summary>
+	public delegate void LockContentedEventHandler(object sender, LockContentedEventArgs args);
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+using UnityEngine.UI;
+using ICSharpCode.SharpZipLib.Zip;
+public class ScreenCaptureManager : MonoBehaviour
+{
+
+}

@@ -1,0 +1,130 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+using GG.ServiceFramework;
+using UnityEngine;
+
+namespace TORVITRO.Service
+{
+	/// <summary>
+	/// Drives a coroutine-style routine one step per Pulse, suspending on WaitForSeconds, nested
+	/// IEnumerator or Task results until the inner task finishes.
+	/// </summary>
+	public class GeoQuery
+	{
+		/// <summary>
+		/// Shared across all instances, so query names stay distinct even though every instance has
+		/// the same Id.
+		/// </summary>
+		static uint  newId = 0;
+
+		public string Id { get { return id; } }
+
+		/// <summary>
+		/// Must be called before Pulse, SimpleQuery or Query; until then the runner is null and
+		/// Pulse does nothing.
+		/// </summary>
+		public void Run(IServiceRunner sr)
+		{
+			this.serviceRunner = sr;
+			Logic = Routine();
+			bRunning = true;
+		}
+
+		/// <summary>
+		/// The frame delta is not used here; waits are timed inside InnerTask.
+		/// </summary>
+		public void Pulse(float dt)
+		{
+			if (!bRunning || Logic == null) return;
+			// A pending inner task blocks the routine; the routine resumes only after it leaves
+			// the Running state.
+			if (paused != null)
+			{
+				InnerTaskResult tr = paused.Update();
+				switch (tr.state)
+				{
+				case RoutineState.Running:
+					return;
+				case RoutineState.Success:
+				case RoutineState.Failure:
+				case RoutineState.Aborted:
+				default:
+					// Any finished state, including failure or abort, ends the inner task and lets
+					// the routine continue, so failure does not stop the routine by itself.
+					paused.Terminate();
+					// A finished task may hand back a follow-up IEnumerator or Task, which becomes
+					// the new wait instead of resuming the routine.
+					if (tr.handle is KeyValuePair<string, IEnumerator>)
+					{
+						KeyValuePair<string, IEnumerator> kv0 = (KeyValuePair<string, IEnumerator>)tr.handle;
+						if (null != kv0.Value)
+							paused = new InnerTask(kv0.Value);
+						else
+							paused = null;
+					}
+					else if (tr.handle is KeyValuePair<string, Task>)
+					{
+						KeyValuePair<string, Task> kv1 = (KeyValuePair<string, Task>)tr.handle;
+						if (null != kv1.Value)
+							paused = new InnerTask(kv1.Value);
+						else
+							paused = null;
+					}
+					else paused = null;
+					break;
+				}
+			}
+			// Runs yielded values that are not waitable back to back in the same frame; stops at
+			// the first waitable value or when the routine ends.
+			while (bRunning && Logic.MoveNext() && paused == null)
+			{
+				if (Logic.Current is WaitForSeconds)
+				{
+					WaitForSeconds second = (WaitForSeconds)Logic.Current;
+					paused = new InnerTask(second.NSeconds);
+					return;
+				}
+				else if (Logic.Current is IEnumerator)
+				{
+					IEnumerator e = (IEnumerator)Logic.Current;
+					paused = new InnerTask(e);
+					return;
+				}
+				else if (Logic.Current is Task)
+				{
+					Task t = (Task)Logic.Current;
+					paused = new InnerTask(t);
+					return;
+				}
+			}
+			// Reached when the routine is exhausted or a follow-up wait is still pending; either
+			// way the query is marked finished.
+			Logic = null;
+			bRunning = false;
+			return;
+		}
+
+		/// <summary>
+		/// Stops only the pending inner task; the routine and running flag stay as they are.
+		/// </summary>
+		public void Terminate() { if (paused != null) paused.Terminate(); }
+
+		public Task SimpleQuery(string prompt)
+		{
+			// The counter goes up before use, so the first name is "Query_GEOQUERY_1", then
+			// "Query_GEOQUERY_2".
+			return serviceRunner.SimpleQuery(string.Format("Query_{0}_{1}", Id, ++newId), prompt);
+		}
+
+		public Task Query(string parameters)
+		{
+			return serviceRunner.Query(string.Format("Query_{0}_{1}", Id, ++newId), parameters);
+		}
+		IServiceRunner serviceRunner = null;
+		bool bRunning = false;
+		string id = "GEOQUERY";
+		IEnumerator Logic = null;
+		InnerTask paused = null;
+	}
+}
