@@ -1,4 +1,5 @@
 using UnityEngine;
+using LuaInterface;
 using System.Collections.Generic;
 
 public class AudioManager

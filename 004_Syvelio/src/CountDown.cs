@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using LuaInterface;
-using CALVADOR.Unity.PreFramework;
 
 /// <summary>
 /// 倒计时

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using CALVADOR.Unity.PreFramework;
 
 /// <summary>
 /// Resource pop-ups collect when a press that went down on any pop icon leaves this one.

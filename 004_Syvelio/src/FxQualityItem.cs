@@ -48,14 +48,14 @@ public class FxQualityItem : MonoBehaviour
 
         // QualityManager.Instance must be reachable in Awake. OnDestroy removes the handler so a
         // destroyed item is not called back.
-        QualityManager.Instance.OnQualityLevelChanged += QualityManager_OnFxQualityChange;
+        Syvelio.Util.QualityManager.Instance.OnQualityLevelChanged += QualityManager_OnFxQualityChange;
         hasLisnter = true;
         ApplySetting();
     }
 
     void OnDestroy()
     {
-        QualityManager.Instance.OnQualityLevelChanged -= QualityManager_OnFxQualityChange;
+        Syvelio.Util.QualityManager.Instance.OnQualityLevelChanged -= QualityManager_OnFxQualityChange;
         hasLisnter = false;
     }
 

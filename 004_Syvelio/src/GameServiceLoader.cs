@@ -1,7 +1,5 @@
 using Syvelio.Common;
-using GG.Debug;
 using TORVITRO.Service;
-using Debugger;
 
 public class GameServiceLoader : GG.ServiceFramework.ServiceLoader {
 	/// <summary>

@@ -1,8 +1,6 @@
 using UnityEngine;
 using Syvelio.Common;
 using Syvelio.Game;
-using Syvelio.Json;
-using Syvelio.Http;
 using UnityEngine.UI;
 using System;
 using ICSharpCode.SharpZipLib.Zip;

@@ -3,7 +3,6 @@ using Syvelio.Common;
 using System;
 using Syvelio.Game;
 using UnityEngine;
-using Syvelio.Debugger;
 
 public class LoginModule
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Text.RegularExpressions;
 using LuaInterface;
-using ArrowJoystick;
 using UnityEngine.UI;
 
 /// <summary>

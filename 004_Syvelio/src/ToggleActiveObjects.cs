@@ -1,5 +1,3 @@
-using App;
-using Logic.Manager;
 using UnityEngine;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Debugger = Syvelio.Common.Debugger;
 
 /// <summary>
 /// Loading screen overlay driven by SetProgress; any value of 1 or more hides it after
@@ -56,9 +55,9 @@ public class UILoadingManager : MonoBehaviour
         if (isOn)
         {
             // 显示版本
-            if (versionText != null && Syvelio.Common.TSingleton<Syvelio.Util.VersionManager>.Instance != null)
+            if (versionText != null && Syvelio.Common.TSingleton<VersionManager>.Instance != null)
             {
-                versionText.text = Syvelio.Common.TSingleton<Syvelio.Util.VersionManager>.Instance.CurrentVersionString;
+                versionText.text = Syvelio.Common.TSingleton<VersionManager>.Instance.CurrentVersionString;
             }
 
             // A new random tip is shown every randomInterval seconds while the screen is on.

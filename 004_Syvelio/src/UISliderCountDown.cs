@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using InfoCollection;
 
 /// <summary>
 /// Countdown to a server timestamp that updates text and slider about once a second and calls back

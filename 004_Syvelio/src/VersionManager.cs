@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using Version = Syvelio.Util.Version;
 
 public class VersionManager
 {
@@ -19,8 +20,7 @@ public class VersionManager
     {
         get
         {
-            if (_instance == null) { _instance = new VersionManager(); }
-            return _instance;
+            return Syvelio.Common.TSingleton<VersionManager>.Instance;
         }
     }
 
@@ -42,6 +42,17 @@ public class VersionManager
                 if (OnVersionChanged != null) OnVersionChanged(value);
             }
         }
+    }
+
+    public Version CurrentVersion
+    {
+        get { return version; }
+    }
+
+    public string CurrentVersionString
+    {
+        get { return curVersion; }
+        set { curVersion = value; }
     }
 
     public float getVersionNum()

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CFrameWork;
 using LuaInterface;
 using World;
 /// <summary>

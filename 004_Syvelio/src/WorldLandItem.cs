@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 using Syvelio;
-using Syvelio.Map;
 using Syvelio.Util;
 using Syvelio.World.Island;
 using World;

@@ -1,8 +1,6 @@
 using UnityEngine;
 using Syvelio;
 using LuaInterface;
-using Syvelio.InputHandle;
-using GameObjectEvent;
 using Syvelio.World.EntityEffect;
 
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Syvelio;
 using LuaInterface;
-using Syvelio.InputHandle;
 using Syvelio.World.EntityEffect;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Syvelio;
 using LuaInterface;
-using Syvelio.InputHandle;
 
 /// <summary>
 /// Protect tower around the throne, placed from cell coordinates.

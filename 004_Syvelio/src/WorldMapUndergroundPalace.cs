@@ -1,7 +1,6 @@
 using UnityEngine;
 using Syvelio;
 using LuaInterface;
-using Syvelio.InputHandle;
 
 /// <summary>
 /// Underground palace: the Lua object is keyed by data type and id, and the cell is marked with its

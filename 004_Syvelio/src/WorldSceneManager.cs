@@ -1,20 +1,16 @@
 using UnityEngine;
+using LuaInterface;
 using System.Collections;
 using msg;
 using Net;
 using Syvelio.World.Entity;
 using Syvelio.World.March;
 using Syvelio.World.Atlantis;
-using Syvelio.World.Alliance;
-using Syvelio.World.Player;
 using Syvelio.World;
 using Syvelio.World.Island;
 using Syvelio.World.AllianceFort;
 using Syvelio.Network;
-using Global;
-using Syvelio.EventHandle;
 using Syvelio.Common;
-using ProtoData;
 using Syvelio.Scene;
 using World;
 

@@ -27,6 +27,7 @@ public class uGUI_Init : TSingletonMono<uGUI_Init>
   private System.Action luaShowGM;
   private UIFormAnimation uiFormAnimation;
   private ScreenAlert screenAlert;
+  private Coroutine findCoroutine;
   public GameObject MainUIRootChild
   {
     get
@@ -476,13 +477,16 @@ public class uGUI_Init : TSingletonMono<uGUI_Init>
       return;
     }
 
-    StopCoroutine("Find");
+    if (findCoroutine != null)
+    {
+      StopCoroutine(findCoroutine);
+    }
 
     string arg1 = agrs[0] as string;
     System.Action<GameObject> findFinishCallBack = agrs[1] as System.Action<GameObject>;
 
 
-    StartCoroutine(Find(arg1, findFinishCallBack));
+    findCoroutine = StartCoroutine(Find(arg1, findFinishCallBack));
   }
 
   /// <summary>

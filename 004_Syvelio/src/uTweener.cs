@@ -387,7 +387,7 @@ public abstract class uTweener : MonoBehaviour
 		val = method == EaseType.none ? animationCurve.Evaluate(val) : EaseManager.EasingFromType(0,1,val,method);
 
 		// Call the virtual update
-		OnUpdate(method == EaseType.none? animationCurve.Evaluate(val) : val, isFinished);
+		OnUpdate(val, isFinished);
 
 		if (onUpdate != null)
 		{

@@ -1,6 +1,7 @@
 using Syvelio.Common;
 using Syvelio.GameState;
 using UnityEngine;
+using LuaInterface;
 
 namespace Syvelio
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Syvelio;
 using LuaInterface;
-using Syvelio.InputHandle;
 
 namespace World
 {

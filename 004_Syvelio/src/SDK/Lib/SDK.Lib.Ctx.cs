@@ -1,5 +1,4 @@
 using UnityEngine;
-using FlatBuffers;
 
 namespace SDK.Lib
 {

@@ -1,14 +1,11 @@
 using Syvelio.Common.StateMachine;
 using Syvelio.Common;
-using Syvelio.Config;
 using Syvelio.World;
 using Syvelio.World.Island;
 using Syvelio.World.March;
 using Syvelio.Scene;
-using Syvelio.Limitsys;
 using Syvelio.Network;
 using Syvelio.UI;
-using Syvelio.Effect;
 
 namespace Syvelio.GameState
 {

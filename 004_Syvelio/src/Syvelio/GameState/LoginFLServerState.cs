@@ -4,8 +4,6 @@ using Syvelio.Common.StateMachine;
 using Syvelio.World.March;
 using Syvelio.UI;
 using Syvelio.Scene;
-using Syvelio.Config;
-using Syvelio.Version;
 using Syvelio.Const;
 using Syvelio.UI.UIFloat;
 using Net;

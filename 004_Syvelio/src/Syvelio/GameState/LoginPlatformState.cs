@@ -2,7 +2,6 @@ using Syvelio.Common.StateMachine;
 using Syvelio.World.March;
 using Syvelio.UI;
 using Syvelio.Scene;
-using Syvelio.Config;
 using Syvelio.UI.UIFloat;
 using Syvelio.Common;
 using Syvelio.Game;

@@ -2,7 +2,6 @@ using UnityEngine;
 using Syvelio.Scene;
 using Syvelio.Res;
 using Syvelio.Common.StateMachine;
-using Syvelio.Net;
 using Syvelio.Common;
 using Syvelio.Game;
 using Syvelio.GameState;

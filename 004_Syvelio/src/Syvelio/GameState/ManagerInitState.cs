@@ -2,7 +2,6 @@ using UnityEngine;
 using Syvelio.Common.StateMachine;
 using Syvelio.Res;
 using Syvelio.Resource;
-using Syvelio.Net;
 using Syvelio.Game;
 
 namespace Syvelio.GameState

@@ -1,24 +1,16 @@
 using System.Collections;
 using UnityEngine;
+using LuaInterface;
 using Syvelio.Common;
 using Syvelio.Common.StateMachine;
-using PureMVC.Patterns;
-using Syvelio.World.MonsterInvade;
 using Syvelio.World.March;
 using Syvelio.Scene;
 using Syvelio.Res;
 using Syvelio.Util;
-using Syvelio.Sound;
-using Syvelio.Effect;
 using Syvelio.Network;
-using Syvelio.Push;
 using Syvelio.Resource;
-using Syvelio.Language;
 using Syvelio.Native;
-using Syvelio.Net;
 using Net;
-using Syvelio.World.Monster;
-using Syvelio.World.BlackCrow;
 using GG.ServiceFramework;
 using TORVITRO.Service;
 using Syvelio.GameState;
@@ -151,7 +143,7 @@ namespace Syvelio.GameState
         {
             // Only errors are logged from here on.
             Debug.logger.filterLogType = LogType.Error;
-            TSingleton<QualityManager>.Instance.InitQuality();
+            TSingleton<Syvelio.Util.QualityManager>.Instance.InitQuality();
 
             // Saved parameters and login data are loaded before the first state, so the login
             // states can read them.

@@ -1,4 +1,5 @@
 using UnityEngine;
+using LuaInterface;
 using Syvelio.Home;
 using Syvelio.Common;
 using Syvelio.UI;

@@ -2,7 +2,6 @@ using UnityEngine;
 using Syvelio.Common;
 using UnityEngine.UI;
 using Syvelio.Util;
-using Debugger = Syvelio.Common.Debugger;
 
 namespace Syvelio.UI.UIMainGameLoad
 {

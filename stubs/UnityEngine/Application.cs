@@ -1,0 +1,89 @@
+// Stand-in for Unity's Application: the player's paths (set by EngineHost.Configure or the SYVELIO_DATA_PATH and
+// SYVELIO_PERSISTENT_PATH settings), the platform (an Android player, the game's build target), Quit, the log
+// event and OpenURL (recorded, not opened).
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace UnityEngine
+{
+    public enum RuntimePlatform
+    {
+        OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17
+    }
+
+    public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
+
+    public enum SystemLanguage { Chinese = 6, English = 10, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42 }
+
+    public static class Application
+    {
+        public delegate void LogCallback(string condition, string stackTrace, LogType type);
+
+        internal static string s_DataPath;
+        internal static string s_PersistentDataPath;
+
+        /// <summary>The URLs passed to OpenURL, in order.</summary>
+        public static readonly List<string> OpenedUrls = new List<string>();
+
+        public static event LogCallback logMessageReceived;
+        public static event LogCallback logMessageReceivedThreaded;
+
+        public static string dataPath
+        {
+            get
+            {
+                if (s_DataPath == null)
+                    s_DataPath = Path.GetFullPath(Environment.GetEnvironmentVariable("SYVELIO_DATA_PATH") ?? "004_Syvelio/Assets").Replace('\\', '/');
+                return s_DataPath;
+            }
+        }
+        public static string streamingAssetsPath { get { return dataPath + "/StreamingAssets"; } }
+        public static string persistentDataPath
+        {
+            get
+            {
+                if (s_PersistentDataPath == null)
+                {
+                    var p = Environment.GetEnvironmentVariable("SYVELIO_PERSISTENT_PATH") ?? Path.Combine(Path.GetTempPath(), "syvelio-persistent");
+                    s_PersistentDataPath = Path.GetFullPath(p).Replace('\\', '/');
+                    Directory.CreateDirectory(s_PersistentDataPath);
+                }
+                return s_PersistentDataPath;
+            }
+        }
+        public static string temporaryCachePath { get { return persistentDataPath + "/cache"; } }
+
+        public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
+        public static bool isEditor { get { return false; } }
+        public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
+        public static bool isPlaying { get { return true; } }
+        public static bool runInBackground { get; set; }
+        public static int targetFrameRate { get; set; } = -1;
+        public static string version { get; set; } = "1.0.0";
+        public static string identifier { get; set; } = "com.norravel.syvelio";
+        public static string productName { get; set; } = "Syvelio";
+        public static string unityVersion { get { return "5.6.0f3"; } }
+        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
+        public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.ChineseSimplified;
+
+        public static void Quit() { EngineHost.Quit(); }
+        public static void OpenURL(string url) { OpenedUrls.Add(url); }
+
+        internal static void RaiseLog(string condition, string stackTrace, LogType type)
+        {
+            var h = logMessageReceived;
+            if (h != null) h(condition, stackTrace, type);
+            var t = logMessageReceivedThreaded;
+            if (t != null) t(condition, stackTrace, type);
+        }
+
+        internal static void Reset()
+        {
+            OpenedUrls.Clear();
+            logMessageReceived = null;
+            logMessageReceivedThreaded = null;
+            platform = RuntimePlatform.Android;
+        }
+    }
+}

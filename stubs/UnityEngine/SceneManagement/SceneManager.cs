@@ -1,0 +1,107 @@
+// Stand-in for Unity's SceneManager: scenes are not written, so loading one (by name or index) gives an empty
+// scene: in Single mode the root objects not kept by DontDestroyOnLoad are destroyed, then sceneLoaded is
+// raised. LoadSceneAsync completes over the next frames.
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine.Events;
+
+namespace UnityEngine.SceneManagement
+{
+    public enum LoadSceneMode { Single = 0, Additive = 1 }
+
+    public struct Scene
+    {
+        internal string m_Name;
+        internal int m_BuildIndex;
+        public string name { get { return m_Name; } }
+        public int buildIndex { get { return m_BuildIndex; } }
+        public bool isLoaded { get { return m_Name != null; } }
+        public bool IsValid() { return m_Name != null; }
+        public GameObject[] GetRootGameObjects() { return GameObject.s_All.Where(g => g && g.transform.parent == null).ToArray(); }
+    }
+
+    public static class SceneManager
+    {
+        static Scene s_Active = new Scene { m_Name = "Boot", m_BuildIndex = 0 };
+        static readonly List<KeyValuePair<AsyncOperation, Scene>> s_Pending = new List<KeyValuePair<AsyncOperation, Scene>>();
+        static readonly List<KeyValuePair<Scene, LoadSceneMode>> s_Modes = new List<KeyValuePair<Scene, LoadSceneMode>>();
+
+        /// <summary>The scenes loaded so far, by name, in order.</summary>
+        public static readonly List<string> LoadedScenes = new List<string>();
+
+        public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
+        public static event UnityAction<Scene> sceneUnloaded;
+        public static event UnityAction<Scene, Scene> activeSceneChanged;
+
+        public static int sceneCount { get { return 1; } }
+        public static Scene GetActiveScene() { return s_Active; }
+
+        public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
+        public static void LoadScene(int sceneBuildIndex) { LoadScene(sceneBuildIndex.ToString(), LoadSceneMode.Single); }
+        public static void LoadScene(string sceneName, LoadSceneMode mode) { Finish(new Scene { m_Name = sceneName, m_BuildIndex = -1 }, mode); }
+
+        public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
+        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return LoadSceneAsync(sceneBuildIndex.ToString(), LoadSceneMode.Single); }
+        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
+        {
+            var op = new AsyncOperation();
+            var scene = new Scene { m_Name = sceneName, m_BuildIndex = -1 };
+            s_Pending.Add(new KeyValuePair<AsyncOperation, Scene>(op, scene));
+            s_Modes.Add(new KeyValuePair<Scene, LoadSceneMode>(scene, mode));
+            return op;
+        }
+
+        public static AsyncOperation UnloadSceneAsync(string sceneName)
+        {
+            var op = new AsyncOperation();
+            op.Complete();
+            return op;
+        }
+
+        // Called by the frame loop: an async load reaches 0.9 in one frame, then finishes once activation is allowed.
+        internal static void Tick()
+        {
+            foreach (var p in s_Pending.ToArray())
+            {
+                var op = p.Key;
+                if (op.progress < 0.9f) { op.SetProgress(0.9f); continue; }
+                if (!op.allowSceneActivation) continue;
+                s_Pending.Remove(p);
+                var mode = s_Modes.First(m => m.Key.m_Name == p.Value.m_Name).Value;
+                s_Modes.RemoveAll(m => m.Key.m_Name == p.Value.m_Name);
+                Finish(p.Value, mode);
+                op.Complete();
+            }
+        }
+
+        static void Finish(Scene scene, LoadSceneMode mode)
+        {
+            var old = s_Active;
+            if (mode == LoadSceneMode.Single)
+            {
+                foreach (var go in GameObject.s_All.ToArray())
+                    if (go && go.transform.parent == null && !go.m_DontDestroyOnLoad) go.DestroyNow();
+                var u = sceneUnloaded;
+                if (u != null) u(old);
+                s_Active = scene;
+                Time.LevelLoaded();
+            }
+            LoadedScenes.Add(scene.m_Name);
+            var h = sceneLoaded;
+            if (h != null) h(scene, mode);
+            var a = activeSceneChanged;
+            if (a != null && mode == LoadSceneMode.Single) a(old, scene);
+        }
+
+        internal static void Reset()
+        {
+            s_Active = new Scene { m_Name = "Boot", m_BuildIndex = 0 };
+            s_Pending.Clear();
+            s_Modes.Clear();
+            LoadedScenes.Clear();
+            sceneLoaded = null;
+            sceneUnloaded = null;
+            activeSceneChanged = null;
+        }
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for Unity's CanvasGroup: keeps the group alpha.
+namespace UnityEngine
+{
+    public sealed class CanvasGroup : Behaviour
+    {
+        public float alpha { get; set; } = 1f;
+    }
+}
