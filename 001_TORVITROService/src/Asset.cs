@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 using TORVITRO.Core;
-using TORVITRO.ServiceFramework;
+using GG.ServiceFramework;
 using TORVITRO.ServiceFramework.UnityPlatform;
 
 namespace TORVITRO.Service

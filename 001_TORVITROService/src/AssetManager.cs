@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using TORVITRO.Core;
-using TORVITRO.ServiceFramework;
+using GG.ServiceFramework;
 using TORVITRO.ServiceFramework.UnityPlatform;
 
 namespace TORVITRO.Service

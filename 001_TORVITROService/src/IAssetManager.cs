@@ -1,4 +1,4 @@
-using TORVITRO.ServiceFramework;
+using GG.ServiceFramework;
 using TORVITRO.ServiceFramework.UnityPlatform;
 
 namespace TORVITRO.Service

@@ -1,5 +1,5 @@
 using UnityEngine;
-using TORVITRO.ServiceFramework;
+using GG.ServiceFramework;
 
 namespace TORVITRO.Service
 {

@@ -1,4 +1,4 @@
-using TORVITRO.ServiceFramework;
+using GG.ServiceFramework;
 
 namespace TORVITRO.Service
 {

@@ -1,5 +1,5 @@
 using TORVITRO.Core;
-using TORVITRO.ServiceFramework;
+using GG.ServiceFramework;
 using TORVITRO.ServiceFramework.UnityPlatform;
 
 using System;

@@ -15,6 +15,8 @@ public class GameServiceLoader : GG.ServiceFramework.ServiceLoader {
             new GiantPlatform(),
             new CALMENO.TalkingData.AdTracking.TalkingDataAdTracking(),
 			new ClipBoard(),
+			new AssetManager(),
+			new Console(),
 		};
     }
 }

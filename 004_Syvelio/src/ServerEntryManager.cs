@@ -172,8 +172,8 @@ public class ServerEntryManager : TSingleton<ServerEntryManager>
             }
             else
             {
-                VersionCompareResult re = VersionManager.CompareVersion(localVersion, version);
-                if (re == VersionCompareResult.Less)
+                Syvelio.Util.Version.VersionState re = VersionManager.CompareVersion(localVersion, version);
+                if (re == Syvelio.Util.Version.VersionState.Lower)
                 {
                     PlayerPrefs.SetString("BroadNoticeKey", version);
                     LuaManager.getInstance().CallFunction("PlayerManager.ShowBroadNoticeWindow", version, title, content, datestr);

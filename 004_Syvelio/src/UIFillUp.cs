@@ -16,10 +16,13 @@ public class UIFillUp : MonoBehaviour
 
     private float dis;
 
+    private float passed;
+
     public void UpdateTime(float time, float curFill)
     {
         totalTime = time;
         beginFill = curFill;
+        passed = 0;
         imgFill.fillAmount = beginFill;
         inited = true;
 
@@ -45,9 +48,9 @@ public class UIFillUp : MonoBehaviour
         if (dis < 1.5f)
             return;
 
-        // dis is reset after each update, so each step uses only the last interval, e.g. 1.5 / 10
-        // gives 0.15 of the remaining span.
-        float percent = dis / totalTime;
+        // passed sums the steps, e.g. after two 1.5 s steps of a 10 s fill it is 0.3 of the span.
+        passed += dis;
+        float percent = passed / totalTime;
 
         float size = (1f - beginFill) * percent;
 

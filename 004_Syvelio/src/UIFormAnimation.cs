@@ -170,7 +170,6 @@ public class UIFormAnimation : MonoBehaviour
         uTweenCanvasAlpha ccUIAlphaHui = uTweenCanvasAlpha.Begin(pMask, PopAlphaBgTo, 0, PopAlphaBgBackSpeed, PopAlphaBgBackDelay);
         ccUIAlphaHui.method = PopAlphaBgIn;
         ccUIAlphaHui.animationCurve = PopAlphaBgCurve;
-        ccUIAlphaHui.PlayReverse();
         // Listener replaced after the play call; the form is hidden only when the background fade
         // completes.
         ccUIAlphaHui.onFinished = new UnityEvent();

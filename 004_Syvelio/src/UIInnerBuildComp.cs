@@ -19,6 +19,7 @@ public class UIInnerBuildComp : MonoBehaviour
     // Use this for initialization
     void Start()
     {
+        CacheScrollTransform = MainScrollRect.transform as RectTransform;
         // These callbacks replace whatever the camera controller had, so only the most recently
         // started instance gets drag events.
         HomeSceneManager.Instance.CameraController.funDradEnd = delegate { OnDragEnd(null); };

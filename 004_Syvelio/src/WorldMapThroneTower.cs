@@ -15,7 +15,7 @@ public class WorldMapThroneTower : WorldMapEntity
     public void init(int id, Vector3 cellPos)
     {
         this._id = (uint)id;
-        this.worldPos = cellPos * (float)World.WorldSceneModel.LogicToWorldRatio;
+        this.worldPos = cellPos * (float)WorldSceneModel.LogicToWorldRatio;
         entityData = new WorldThroneEntityData(null);
         // towerId is read here, so it has to be assigned before init is called, or the data id
         // will be 0.

@@ -437,7 +437,7 @@ public class WorldSceneManager : CachedMono, IScene
             proto.watch_y = (uint)(pos.z);
 
             UMessage send_msg = new UMessage();
-            send_msg.WriteHead((ushort)MSGID_CS.MSGID_WATCHPOINT_REFRESH_CS);
+            send_msg.WriteHead((ushort)CommandID.MSG_WatchPointRefresh_CS);
             send_msg.WriteProto<MSG_WatchPointRefresh_CS>(proto);
             TSingletonMono<NetManager>.Instance.Send(send_msg);
         }
@@ -461,13 +461,12 @@ public class WorldSceneManager : CachedMono, IScene
     }
 
     /// <summary>
-    /// Wrapped distance on one axis, taking the smaller of the direct gap and the gap with the
-    /// interval added to a. For example, with interval 10, a=0 and b=9 this gives min(9, 1) = 1.
-    /// Only a is shifted, so the result is not symmetric in a and b.
+    /// Wrapped distance on one axis, taking the smaller of the direct gap and the gap around the
+    /// edge. For example, with interval 10, a=0 and b=9 (or a=9 and b=0) this gives min(9, 1) = 1.
     /// </summary>
     private int GetCycleDistance(int a, int b, int interval)
     {
-        return Mathf.Min(Mathf.Abs(a - b), Mathf.Abs(a + interval - b));
+        return Mathf.Min(Mathf.Abs(a - b), interval - Mathf.Abs(a - b));
     }
     private CPoint GetCycleDistance(CPoint a, CPoint b, CPoint interval)
     {

@@ -11,6 +11,8 @@ namespace UnityEngine
         public LogType filterLogType { get; set; } = LogType.Log;
         public bool logEnabled { get; set; } = true;
 
+        public void Log(object message) { Debug.Log(message); }
+
         public bool IsLogTypeAllowed(LogType logType)
         {
             if (!logEnabled) return false;

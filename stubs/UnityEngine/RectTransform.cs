@@ -39,6 +39,20 @@ namespace UnityEngine
             sizeDelta = s;
         }
 
+        // Anchors the rect to one edge of its parent, inset from it, with the given size along that axis.
+        public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float size)
+        {
+            bool vertical = edge == Edge.Top || edge == Edge.Bottom;
+            bool end = edge == Edge.Top || edge == Edge.Right;
+            int axis = vertical ? 1 : 0;
+            Vector2 min = anchorMin, max = anchorMax, p = anchoredPosition, s = sizeDelta;
+            min[axis] = end ? 1f : 0f;
+            max[axis] = min[axis];
+            s[axis] = size;
+            p[axis] = end ? -inset - size * (1f - pivot[axis]) : inset + size * pivot[axis];
+            anchorMin = min; anchorMax = max; sizeDelta = s; anchoredPosition = p;
+        }
+
         public void GetWorldCorners(Vector3[] corners)
         {
             var r = rect;

@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -16,16 +19,31 @@ namespace Syvelio.Tests
 
         public static void Start()
         {
+            ResetSingletons();
             EngineHost.Reset();
             var sandbox = Path.Combine(Path.GetTempPath(), "syvelio-test-" + Guid.NewGuid().ToString("N"));
             EngineHost.Configure(Assets, sandbox);
         }
 
-        static string FindRepo()
+        // Drops the game's plain singletons (TSingleton<T>), as a fresh start of the program would have none.
+        static void ResetSingletons()
         {
-            for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
-                if (File.Exists(Path.Combine(dir.FullName, "Syvelio.csproj"))) return dir.FullName;
-            throw new DirectoryNotFoundException("Syvelio.csproj not found above " + AppContext.BaseDirectory);
+            var game = typeof(Syvelio.Common.TSingleton<>).Assembly;
+            foreach (var type in game.GetTypes().Where(t => !t.IsAbstract && !t.ContainsGenericParameters))
+            {
+                var baseType = type.BaseType;
+                bool derived = baseType != null && baseType.IsGenericType && baseType.GetGenericTypeDefinition() == typeof(Syvelio.Common.TSingleton<>);
+                if (!derived && type != typeof(VersionManager) && type.Name != "NetQueue") continue;
+                var singleton = typeof(Syvelio.Common.TSingleton<>).MakeGenericType(type);
+                try { singleton.GetMethod("TryResetInstance").Invoke(null, null); }
+                catch (TargetInvocationException) { }
+                singleton.GetField("s_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            }
+        }
+
+        static string FindRepo([CallerFilePath] string source = "")
+        {
+            return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(source), "..", ".."));
         }
     }
 }

@@ -109,22 +109,11 @@ namespace Net
             recvArg.SetBuffer(receiveBuffer, HEAD_SIZE + offset, len);
 
             // ReceiveAsync returns false when it finished synchronously; Completed is then not
-            // raised, so the result is handled inline here.
+            // raised, so the result is handed to SocketEventHandler here.
             bool ret = socket.ReceiveAsync(recvArg);
             if (!ret)
             {
-                if (recvArg.BytesTransferred < len)
-                {
-                    index += recvArg.BytesTransferred;
-                    readLen = readLen - recvArg.BytesTransferred;
-                    // A short read asks again for the remaining bytes at the advanced offset.
-                    readMsgBody(index, readLen);
-                }
-                else
-                {
-                    completeRead();
-                    readMsgHeader();
-                }
+                SocketEventHandler(socket, recvArg);
             }
         }
 
@@ -152,24 +141,17 @@ namespace Net
             TSingleton<NetQueue>.Instance.EnqueueNetEvent(NetManager.NetEvent.Reboot);
         }
 
-        private void readMsgHeader()
+        private void readMsgHeader(int offset = 0)
         {
             isProcessHeader = true;
             index = 0;
             // The same args object serves the connect and every receive, so only one operation may
             // be outstanding on it at a time.
-            recvArg.SetBuffer(receiveBuffer, 0, HEAD_SIZE);
+            recvArg.SetBuffer(receiveBuffer, offset, HEAD_SIZE - offset);
             bool ret = socket.ReceiveAsync(recvArg);
             if (!ret)
             {
-                msgLeng = getMsgLeng(receiveBuffer);
-                if (!isMsgLengInRange(msgLeng))
-                {
-                    onMsgLengOutOfRange();
-                    return;
-                }
-                readLen = msgLeng;
-                readMsgBody(index, readLen);
+                SocketEventHandler(socket, recvArg);
             }
         }
 
@@ -212,8 +194,12 @@ namespace Net
                             //------------获取消息体----------------
                             if (isProcessHeader)
                             {
-                                // Handler-side twin of the synchronous path in readMsgHeader; keep
-                                // both in step.
+                                // 包头可能分几次到达: 不满 4 字节时接着收剩下的
+                                if (e.Offset + e.BytesTransferred < HEAD_SIZE)
+                                {
+                                    readMsgHeader(e.Offset + e.BytesTransferred);
+                                    break;
+                                }
                                 msgLeng = getMsgLeng(receiveBuffer);
                                 if (!isMsgLengInRange(msgLeng))
                                 {
@@ -225,8 +211,6 @@ namespace Net
                             }
                             else
                             {
-                                // Handler-side twin of the synchronous path in readMsgBody; keep
-                                // both in step.
                                 if (e.BytesTransferred < readLen)
                                 {
                                     index += e.BytesTransferred;
@@ -296,7 +280,11 @@ namespace Net
                 recvArg.UserToken = this;
                 recvArg.RemoteEndPoint = ipEnd;
 
-                socket.ConnectAsync(recvArg);
+                if (!socket.ConnectAsync(recvArg))
+                {
+                    // 同步完成 (回环地址上可能) 时 Completed 不触发
+                    SocketEventHandler(socket, recvArg);
+                }
             }
             catch (Exception e)
             {

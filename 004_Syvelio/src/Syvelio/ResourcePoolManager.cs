@@ -119,7 +119,7 @@ namespace Syvelio
                 // and 0.75, and never shows 1 here.
                 UILoadingManager.Instance.SetProgress("正在加载资源", (float)counter / (float)totalCount);
                 counter++;
-            });
+            }, false);
         }
 
         /// <summary>

@@ -57,7 +57,7 @@ namespace Syvelio.Game
 			{
 				yield return null;
 			}
-			ServiceFactory.Instance.Run("com.ztgame.ggservice.giantplatform", (service) =>
+			ServiceFactory.Instance.Run("com.norravel.ggservice.giantplatform", (service) =>
 			{
 				IGiantPlatform serv = service as IGiantPlatform;
 				if (serv == null)
@@ -95,8 +95,7 @@ namespace Syvelio.Game
 						{
 							TSingleton<LoginModel>.Instance.OpenID = obj.openID;
 							TSingleton<LoginModel>.Instance.Token = obj.token;
-							// Account is set from the token, not from obj.account.
-							TSingleton<LoginModel>.Instance.Account = obj.token;
+							TSingleton<LoginModel>.Instance.Account = obj.account;
 
 							// need register
 							ServiceFactory.Instance.Run(TalkingDataAdTracking.ServiceID, talingDataService => {
@@ -155,7 +154,7 @@ namespace Syvelio.Game
 
 		private void GetChannelID()
 		{
-			ServiceFactory.Instance.Run("com.ztgame.ggservice.giantplatform", (service) =>
+			ServiceFactory.Instance.Run("com.norravel.ggservice.giantplatform", (service) =>
 			{
 				IGiantPlatform serv = service as IGiantPlatform;
 				if (serv == null)
@@ -171,7 +170,7 @@ namespace Syvelio.Game
 
 		public void SetZoneID(string zoneID)
 		{
-			ServiceFactory.Instance.Run("com.ztgame.ggservice.giantplatform", (service) =>
+			ServiceFactory.Instance.Run("com.norravel.ggservice.giantplatform", (service) =>
 			{
 				IGiantPlatform serv = service as IGiantPlatform;
 				if (serv == null)
@@ -186,7 +185,7 @@ namespace Syvelio.Game
 
 		public void SwitchAccount()
 		{
-			ServiceFactory.Instance.Run("com.ztgame.ggservice.giantplatform", (service) =>
+			ServiceFactory.Instance.Run("com.norravel.ggservice.giantplatform", (service) =>
 			{
 				IGiantPlatform serv = service as IGiantPlatform;
 				if (serv == null)
@@ -201,7 +200,7 @@ namespace Syvelio.Game
 
 		public void ReqPay(string productID, string productName, int amount, string moneyName, string extra)
 		{
-			ServiceFactory.Instance.Run("com.ztgame.ggservice.giantplatform", (service) =>
+			ServiceFactory.Instance.Run("com.norravel.ggservice.giantplatform", (service) =>
 			{
 				IGiantPlatform serv = service as IGiantPlatform;
 				if (serv == null)

@@ -40,8 +40,8 @@ namespace Syvelio.GameState
             // Closes any earlier connection before subscribing and connecting, so the new connect
             // starts from a closed socket.
             TSingletonMono<NetManager>.Instance.Close();
-            // The handler is added on every entry and never removed, so re-entering this state
-            // adds another subscriber.
+            // Close above dropped every earlier subscriber, so only this handler hears the new
+            // connection.
             TSingletonMono<NetManager>.Instance.OnRecvNetEvent += new NetManager.RecvNetEvent(OnRecvNetEvent);
             TSingletonMono<NetManager>.Instance.Connect(flServerIP, flServerPort);
         }

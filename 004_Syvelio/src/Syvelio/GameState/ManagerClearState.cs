@@ -12,6 +12,7 @@ using Syvelio.World.March;
 using Syvelio.World.AllianceFort;
 using Syvelio.UI.UIFloat;
 using Syvelio.UI.UIPartEmit;
+using Syvelio.Res;
 
 namespace Syvelio.GameState
 {

@@ -14,6 +14,7 @@ using Net;
 using GG.ServiceFramework;
 using TORVITRO.Service;
 using Syvelio.GameState;
+using Syvelio.Game;
 
 namespace Syvelio.GameState
 {

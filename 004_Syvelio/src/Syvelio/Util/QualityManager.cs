@@ -55,6 +55,7 @@ namespace Syvelio.Util
                 return;
 
             QualityLevel = level;
+            PlayerPrefs.SetInt("FX_QUALITY_LEVEL", (int)level);
 
             UpdateResolution();
 

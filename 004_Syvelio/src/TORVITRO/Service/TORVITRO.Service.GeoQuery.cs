@@ -10,7 +10,7 @@ namespace TORVITRO.Service
 	/// Drives a coroutine-style routine one step per Pulse, suspending on WaitForSeconds, nested
 	/// IEnumerator or Task results until the inner task finishes.
 	/// </summary>
-	public class GeoQuery
+	public class GeoQuery : IService
 	{
 		/// <summary>
 		/// Shared across all instances, so query names stay distinct even though every instance has
@@ -77,7 +77,7 @@ namespace TORVITRO.Service
 			}
 			// Runs yielded values that are not waitable back to back in the same frame; stops at
 			// the first waitable value or when the routine ends.
-			while (bRunning && Logic.MoveNext() && paused == null)
+			while (bRunning && paused == null && Logic.MoveNext())
 			{
 				if (Logic.Current is WaitForSeconds)
 				{
@@ -98,8 +98,9 @@ namespace TORVITRO.Service
 					return;
 				}
 			}
-			// Reached when the routine is exhausted or a follow-up wait is still pending; either
-			// way the query is marked finished.
+			// A follow-up wait is still pending: the routine resumes once it finishes.
+			if (paused != null) return;
+			// Reached when the routine is exhausted: the query is marked finished.
 			Logic = null;
 			bRunning = false;
 			return;
@@ -109,6 +110,16 @@ namespace TORVITRO.Service
 		/// Stops only the pending inner task; the routine and running flag stay as they are.
 		/// </summary>
 		public void Terminate() { if (paused != null) paused.Terminate(); }
+
+		/// <summary>
+		/// The service's own routine: the service is ready once it runs; the queries are answered
+		/// by the runner.
+		/// </summary>
+		IEnumerator Routine()
+		{
+			serviceRunner.Ready();
+			yield break;
+		}
 
 		public Task SimpleQuery(string prompt)
 		{

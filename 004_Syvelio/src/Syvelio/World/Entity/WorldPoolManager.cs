@@ -267,7 +267,7 @@ namespace Syvelio.World.Entity
                     entityData = new WorldIsLandData(info);
                     break;
                 case WorldEntityType.MonsterBoss:
-                    entityData = new WorldIsLandData(info);
+                    entityData = new WorldMonsterBossData(info);
                     break;
                 case WorldEntityType.IslandFort:
                     entityData = new WorldIslandFortData(info);
@@ -755,8 +755,7 @@ public class WorldSuperPit : WorldHomeData
         base.update(info);
 
         allianceID = uint.Parse(dataTable["allianceID"].ToString());
-        // The key here is "areaID", not the "areaid" read elsewhere.
-        areaID = int.Parse(dataTable["areaID"].ToString());
+        areaID = int.Parse(dataTable["areaid"].ToString());
     }
 
     public override void setPos()

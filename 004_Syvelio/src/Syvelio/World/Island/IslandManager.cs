@@ -24,7 +24,7 @@ namespace Syvelio.World.Island
         private Dictionary<uint, IslandConfig> islandConfigDic = new Dictionary<uint, IslandConfig>();
 
         //岛屿数据，按区域ID索引
-        private Dictionary<uint, List<IslandEntity>> visibleIslandDicPlaceholderGuard = null;
+        private Dictionary<uint, List<IslandData>> islandDic = new Dictionary<uint, List<IslandData>>();
 
         //可见岛屿，实际游戏中需要显示的岛屿，游戏对象池控制
         //按区域ID索引，初始为9个占位区域ID

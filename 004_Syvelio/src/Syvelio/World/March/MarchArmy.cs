@@ -257,8 +257,7 @@ namespace Syvelio.World.March{
             MissileTypeList = new List<MarchMissile.MissileType>();
 			animatorList.Clear();
 
-			var armyConfig = WorldTrackRoadManager.ArmyConfig;
-			var prefabPath = armyConfig.prefabCarPath;
+			var prefabPath = WorldTrackRoadManager.ArmyConfig.prefabCarPath;
 
             var armyList = marchData["armyList"] as LuaTable;
 
@@ -267,14 +266,14 @@ namespace Syvelio.World.March{
             var armyInfo = "";
             if (marchType == 0)
             {
-                armyInfo = prefabPath + armyConfig.prefabResourceCar;
-                var armyItem = new ArmyItem(armyInfo, ArmyRoot, armyConfig.resourceSize);
+                armyInfo = prefabPath + WorldTrackRoadManager.ArmyConfig.prefabResourceCar;
+                var armyItem = new ArmyItem(armyInfo, ArmyRoot, WorldTrackRoadManager.ArmyConfig.resourceSize);
                 armyItems.Add(armyItem);
             }
 			else if (type == 5 && marchType != 15 && marchType != 10405)//侦查部队
             {
-                armyInfo = prefabPath + armyConfig.prefabSpyCar;
-                var armyItem = new ArmyItem(armyInfo, ArmyRoot, armyConfig.spySize);
+                armyInfo = prefabPath + WorldTrackRoadManager.ArmyConfig.prefabSpyCar;
+                var armyItem = new ArmyItem(armyInfo, ArmyRoot, WorldTrackRoadManager.ArmyConfig.spySize);
                 armyItems.Add(armyItem);
             }
 			else if (marchType == 10)
@@ -283,7 +282,7 @@ namespace Syvelio.World.March{
 				armyInfo = marchData["monsterSeigePrefabPath"].ToString();
 				var name = marchData["SCName"].ToString();
 				var lv = marchData["SCLv"].ToString();
-				var armyItem = new ArmyItem(armyInfo, ArmyRoot, armyConfig.resourceSize);
+				var armyItem = new ArmyItem(armyInfo, ArmyRoot, WorldTrackRoadManager.ArmyConfig.resourceSize);
 				
 				// These child paths must exist in the prefab, or FindChild returns null and the
 				// call fails.
@@ -303,7 +302,7 @@ namespace Syvelio.World.March{
 			{
 				//有机生物
 				armyInfo = marchData["monsterPrefabPath"].ToString();
-				var armyItem = new ArmyItem(armyInfo, ArmyRoot, armyConfig.resourceSize);
+				var armyItem = new ArmyItem(armyInfo, ArmyRoot, WorldTrackRoadManager.ArmyConfig.resourceSize);
 
 				var _tmLevel = armyItem.Trans.FindChild("ui/UI_Root/UIS/BaseInfo/LvBg/Lv").GetComponent<TextMesh>();
 				var _tmName = armyItem.Trans.FindChild("ui/UI_Root/UIS/BaseInfo/Name").GetComponent<TextMesh>();
@@ -353,8 +352,8 @@ namespace Syvelio.World.March{
                     missileSoldierIDList.Add(missileSoldierID);
 
                     armyInfo = prefabPath + missileSoldierID;
-                    var size = armyConfig.getArmySize(soldierID);
-                    var height = armyConfig.getArmyHeight(soldierID);
+                    var size = WorldTrackRoadManager.ArmyConfig.getArmySize(soldierID);
+                    var height = WorldTrackRoadManager.ArmyConfig.getArmyHeight(soldierID);
                     var armyItem = new ArmyItem(armyInfo, ArmyRoot, size, height);
 					armyItem.type = missileSoldierID;
                     armyItems.Add(armyItem);

@@ -1,0 +1,25 @@
+-- 主城建筑的脚本对象: BuildingEntity.Init 时 C# 调 HomeEntityManager.CreateEntity(slotID, comp) 取得,
+-- 之后对它调 Select(bool) (选中/取消) 和 Update() (建筑列表加载完后)
+HomeEntityManager = HomeEntityManager or {}
+HomeEntityManager.entities = HomeEntityManager.entities or {}
+
+local HomeEntity = {}
+HomeEntity.__index = HomeEntity
+
+function HomeEntityManager.CreateEntity(slotID, comp)
+    local entity = setmetatable({ slotID = slotID, comp = comp, selected = false, updateCount = 0 }, HomeEntity)
+    HomeEntityManager.entities[slotID] = entity
+    return entity
+end
+
+function HomeEntityManager.GetEntity(slotID)
+    return HomeEntityManager.entities[slotID]
+end
+
+function HomeEntity:Select(isSelect)
+    self.selected = isSelect
+end
+
+function HomeEntity:Update()
+    self.updateCount = self.updateCount + 1
+end

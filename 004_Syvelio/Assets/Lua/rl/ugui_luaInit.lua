@@ -1,0 +1,145 @@
+-- 各管理器: C# 调用或读取的全局表与函数, initManagers 由 ManagerInitState 调用
+
+-- 网关登录成功 (NETMSG.S2C_RET_SERVERLOGINSUCCESS)
+local MSG_SERVER_LOGIN_SUCCESS = 1128
+
+AccountManager = {}
+
+function AccountManager.Init()
+    Event.AddListener(tostring(MSG_SERVER_LOGIN_SUCCESS), AccountManager.OnServerLoginSuccess)
+end
+
+-- 登录成功: 进入主世界
+function AccountManager.OnServerLoginSuccess(data)
+    Syvelio.Common.CSharpInterface.ChangeState(Syvelio.GameState.GameStateEnum.GameWorld)
+end
+
+-- CheckServerStatusState: 服务器状态 (1 为正常) 的提示文本
+function AccountManager.GetServerStatusText(state)
+    local text = cfg_text["serverstatus" .. tostring(state)]
+    if text == nil then
+        text = TextUtil.getText("serverstatus")
+    end
+    return text
+end
+
+-- PlatformManager: 支付结果
+function AccountManager.OnRetPay(errCode, orderID)
+    AccountManager.lastPay = { errCode = errCode, orderID = orderID }
+end
+
+-- 玩家: posx/posy 为坐标 * 100 (WorldSceneManager.InitPlayerPos)
+PlayerManager = {
+    charId = 0,
+    posx = 0,
+    posy = 0,
+}
+
+function PlayerManager.getCharId()
+    return PlayerManager.charId
+end
+
+function PlayerManager.OnGameWorldLoaded()
+    PlayerManager.gameWorldLoaded = true
+end
+
+-- ServerEntryManager: 公告
+function PlayerManager.ShowBroadNoticeWindow(version, title, content, date)
+    PlayerManager.SetBroadNoticeData(version, title, content, date)
+end
+
+function PlayerManager.SetBroadNoticeData(version, title, content, date)
+    PlayerManager.broadNotice = { version = version, title = title, content = content, date = date }
+end
+
+function PlayerManager.BroadErrorCallBack()
+    PlayerManager.broadNotice = nil
+end
+
+-- 地图: 区块宽高 (格) (WorldSceneModel.InitModel)
+MapManager = {
+    AreaWidth = 60,
+    AreaHeight = 60,
+    atlantisModels = {},
+}
+
+-- PutSetSuperPit: "IN" 表示在自己的要塞岛内
+function MapManager.IsPosInSelfFortIsland(x, y)
+    return "OUT"
+end
+
+function MapManager.OnAtlantisModelReady(id, go)
+    MapManager.atlantisModels[id] = go
+end
+
+-- 实体: C# 组件对应的 Lua 对象, C# 以 CallFunc 调 Update / Ready / Select
+local Entity = {}
+Entity.__index = Entity
+
+function Entity:Update(data)
+    self.data = data
+end
+
+function Entity:Ready()
+    self.ready = true
+end
+
+function Entity:Select(selected)
+    self.selected = selected
+end
+
+WorldEntityManager = {
+    entities = {},
+}
+
+function WorldEntityManager.CreateEntity(entityType, id, entity)
+    local obj = setmetatable({ type = entityType, id = id, entity = entity }, Entity)
+    WorldEntityManager.entities[entityType .. "_" .. id] = obj
+    return obj
+end
+
+function WorldEntityManager.RemoveEntity(entityType, id)
+    WorldEntityManager.entities[entityType .. "_" .. id] = nil
+end
+
+HomeEntityManager = {
+    entities = {},
+}
+
+function HomeEntityManager.CreateEntity(slotID, entity)
+    local obj = setmetatable({ slotID = slotID, entity = entity }, Entity)
+    HomeEntityManager.entities[slotID] = obj
+    return obj
+end
+
+-- 主城宝箱
+HomeNS = {
+    ChestManager = {},
+}
+
+function HomeNS.ChestManager.OnChestClick(id)
+    HomeNS.ChestManager.lastClickId = id
+end
+
+-- 语音聊天 (VoiceUploadListener)
+ChatManager = {}
+
+function ChatManager.OnRecordCompleteWhithOutConvertToWords(fileName, url, time)
+    ChatManager.lastRecord = { fileName = fileName, url = url, time = time }
+end
+
+function ChatManager.OnUploadFail(msg)
+    ChatManager.lastRecord = nil
+end
+
+-- 推送 (PushManager)
+GTSDKManager = {}
+
+function GTSDKManager.OnRecvClientID(clientID, platformID)
+    GTSDKManager.clientID = clientID
+    GTSDKManager.platformID = platformID
+end
+
+function initManagers()
+    AccountManager.Init()
+end

@@ -1,0 +1,29 @@
+-- 世界实体数据行: C# (EntityData) 读 id, type, areaid, cellX, cellY, tid ... 并调 row:getResPath() 取模型池名
+-- type 与 C# WorldEntityType 一致: 1 Home, 2 Resource, 3 Monster, 4 IsLand, 5 eAllianceFortress,
+-- 6 eUndergroundPalace, 7 MonsterBoss, 8 IslandFort, 9 SuperPit
+WorldEntityData = WorldEntityData or {}
+
+WorldEntityData.ResPath = {
+    [1] = "Prefabs/World/Building/home",
+    [2] = "Prefabs/World/Building/resource",
+}
+
+local Row = {}
+Row.__index = Row
+
+function Row:getResPath()
+    return WorldEntityData.ResPath[self.type] or ""
+end
+
+function WorldEntityData.NewRow(row)
+    return setmetatable(row, Row)
+end
+
+-- 服务器下发的一组同类实体 -> 交给 WorldSceneManager:OnRetUpdateEntityData 的列表
+function WorldEntityData.NewList(rows)
+    local list = {}
+    for i, row in ipairs(rows) do
+        list[i] = WorldEntityData.NewRow(row)
+    end
+    return list
+end

@@ -1,0 +1,41 @@
+/// <summary>
+/// Ease curves a uTweener can use; the names are the ones SetCurveType accepts.
+/// none means the tweener's own animationCurve is used instead.
+/// </summary>
+public enum EaseType
+{
+	none,
+	easeInQuad,
+	easeOutQuad,
+	easeInOutQuad,
+	easeInCubic,
+	easeOutCubic,
+	easeInOutCubic,
+	easeInQuart,
+	easeOutQuart,
+	easeInOutQuart,
+	easeInQuint,
+	easeOutQuint,
+	easeInOutQuint,
+	easeInSine,
+	easeOutSine,
+	easeInOutSine,
+	easeInExpo,
+	easeOutExpo,
+	easeInOutExpo,
+	easeInCirc,
+	easeOutCirc,
+	easeInOutCirc,
+	linear,
+	spring,
+	easeInBounce,
+	easeOutBounce,
+	easeInOutBounce,
+	easeInBack,
+	easeOutBack,
+	easeInOutBack,
+	easeInElastic,
+	easeOutElastic,
+	easeInOutElastic,
+	punch,
+}

@@ -1,0 +1,4 @@
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+public delegate void LoadAllAssetCallBack(Object[] assets);

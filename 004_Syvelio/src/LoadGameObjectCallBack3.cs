@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public delegate void LoadGameObjectCallBack3(GameObject gameObject, string bundleName, object[] args);

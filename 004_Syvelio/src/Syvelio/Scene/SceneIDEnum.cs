@@ -1,0 +1,12 @@
+namespace Syvelio.Scene
+{
+    /// <summary>
+    /// 场景ID
+    /// </summary>
+    public enum SceneIDEnum
+    {
+        World,
+        Home,
+        Attack,
+    }
+}

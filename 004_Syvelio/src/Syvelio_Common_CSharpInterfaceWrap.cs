@@ -1,0 +1,30 @@
+/// <summary>
+/// Exposes CSharpInterface to Lua. Only ChangeState is bound: it is the one entry point the shipped
+/// scripts call (entering GameWorld on the gateway's login success).
+/// </summary>
+public class Syvelio_Common_CSharpInterfaceWrap
+{
+	public static void Register(LuaInterface.LuaState L)
+	{
+		L.BeginClass(typeof(Syvelio.Common.CSharpInterface), typeof(System.Object), null);
+		L.RegFunction("ChangeState", ChangeState);
+		L.RegFunction("__tostring", LuaInterface.ToLua.op_ToString);
+		L.EndClass();
+	}
+
+	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
+	static int ChangeState(System.IntPtr L)
+	{
+		try
+		{
+			LuaInterface.ToLua.CheckArgsCount(L, 1);
+			Syvelio.GameState.GameStateEnum arg0 = (Syvelio.GameState.GameStateEnum)LuaInterface.ToLua.CheckObject(L, 1, typeof(Syvelio.GameState.GameStateEnum));
+			Syvelio.Common.CSharpInterface.ChangeState(arg0);
+			return 0;
+		}
+		catch (System.Exception e)
+		{
+			return LuaInterface.LuaDLL.toluaL_exception(L, e, null);
+		}
+	}
+}

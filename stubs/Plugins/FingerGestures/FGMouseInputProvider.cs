@@ -1,0 +1,4 @@
+// Stand-in for FingerGestures' mouse input provider (Asset Store gesture library).
+public class FGMouseInputProvider : FGInputProvider
+{
+}

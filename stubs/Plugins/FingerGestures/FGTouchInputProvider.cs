@@ -1,0 +1,4 @@
+// Stand-in for FingerGestures' touch input provider (Asset Store gesture library).
+public class FGTouchInputProvider : FGInputProvider
+{
+}

@@ -1,0 +1,164 @@
+using System;
+using System.IO;
+using System.Linq;
+using GeTui;
+using Syvelio.Common;
+using Syvelio.GameState;
+using Syvelio.Native;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Syvelio.Tests
+{
+    [Collection("Engine")]
+    public class PlatformTests
+    {
+        public PlatformTests()
+        {
+            GameHost.Start();
+            TSingleton<Util.QualityManager>.TryResetInstance();
+            TSingleton<LuaManager>.TryResetInstance();
+            PushManager.clientID = string.Empty;
+        }
+
+        [Fact]
+        public void Boot_PushClientIdReachesPushManager()
+        {
+            // Root's first state (PluginInit) starts the push SDK; its native side answers with the client id.
+            var root = TSingletonMono<Root>.Instance;
+
+            Assert.True(EngineHost.RunUntil(() => PushManager.clientID != string.Empty, 120));
+            Assert.Equal(GeTuiPlatform.ClientID, PushManager.clientID);
+        }
+
+        [Fact]
+        public void NativeExt_DeviceUUIDArrivesThroughTheNativeSide()
+        {
+            string answered = null;
+            TSingletonMono<NativeExt>.Instance.NativeInstance.GetDeviceUUIDAsync(uuid => answered = uuid);
+
+            Assert.True(EngineHost.RunUntil(() => answered != null, 10));
+            Assert.Equal(SystemInfo.deviceUniqueIdentifier, answered);
+            Assert.Equal(answered, TSingletonMono<NativeExt>.Instance.NativeInstance.DeviceUUID);
+        }
+
+        [Fact]
+        public void LocalSave_SavesReadsBackAndRemoves()
+        {
+            var save = LocalSystemSaveData.Instance;
+            int opt = (int)SavaOptType.PlayerPrefs;
+
+            save.SavaData(opt, SystemPlayerPrefs.USERNAME, "captain");
+            save.SavaFileToLocal(opt);
+            Assert.Equal("captain", save.GetData(opt, SystemPlayerPrefs.USERNAME));
+
+            Assert.True(save.RemoveData(opt, SystemPlayerPrefs.USERNAME));
+            Assert.Null(save.GetData(opt, SystemPlayerPrefs.USERNAME));
+        }
+
+        [Fact]
+        public void Quality_LevelSetFromLuaIsRestoredOnNextStart()
+        {
+            Screen.dpi = 400;
+            Screen.SetResolution(1920, 1080, true);
+            TSingleton<Util.QualityManager>.Instance.InitQuality();
+            Assert.Equal(Util.QualityManager.Quality.Middle, TSingleton<Util.QualityManager>.Instance.QualityLevel);
+
+            CSharpInterface.SetQualityLevel((int)Util.QualityManager.Quality.Low);
+            Assert.Equal((int)Util.QualityManager.Quality.Low, CSharpInterface.GetQualityLevel());
+            Assert.Equal(1200, Screen.width); // 1920 * 250 / 400
+
+            TSingleton<Util.QualityManager>.TryResetInstance();
+            TSingleton<Util.QualityManager>.Instance.InitQuality();
+            Assert.Equal(Util.QualityManager.Quality.Low, TSingleton<Util.QualityManager>.Instance.QualityLevel);
+        }
+
+        [Fact]
+        public void QRCode_TexturePixelsDecodeBackToTheText()
+        {
+            var img = new GameObject("qr").AddComponent<RawImage>();
+
+            Texture2D tex = CSharpInterface.CreateQRCode("https://127.0.0.1/invite?id=42", img);
+
+            Assert.Same(tex, img.texture);
+            Color32[] px = tex.GetPixels32();
+            var rgba = new byte[px.Length * 4];
+            for (int y = 0; y < tex.height; y++) // texture rows are bottom first; the image is read top first
+                for (int x = 0; x < tex.width; x++)
+                {
+                    Color32 c = px[(tex.height - 1 - y) * tex.width + x];
+                    int o = (y * tex.width + x) * 4;
+                    rgba[o] = c.r; rgba[o + 1] = c.g; rgba[o + 2] = c.b; rgba[o + 3] = c.a;
+                }
+            var source = new ZXing.RGBLuminanceSource(rgba, tex.width, tex.height, ZXing.RGBLuminanceSource.BitmapFormat.RGBA32);
+            var result = new ZXing.BarcodeReaderGeneric().Decode(source);
+            Assert.Equal("https://127.0.0.1/invite?id=42", result.Text);
+        }
+
+        [Fact]
+        public void Album_ImageIsWrittenUnderTheSandboxAndHandedToTheAlbum()
+        {
+            var tex = new Texture2D(4, 4);
+
+            string file = CSharpInterface.SaveToPhotosAlbum(tex, "shots");
+
+            Assert.StartsWith(Path.Combine(Application.persistentDataPath, "shots"), file);
+            Assert.Equal(new byte[] { 0x89, 0x50, 0x4E, 0x47 }, File.ReadAllBytes(file).Take(4).ToArray());
+            Assert.Contains(file, NativeExtPlatform.AlbumFiles);
+            Assert.Null(CSharpInterface.SaveToPhotosAlbum(tex, ""));
+        }
+
+        [Fact]
+        public void Clipboard_TextCopiedFromLuaIsPastedByTheClipboardService()
+        {
+            CSharpInterface.CopyTextToClipboard("invite code 42");
+
+            Assert.Equal("invite code 42", new TORVITRO.Service.ClipBoardBridgeAndroid().Paste());
+        }
+
+        [Fact]
+        public void Voice_UploadResultReachesLua()
+        {
+            TSingleton<LuaManager>.Instance.InitLua();
+            // The voice SDK holds the game's listener as its IUploaderListener.
+            var listener = (GCloudSDK.IUploaderListener)Activator.CreateInstance(
+                typeof(LuaManager).Assembly.GetType("VoiceUploadListener"), true);
+
+            listener.onUploadSuccess("voice1.amr", "http://127.0.0.1/voice/1");
+
+            var record = (LuaInterface.LuaTable)TSingleton<LuaManager>.Instance.GetTable("ChatManager")["lastRecord"];
+            Assert.Equal("voice1.amr", record["fileName"]);
+            Assert.Equal("http://127.0.0.1/voice/1", record["url"]);
+        }
+
+        [Fact]
+        public void Protobuf_MessageRoundTrips()
+        {
+            var sent = new msg.MSG_GetNineSceneData_CS { watchindex = 7 };
+            sent.indexvec.AddRange(new uint[] { 1, 2, 300 });
+
+            var stream = new MemoryStream();
+            ProtoBuf.Serializer.Serialize(stream, sent);
+            stream.Position = 0;
+            var got = ProtoBuf.Serializer.Deserialize<msg.MSG_GetNineSceneData_CS>(stream);
+
+            Assert.Equal(new uint[] { 1, 2, 300 }, got.indexvec);
+            Assert.Equal(7u, got.watchindex);
+        }
+
+        [Fact]
+        public void LockFreeQueue_HandsItemsOutInOrderAcrossTheWrap()
+        {
+            var queue = new LockFreeQueue<int>(2);
+            queue.Enqueue(1);
+            queue.Enqueue(2);
+            Assert.Equal(1, queue.Dequeue());
+            queue.Enqueue(3);
+
+            Assert.Equal(2, queue.Dequeue());
+            Assert.Equal(3, queue.Dequeue());
+            Assert.Equal(0, queue.Dequeue());
+        }
+    }
+}

@@ -1,0 +1,447 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using LuaInterface;
+using Net;
+using Syvelio.Common;
+using Syvelio.GameState;
+using Syvelio.Network;
+using Syvelio.Res;
+using Syvelio.Scene;
+using Syvelio.World;
+using Syvelio.World.AllianceFort;
+using Syvelio.World.Atlantis;
+using Syvelio.World.Entity;
+using Syvelio.World.Island;
+using Syvelio.World.March;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace Syvelio.Tests
+{
+    [Collection("Engine")]
+    public class WorldTests : IDisposable
+    {
+        const float Dt = 1f / 30f;
+        const int Ratio = 30;
+
+        // Runs a Lua chunk (its arguments are `...`) in the game's Lua state.
+        static object[] Lua(string chunk, params object[] args)
+        {
+            var f = (LuaFunction)LuaManager.getInstance().CallFunction("load", chunk)[0];
+            return f.Call(args);
+        }
+
+        // The host's part up to the world: the boot scene's bundle loader, Lua started with the world scripts,
+        // the preload pools (PreloadResource), the SDK context (ManagerInit) and the player's position as the
+        // login leaves it in Lua (cell 300,300, scaled by 100).
+        static void Boot(string config)
+        {
+            TSingleton<ObjectPool>.TryResetInstance();
+            TSingleton<WorldMiniLandManager>.TryResetInstance();
+            TSingleton<IslandManager>.TryResetInstance();
+            TSingleton<MarchManager>.TryResetInstance();
+            TSingleton<AtlantisManager>.TryResetInstance();
+            TSingleton<AllianceFortAreaManager>.TryResetInstance();
+            AssetBundleManager.DeleteInstance();
+            GameHost.Start();
+            GameSceneManager.Instance.Clear();
+            EntityDataManager.Instance.Clear();
+            TSingleton<LuaManager>.TryResetInstance();
+            TSingleton<NetQueue>.Instance.ClearMessageQueue(false);
+            var loader = new GameObject("AssetBundleLoader").AddComponent<AssetBundleLoader>();
+            bool manifest = false;
+            loader.InitializeAssetBundleManifest(() => manifest = true);
+            // Root has started the state machine; Lua's login brings it to the game world, which loads the
+            // "worldTer" scene (the states between, which the other areas test, are left out here).
+            EngineHost.RunFrames(1, Dt);
+            TSingletonMono<Root>.Instance.ChangeState(GameStateEnum.GameWorld);
+            Assert.True(EngineHost.RunUntil(() => manifest && SceneManager.GetActiveScene().name == "worldTer", 60, Dt));
+            LuaManager.Instance.InitLua();
+            Lua("require 'world.World'");
+            if (config != null)
+            {
+                Lua(config);
+            }
+            bool pooled = false;
+            TSingletonMono<Root>.Instance.StartCoroutineJob(ResourcePoolManager.Instance.CreatePoolEx(() => pooled = true));
+            Assert.True(EngineHost.RunUntil(() => pooled, 60, Dt));
+            SDK.Lib.Ctx.instance();
+            Lua("PlayerManager.charId = 7; PlayerManager.posx = 30000; PlayerManager.posy = 30000; PlayerManager.gameWorldLoaded = nil");
+        }
+
+        // The game states are kept in a process-wide pool: the next test's Root starts from fresh states.
+        public void Dispose()
+        {
+            TSingleton<ObjectPool>.TryResetInstance();
+        }
+
+        static GameObject Child(GameObject parent, string name)
+        {
+            var go = new GameObject(name);
+            go.transform.SetParent(parent.transform, false);
+            return go;
+        }
+
+        // GameRoot/WorldScene as the "worldTer" scene holds it: the land tile template with its label, the
+        // scene root, the sea floor taps hit (layer 10), and the camera rig (ortho camera pitched 45° and
+        // turned 45°, looking at `focus`, with WorldCameraCtrl and its inspector values; the op camera);
+        // beside it the event system and the home scene, whose setup starts the worker pool. Adding
+        // WorldSceneManager boots it (Awake), the frames do the rest; once Lua hears the world is loaded
+        // it enters it (GameSceneManager.SwitchScene).
+        static WorldSceneManager EnterWorld(Vector3 focus, TcpListener gateway = null, string config = null)
+        {
+            Boot(config);
+            if (gateway != null)
+            {
+                TSingletonMono<NetManager>.Instance.Connect("127.0.0.1", ((IPEndPoint)gateway.LocalEndpoint).Port);
+            }
+            new GameObject("EventSystem").AddComponent<EventSystem>();
+            new GameObject("HomeScene");
+            WorkerManager.Instance.Init();
+            var root = new GameObject("GameRoot");
+            var scene = Child(root, "WorldScene");
+            var land = Child(Child(scene, "AroundLandRoot"), "LandItem");
+            Child(land, "Num").AddComponent<TextMesh>();
+            Child(scene, "SceneRoot");
+            var terrain = Child(scene, "LandTerrain");
+            terrain.layer = 10;
+            var ground = terrain.AddComponent<BoxCollider>();
+            ground.center = new Vector3(18000, -1, 18000);
+            ground.size = new Vector3(36000, 2, 36000);
+            var cameraRoot = Child(scene, "CameraRoot");
+            var camera = Child(cameraRoot, "Camera");
+            camera.transform.rotation = Quaternion.Euler(45, 45, 0);
+            camera.transform.position = focus - camera.transform.forward * 500;
+            var cam = camera.AddComponent<Camera>();
+            cam.orthographic = true;
+            cam.farClipPlane = 2000;
+            Child(cameraRoot, "OpCamera").AddComponent<Camera>();
+            var ctrl = camera.AddComponent<WorldCameraCtrl>();
+            ctrl.defaultOrthoSize = 400;
+            ctrl.zoomRange_Ortho = new Vector2(100, 1000);
+            var world = scene.AddComponent<WorldSceneManager>();
+            Assert.True(EngineHost.RunUntil(() => true.Equals(Lua("return PlayerManager.gameWorldLoaded")[0]), 30, Dt));
+            GameSceneManager.Instance.SwitchScene(SceneIDEnum.World);
+            EngineHost.RunFrames(1, Dt);
+            return world;
+        }
+
+        static Vector3 Cell(int x, int y)
+        {
+            return new Vector3(x * Ratio, 0, y * Ratio);
+        }
+
+        // Lua hands a list of rows of one entity type to the scene (what its wrap call does).
+        static void SendRows(WorldSceneManager world, int type, string rows)
+        {
+            var list = (LuaTable)Lua("return WorldEntityData.NewList({" + rows + "})")[0];
+            world.OnRetUpdateEntityData((uint)type, list);
+        }
+
+        static bool LuaEntity(int type, int id)
+        {
+            return Lua("return WorldEntityManager.entities[...] ~= nil", type + "_" + id)[0].Equals(true);
+        }
+
+        [Fact]
+        public void WorldBootsOnItsSceneObjectAndStreamsLuaRowsOnlyIntoTheNineTilesAroundTheFocus()
+        {
+            var world = EnterWorld(Cell(300, 300));
+            Assert.Equal(Cell(300, 300), PlayerInfo.Current.Postion);
+            Assert.Equal(7u, PlayerInfo.Current.ID);
+
+            // Row 101 lies in the focus tile; row 102 five tiles away (same land area, outside the 3×3 tiles).
+            SendRows(world, 1, "{id=101, type=1, cellX=301, cellY=302, tid=0}, {id=102, type=1, cellX=376, cellY=300, tid=0}");
+            EngineHost.RunFrames(3, Dt);
+
+            Assert.True(LuaEntity(1, 101));
+            Assert.False(LuaEntity(1, 102));
+            var home = world.SceneRootGo.transform.Find("101");
+            Assert.NotNull(home);
+            Assert.Equal(Cell(301, 302) + WorldCellInfoUnit(), home.localPosition);
+
+            // The focus moves far away: the tiles move, the entity leaves the scene and goes back to Lua.
+            world.focusTarget(Cell(900, 900));
+            EngineHost.RunFrames(3, Dt);
+            Assert.False(LuaEntity(1, 101));
+        }
+
+        static void Touch(TouchPhase phase, float x, float y)
+        {
+            Input.mousePosition = new Vector3(x, y, 0);
+            Input.SetTouches(new Touch { position = new Vector2(x, y), phase = phase });
+            EngineHost.RunFrames(1, Dt);
+        }
+
+        [Fact]
+        public void ADragMovesTheCameraFocusAndTheTilesFollowIt()
+        {
+            var world = EnterWorld(Cell(300, 300));
+            var before = world.GetWorldCameraFocusPos();
+
+            Touch(TouchPhase.Began, 1000, 360);
+            for (int x = 940; x >= 100; x -= 60)
+            {
+                Touch(TouchPhase.Moved, x, 360);
+            }
+            Touch(TouchPhase.Ended, 100, 360);
+            Input.SetTouches();
+            EngineHost.RunFrames(30, Dt);
+
+            var after = world.GetWorldCameraFocusPos();
+            Assert.True(Vector3.Distance(before, after) > 450, "focus moved " + Vector3.Distance(before, after));
+            var tiles = TSingleton<WorldMiniLandManager>.Instance;
+            Assert.Equal(WorldMiniLandManager.ConvertWorldPosToMiniCoord(after), tiles.CurrentFocusCoord);
+            Assert.NotEqual(WorldMiniLandManager.ConvertWorldPosToMiniCoord(before), tiles.CurrentFocusCoord);
+            Assert.Equal(world.sceneModel.getPosLandMapCoord(after), world.CurrentLandCoord);
+        }
+
+        [Fact]
+        public void ATapPicksTheEntityUnderIt()
+        {
+            var world = EnterWorld(Cell(300, 300));
+            SendRows(world, 1, "{id=101, type=1, cellX=301, cellY=302, tid=0}");
+            EngineHost.RunFrames(3, Dt);
+            var home = world.SceneRootGo.transform.Find("101").GetComponent<WorldMapHome>();
+            var model = home.GetComponentInChildren<BoxCollider>();
+            var screen = world.sceneCamera.WorldToScreenPoint(model.transform.position);
+
+            Touch(TouchPhase.Began, screen.x, screen.y);
+            Touch(TouchPhase.Ended, screen.x, screen.y);
+            Input.SetTouches();
+            EngineHost.RunFrames(1, Dt);
+
+            Assert.True(home.IsSelected);
+            Assert.Same(home.CellInfo, global::World.WorldCellManager.Instance.CurrentCellInfo);
+            Assert.True(global::World.WorldCellManager.Instance.IsCurrentCellVisible);
+
+            // A tap on open sea binds the shared empty cell and deselects the home.
+            Touch(TouchPhase.Began, 5, 5);
+            Touch(TouchPhase.Ended, 5, 5);
+            Input.SetTouches();
+            Assert.False(home.IsSelected);
+        }
+
+        // Reads the frames the gateway peer has received so far.
+        static List<UMessage> Received(TcpClient peer)
+        {
+            var list = new List<UMessage>();
+            var stream = peer.GetStream();
+            var buf = new byte[65536];
+            int have = 0;
+            Thread.Sleep(50);
+            while (peer.Available > 0)
+            {
+                have += stream.Read(buf, have, buf.Length - have);
+                Thread.Sleep(20);
+            }
+            int at = 0;
+            while (at + UMessage.HEAD_SIZE <= have)
+            {
+                int total = UMessage.HEAD_SIZE + (buf[at] | (buf[at + 1] << 8));
+                var frame = new byte[total];
+                Array.Copy(buf, at, frame, 0, total);
+                var message = UMessage.Parse(frame, total);
+                message.ReadHead();
+                list.Add(message);
+                at += total;
+            }
+            return list;
+        }
+
+        [Fact]
+        public void TheWatchPointIsSentOncePerAreaChange()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            try
+            {
+                var world = EnterWorld(Cell(310, 310), listener);
+                using (var peer = listener.AcceptTcpClient())
+                {
+                    var first = Received(peer);
+                    Assert.Single(first);
+                    Assert.Equal((ushort)CommandID.MSG_WatchPointRefresh_CS, first[0].MsgId);
+                    var point = first[0].ReadProto<msg.MSG_WatchPointRefresh_CS>();
+                    Assert.Equal(300u, point.watch_x);
+                    Assert.Equal(300u, point.watch_y);
+
+                    // A move inside the same area sends nothing; a move into the next area sends once.
+                    world.focusTarget(Cell(320, 305));
+                    EngineHost.RunFrames(3, Dt);
+                    Assert.Empty(Received(peer));
+                    world.focusTarget(Cell(370, 305));
+                    EngineHost.RunFrames(3, Dt);
+                    var next = Received(peer);
+                    Assert.Single(next);
+                    Assert.Equal(370u, next[0].ReadProto<msg.MSG_WatchPointRefresh_CS>().watch_x);
+                }
+            }
+            finally
+            {
+                listener.Stop();
+            }
+        }
+
+        // Lua hands a march row (cells 300,300 → 310,300) to the world, as its wrap call does.
+        static MarchEntity March(string uid, long marchType, int marchFlag, double startIn, double endIn)
+        {
+            double now = GameTime.Instance.GetServerTimeEx();
+            var row = (LuaTable)Lua(@"local uid, marchType, flag, startTime, endTime = ...
+                return { uniqueID = uid, attID = 8, attName = 'x', attX = 300, attY = 300, defX = 310, defY = 300,
+                    marchType = marchType, islandType = 0, islandOffsetX = 0, islandOffsetY = 0, marchFlag = flag,
+                    trackType = 0, startTime = startTime, endTimeMS = endTime * 1000, totalTime = endTime - startTime,
+                    KOValue = 0, armyList = {} }", uid, marchType, marchFlag, now + startIn, now + endIn)[0];
+            WorldTrackRoadManager.Instance.AddArmyToWorld(row, 0, true);
+            EngineHost.RunFrames(2, Dt);
+            return TSingleton<MarchManager>.Instance.GetMarchEntity(uid);
+        }
+
+        [Fact]
+        public void AMarchMovesAlongItsRouteByServerTimeAndDisappearsAtItsEnd()
+        {
+            var world = EnterWorld(Cell(300, 300));
+            var march = March("m1", 0, 1, -2, 1);
+            Assert.NotNull(march);
+            Assert.Equal(Cell(300, 300) + WorldCellInfoUnit(), march.Start);
+            Assert.Equal(Cell(310, 300) + WorldCellInfoUnit(), march.End);
+            // Two of three seconds gone: two thirds of the 300-unit route.
+            Assert.InRange(march.Army.ArmyRoot.position.x, march.Start.x + 170, march.Start.x + 230);
+
+            Thread.Sleep(1200);
+            EngineHost.RunFrames(3, Dt);
+            Assert.Null(TSingleton<MarchManager>.Instance.GetMarchEntity("m1"));
+            Assert.True(march == null);
+        }
+
+        [Fact]
+        public void TheIslandsOfTheNineIslandAreasAroundTheFocusShow()
+        {
+            // Island areas are 60×60 cells; the focus (310,310) is in area column 5, row 5.
+            var config = @"cfg_island_type = { { id = 1, basex = 0, basey = 0, path = 'Prefabs/World/Island/island_1', basepath = '' } }
+                cfg_island_pos = {
+                    { id = 11, areaid = 1 + 5 + 5 * 20, posx = 10, posy = 20, landtype = 1 },
+                    { id = 12, areaid = 1 + 6 + 4 * 20, posx = 0, posy = 0, landtype = 1 },
+                    { id = 13, areaid = 1 + 8 + 5 * 20, posx = 0, posy = 0, landtype = 1 } }";
+            EnterWorld(Cell(310, 310), null, config);
+
+            var root = TSingleton<IslandManager>.Instance.IslandRoot;
+            var near = root.Find("Island_11");
+            Assert.NotNull(near);
+            Assert.Equal(Cell(310, 320), near.localPosition);
+            Assert.NotNull(root.Find("Island_12"));
+            Assert.Null(root.Find("Island_13"));
+        }
+
+        [Fact]
+        public void AFortAreaTakesItsOwnersColourAndItsBuildOrder()
+        {
+            EnterWorld(Cell(300, 300));
+            var forts = AllianceFortAreaManager.Instance;
+            forts.UpdateUserAllianceID(5);
+            forts.UpdateFortArea(1, 200, 300, 300, 10, 5);
+            forts.UpdateFortArea(2, 100, 320, 300, 10, 9);
+
+            var areas = forts.FortAreaRoot;
+            Assert.Equal(2, areas.childCount);
+            var mine = areas.GetChild(0).GetComponent<SetRenderQueue>();
+            var other = areas.GetChild(1).GetComponent<SetRenderQueue>();
+            Assert.Equal(Syvelio.World.AllianceFort.AllianceFortArea.MineColor, mine.color);
+            Assert.Equal(Syvelio.World.AllianceFort.AllianceFortArea.OtherColor, other.color);
+            // The older fort (built at 100) is drawn first.
+            Assert.Equal(1, mine.queue);
+            Assert.Equal(0, other.queue);
+            Assert.Equal((Cell(300, 300) + WorldCellInfoUnit()), mine.transform.localPosition);
+            Assert.Equal(new Vector3(3, 3, 1), mine.transform.localScale);
+
+            // Joining the other alliance swaps the colours.
+            forts.UpdateUserAllianceID(9);
+            Assert.Equal(Syvelio.World.AllianceFort.AllianceFortArea.OtherColor, mine.color);
+            Assert.Equal(Syvelio.World.AllianceFort.AllianceFortArea.MineColor, other.color);
+        }
+
+        [Fact]
+        public void APlacementDragSnapsToCellsAndCallsLuasDragChangeCallBack()
+        {
+            var world = EnterWorld(Cell(310, 310));
+            var homeGo = new GameObject("placingHome");
+            homeGo.transform.SetParent(world.SceneRootGo.transform, false);
+            var uiGo = new GameObject("placingUI");
+            uiGo.AddComponent<Canvas>();
+            var data = (LuaTable)Lua(@"local home, ui = ...
+                PlacementMoves = {}
+                return { HomeObj = home, UIObj = ui, PosX = 9300, PosY = 9300, Weight = 2, Height = 2, Speed = 1,
+                    DragChangeCallBack = function(x, z) PlacementMoves[#PlacementMoves + 1] = x .. ',' .. z end,
+                    OtherClickCallBack = function() PlacementEnded = true end,
+                    UpdateClickState = function() end }", homeGo, uiGo)[0];
+            var drag = SDK.Lib.Ctx.m_instance.DragHome;
+            drag.AddBuilding(data);
+            EngineHost.RunFrames(1, Dt);
+            Assert.Equal(4, homeGo.GetComponentsInChildren<CellCollider>().Length);
+
+            // Within half a cell of (312,314): the home snaps there; a move inside the same cell says nothing.
+            var screen = world.sceneCamera.WorldToScreenPoint(Cell(312, 314) + new Vector3(10, 0, -12));
+            drag.onDrag(screen);
+            drag.onDrag(screen + new Vector3(1, 1, 0));
+            Assert.Equal("312,314", Lua("return table.concat(PlacementMoves, ';')")[0]);
+            Assert.Equal(new Vector3(312 * Ratio, 12, 314 * Ratio), homeGo.transform.localPosition);
+
+            // A tap on the map ends the placement and tells Lua.
+            Touch(TouchPhase.Began, 5, 5);
+            Touch(TouchPhase.Ended, 5, 5);
+            Input.SetTouches();
+            Assert.False(drag.isPutting());
+            Assert.Equal(true, Lua("return PlacementEnded")[0]);
+        }
+
+        [Fact]
+        public void TheMapRulesWrapAreasClipRoutesBendCurvesAndReadMarchTypes()
+        {
+            var world = EnterWorld(Cell(10, 10));
+            var model = world.sceneModel;
+            // 60-cell land areas, 20 a side: ids count from 1 along x, and invert.
+            Assert.Equal(new CPoint(20, 20), model.WorldAreaCount);
+            Assert.Equal(1u + 3 + 7 * 20, model.getPosAreaID(Cell(200, 430)));
+            Assert.Equal(new CPoint(3, 7), model.getLandCoordByAreaID(1u + 3 + 7 * 20));
+            Assert.Equal(Cell(180, 420), model.getAreaBLPos(1u + 3 + 7 * 20));
+            Assert.Equal(79, WorldLandItem.getCycleCoord(-1, 80));
+
+            // The map wraps: land 19 is next to land 0 on both sides of either axis.
+            Assert.True(world.IsInCurrentArea(Cell(1190, 10)));
+            Assert.True(world.IsInCurrentArea(Cell(10, 1190)));
+            Assert.False(world.IsInCurrentArea(Cell(130, 10)));
+
+            // A route counts as seen when it crosses the view rect, edges included.
+            var view = new Rect(0, 0, 100, 100);
+            Assert.True(CohenSutherlandLineClip.LineIntersect(new Vector2(-50, 50), new Vector2(150, 50), view));
+            Assert.True(CohenSutherlandLineClip.LineIntersect(new Vector2(100, -10), new Vector2(100, 200), view));
+            Assert.False(CohenSutherlandLineClip.LineIntersect(new Vector2(-50, 150), new Vector2(150, 250), view));
+
+            var bezier = new GameObject("bezier").AddComponent<Bezier>();
+            var p0 = Vector3.zero; var p1 = new Vector3(0, 10, 0); var p2 = new Vector3(10, 10, 0); var p3 = new Vector3(10, 0, 0);
+            Assert.Equal(new Vector3(5, 7.5f, 0), bezier.GetBezierPoint(0.5f, p0, p1, p2, p3));
+            Assert.Equal(p3, bezier.GetBezierPoint(1f, p0, p1, p2, p3));
+
+            // March types: a plunder (6) of one's own (owner flag 101) fires missiles but does not turn
+            // around; someone else's does neither; flag 2 is the way home, its ends swapped.
+            var own = March("m2", 1010006, 2, -1, 1000);
+            Assert.True(own.MarchTypeCanLaunchMissile);
+            Assert.False(own.MarchTypeCanTurnAround);
+            Assert.True(own.IsReturn);
+            Assert.Equal(Cell(310, 300) + WorldCellInfoUnit(), own.Start);
+            var theirs = March("m3", 1020006, 1, -1, 1000);
+            Assert.False(theirs.MarchTypeCanLaunchMissile);
+            Assert.False(theirs.IsReturn);
+        }
+
+        static Vector3 WorldCellInfoUnit()
+        {
+            return global::World.WorldCellInfo.UnitOffset * Ratio;
+        }
+    }
+}
