@@ -99,7 +99,7 @@ public class Globals
 
     public static readonly string TalkingDataAdTrackingChannelIDForAndroid = "iCodeTen";
 
-    public static readonly string GiantPlatformGameID = "YOUR_PLATFORM_GAME_ID";
+    public static readonly string GiantPlatformGameID = System.Environment.GetEnvironmentVariable("SYVELIO_PLATFORM_GAME_ID") ?? "YOUR_PLATFORM_GAME_ID";
 
     public static readonly string GiantPlatformGameName = "航母争霸";
 

@@ -1,6 +1,6 @@
 /// <summary>
-/// Exposes CSharpInterface to Lua. Only ChangeState is bound: it is the one entry point the shipped
-/// scripts call (entering GameWorld on the gateway's login success).
+/// Exposes CSharpInterface to Lua: ChangeState (entering GameWorld on the gateway's login success) and
+/// SendFromLua (a message body as a Lua string).
 /// </summary>
 public class Syvelio_Common_CSharpInterfaceWrap
 {
@@ -8,6 +8,7 @@ public class Syvelio_Common_CSharpInterfaceWrap
 	{
 		L.BeginClass(typeof(Syvelio.Common.CSharpInterface), typeof(System.Object), null);
 		L.RegFunction("ChangeState", ChangeState);
+		L.RegFunction("SendFromLua", SendFromLua);
 		L.RegFunction("__tostring", LuaInterface.ToLua.op_ToString);
 		L.EndClass();
 	}
@@ -20,6 +21,23 @@ public class Syvelio_Common_CSharpInterfaceWrap
 			LuaInterface.ToLua.CheckArgsCount(L, 1);
 			Syvelio.GameState.GameStateEnum arg0 = (Syvelio.GameState.GameStateEnum)LuaInterface.ToLua.CheckObject(L, 1, typeof(Syvelio.GameState.GameStateEnum));
 			Syvelio.Common.CSharpInterface.ChangeState(arg0);
+			return 0;
+		}
+		catch (System.Exception e)
+		{
+			return LuaInterface.LuaDLL.toluaL_exception(L, e, null);
+		}
+	}
+
+	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
+	static int SendFromLua(System.IntPtr L)
+	{
+		try
+		{
+			LuaInterface.ToLua.CheckArgsCount(L, 2);
+			ushort arg0 = (ushort)LuaInterface.LuaDLL.luaL_checknumber(L, 1);
+			byte[] arg1 = LuaInterface.ToLua.CheckByteBuffer(L, 2);
+			Syvelio.Common.CSharpInterface.SendFromLua(arg0, new LuaInterface.LuaByteBuffer(arg1));
 			return 0;
 		}
 		catch (System.Exception e)

@@ -87,6 +87,16 @@ namespace LuaInterface
             throw ArgError(l, stackPos, "string");
         }
 
+        public static byte[] CheckByteBuffer(IntPtr L, int stackPos)
+        {
+            KLua l = KLua.FromIntPtr(L);
+            if (l.Type(stackPos) != LuaType.String)
+            {
+                throw ArgError(l, stackPos, "string");
+            }
+            return l.ToBuffer(stackPos);
+        }
+
         public static string ToString(IntPtr L, int stackPos)
         {
             KLua l = KLua.FromIntPtr(L);
@@ -295,6 +305,12 @@ namespace LuaInterface
             if (s != null)
             {
                 l.PushString(s);
+                return;
+            }
+            LuaByteBuffer bb = o as LuaByteBuffer;
+            if (bb != null)
+            {
+                l.PushBuffer(bb.buffer);
                 return;
             }
             LuaBaseRef r = o as LuaBaseRef;

@@ -105,6 +105,7 @@ namespace UnityEngine
             QuitRequested = false;
             Time.Reset();
             Input.Reset();
+            Screen.Reset();
             Application.Reset();
             SceneManagement.SceneManager.Reset();
             AssetBundle.UnloadAllAssetBundles(true);

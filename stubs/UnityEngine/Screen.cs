@@ -11,6 +11,14 @@ namespace UnityEngine
         public static bool fullScreen { get; set; } = true;
         public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
 
+        internal static void Reset()
+        {
+            width = 1280;
+            height = 720;
+            dpi = 320f;
+            sleepTimeout = SleepTimeout.SystemSetting;
+        }
+
         public static void SetResolution(int w, int h, bool fullscreen)
         {
             width = w;

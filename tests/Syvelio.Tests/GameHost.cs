@@ -20,6 +20,10 @@ namespace Syvelio.Tests
         public static void Start()
         {
             ResetSingletons();
+            Syvelio.Res.AssetBundleManager.DeleteInstance();
+            Syvelio.Scene.GameSceneManager.Instance.Clear();
+            Syvelio.Home.BuildingManager.Instance.Clear();
+            Syvelio.World.Entity.EntityDataManager.Instance.Clear();
             EngineHost.Reset();
             var sandbox = Path.Combine(Path.GetTempPath(), "syvelio-test-" + Guid.NewGuid().ToString("N"));
             EngineHost.Configure(Assets, sandbox);

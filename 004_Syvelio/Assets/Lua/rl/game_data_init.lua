@@ -42,3 +42,7 @@ cfg_res_preload = {}
 
 -- BuildingManager: 主城建筑位 {id, posx, posy, posz, material, islandBuild}
 cfg_BtnInnerFunction = {}
+
+-- 世界地图与主城的配置和资源池
+require "world.World"
+require "home.Home"

@@ -102,25 +102,6 @@ function WorldEntityManager.RemoveEntity(entityType, id)
     WorldEntityManager.entities[entityType .. "_" .. id] = nil
 end
 
-HomeEntityManager = {
-    entities = {},
-}
-
-function HomeEntityManager.CreateEntity(slotID, entity)
-    local obj = setmetatable({ slotID = slotID, entity = entity }, Entity)
-    HomeEntityManager.entities[slotID] = obj
-    return obj
-end
-
--- 主城宝箱
-HomeNS = {
-    ChestManager = {},
-}
-
-function HomeNS.ChestManager.OnChestClick(id)
-    HomeNS.ChestManager.lastClickId = id
-end
-
 -- 语音聊天 (VoiceUploadListener)
 ChatManager = {}
 

@@ -1,0 +1,219 @@
+using System;
+using System.Diagnostics;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using GameServer;
+using LuaInterface;
+using Net;
+using Syvelio.Common;
+using Syvelio.GameState;
+using Syvelio.Network;
+using UnityEngine;
+using Xunit;
+
+namespace Syvelio.Tests
+{
+    /// <summary>Transport, FL and gateway login, kick-out and Lua traffic, against the stand-in servers on 127.0.0.1.</summary>
+    [Collection("Engine")]
+    public class NetworkTests : IDisposable
+    {
+        /// <summary>The platform game id is a setting (its default is the placeholder): runs use a local number.</summary>
+        [ModuleInitializer]
+        internal static void LocalSettings()
+        {
+            if (Environment.GetEnvironmentVariable("SYVELIO_PLATFORM_GAME_ID") == null)
+                Environment.SetEnvironmentVariable("SYVELIO_PLATFORM_GAME_ID", "1");
+        }
+
+        readonly TcpServers servers = new TcpServers().Start();
+
+        public NetworkTests()
+        {
+            GameHost.Start();
+            TSingleton<NetQueue>.TryResetInstance();
+            TSingleton<GameParam>.TryResetInstance();
+            TSingleton<ServerEntryManager>.TryResetInstance();
+            Syvelio.Res.AssetBundleManager.DeleteInstance();
+            Globals.isLogin = false;
+        }
+
+        public void Dispose()
+        {
+            if (TSingletonMono<NetManager>.HasInstance())
+                TSingletonMono<NetManager>.Instance.Close();
+            servers.Stop();
+        }
+
+        [Fact]
+        public void UMessage_frame_round_trips_byte_for_byte()
+        {
+            var m = new UMessage();
+            m.WriteHead(104, 21);
+            m.WriteString("ab", 4);
+            m.WriteUInt16(0x0102);
+            m.WriteUInt32(0x03040506);
+            m.WriteByte(7);
+            m.WriteProto(new msg.MSG_WatchPointRefresh_CS { watch_x = 3, watch_y = 300 });
+            m.WriteTimeStamp(0x0A0B0C0D);
+
+            var frame = new byte[] { 22, 0, 0, 0, 0x68, 0x15, 0x0D, 0x0C, 0x0B, 0x0A, (byte)'a', (byte)'b', 0, 0, 2, 1, 6, 5, 4, 3, 7, 0x08, 3, 0x10, 0xAC, 0x02 };
+            Assert.Equal(frame, m.Buffer.Take(m.Length));
+
+            var back = UMessage.Parse(frame, frame.Length);
+            back.Decompress();
+            back.ReadHead();
+            Assert.Equal(5480, back.MsgId);
+            Assert.Equal("ab", back.ReadString(4));
+            Assert.Equal(0x0102, back.ReadUInt16());
+            Assert.Equal(0x03040506u, back.ReadUInt32());
+            Assert.Equal(7, back.ReadByte());
+            Assert.Equal(300u, back.ReadProto<msg.MSG_WatchPointRefresh_CS>().watch_y);
+        }
+
+        [Fact]
+        public void USocket_joins_frames_that_arrive_in_pieces()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var net = TSingletonMono<NetManager>.Instance;
+            var got = new System.Collections.Generic.List<UMessage>();
+            net.RegisterMessageHandler(GatewayServer.UserInfo, got.Add);
+            net.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
+            using (var peer = listener.AcceptTcpClient())
+            {
+                var bytes = new TcpMessage(GatewayServer.UserInfo, new TcpWriter().UInt64(5).String("one", 32).ToArray()).ToFrame()
+                    .Concat(new TcpMessage(GatewayServer.UserInfo, new TcpWriter().UInt64(6).String("two", 32).ToArray()).ToFrame()).ToArray();
+                int sent = 0;
+                foreach (int end in new[] { 1, 3, 9, 50, bytes.Length })
+                {
+                    peer.GetStream().Write(bytes, sent, end - sent);
+                    sent = end;
+                    Thread.Sleep(20);
+                }
+                Pump(() => got.Count == 2);
+            }
+            listener.Stop();
+
+            Assert.Equal(2, got.Count);
+            Assert.Equal(5ul, got[0].ReadUInt64());
+            Assert.Equal("one", got[0].ReadString(32));
+            Assert.Equal(6ul, got[1].ReadUInt64());
+            Assert.Equal("two", got[1].ReadString(32));
+        }
+
+        [Fact]
+        public void FL_login_moves_to_LoginState_with_the_gateway_from_1128()
+        {
+            var root = StartRoot("player-fl");
+            root.GameStateConroller.ChangeState<LoginFLServerState>();
+            Pump(() => root.GameStateConroller.CurrentState is LoginState);
+
+            Assert.IsType<LoginState>(root.GameStateConroller.CurrentState);
+            Assert.NotNull(servers.FL.WaitFor(FlLoginServer.VersionCheck, 0));
+            var login = servers.FL.WaitFor(FlLoginServer.Login, 0);
+            Assert.Equal("player-fl", FlLoginServer.OpenID(login));
+            Assert.Equal(1, FlLoginServer.ServerID(login));
+            var gate = TSingleton<ServerEntryManager>.Instance.SelectedGameServer;
+            Assert.Equal("127.0.0.1", gate.ip);
+            Assert.Equal(servers.Gateway.Port, gate.port);
+        }
+
+        [Fact]
+        public void FL_login_refused_with_872_shows_its_error_text()
+        {
+            servers.FL.RefusedAccounts.Add("player-refused");
+            var root = StartRoot("player-refused");
+            uGUI_Init.Instance.InitUGUI();
+            root.GameStateConroller.ChangeState<LoginFLServerState>();
+            Pump(() => UnityEngine.Object.FindObjectOfType<WarningBox>() != null);
+
+            Assert.Equal("Unknown Error", UnityEngine.Object.FindObjectOfType<WarningBox>().tipText);
+            Assert.IsType<LoginFLServerState>(root.GameStateConroller.CurrentState);
+        }
+
+        [Fact]
+        public void Gateway_login_sends_basic_info_and_sets_isLogin()
+        {
+            var root = StartRoot("player-gate");
+            root.GameStateConroller.ChangeState<LoginFLServerState>();
+            Pump(() => Globals.isLogin && servers.Gateway.Received.Any(m => m.Id == GatewayServer.BasicInfo));
+
+            Assert.True(Globals.isLogin);
+            Assert.Equal("player-gate", GatewayServer.OpenID(servers.Gateway.WaitFor(GatewayServer.LinkLogin, 0)));
+            Assert.NotNull(servers.Gateway.WaitFor(GatewayServer.BasicInfo, 0));
+            // The FL state's connect handler is gone once the gateway connects: no FL packets reach the gateway.
+            Assert.DoesNotContain(servers.Gateway.Received, m => m.Id == FlLoginServer.Login || m.Id == FlLoginServer.VersionCheck);
+        }
+
+        [Fact]
+        public void Gateway_closing_the_connection_leads_to_relogin()
+        {
+            var root = StartRoot("player-kick");
+            root.GameStateConroller.ChangeState<LoginFLServerState>();
+            Pump(() => servers.Gateway.Received.Any(m => m.Id == GatewayServer.LinkLogin));
+            servers.Gateway.CloseClients();
+            Pump(() => root.GameStateConroller.CurrentState is ManagerClearState);
+
+            Assert.IsType<ManagerClearState>(root.GameStateConroller.CurrentState);
+            Assert.Equal(ManagerClearState.ManagerClearAction.Relogin, root.GameStateConroller.CurrentState.Data);
+        }
+
+        [Fact]
+        public void Lua_send_reaches_the_server_and_a_server_message_reaches_Lua()
+        {
+            TSingleton<LuaManager>.TryResetInstance();
+            TSingleton<LuaManager>.Instance.InitLua();
+            var net = TSingletonMono<NetManager>.Instance;
+            bool connected = false;
+            net.OnRecvNetEvent += e => connected |= e == NetManager.NetEvent.Connected;
+            net.Connect("127.0.0.1", servers.Gateway.Port);
+            Pump(() => connected);
+
+            Lua("Syvelio.Common.CSharpInterface.SendFromLua(" + (int)CommandID.MSG_PlayerMainData_CS + ", '\\1\\2\\3')");
+            Pump(() => servers.Gateway.Received.Any(m => m.Id == (ushort)CommandID.MSG_PlayerMainData_CS));
+            Assert.Equal(new byte[] { 1, 2, 3 }, servers.Gateway.WaitFor((ushort)CommandID.MSG_PlayerMainData_CS, 0).Payload);
+
+            Lua("Network = Network or {} Network.OnSocket = function(id, data) net_test = id .. ':' .. #data end");
+            servers.Gateway.SendToClients((ushort)CommandID.MSG_PlayerMainData_SC, new byte[] { 4, 5 });
+            Pump(() => Lua("return net_test") != null);
+            Assert.Equal((int)CommandID.MSG_PlayerMainData_SC + ":2", Lua("return net_test"));
+        }
+
+        /// <summary>Root as the host starts it from the boot scene, loading the saved server entry (FL server on the stand-in) and login.</summary>
+        Root StartRoot(string openID)
+        {
+            var param = new GameParamStorageModel { serverID = "1" };
+            param.flServer = new Syvelio.Common.GameServer { name = "FL", serverID = 0, ip = "127.0.0.1", port = servers.FL.Port };
+            PlayerPrefs.SetString("GAME_PARAM_CONTENT", JsonUtility.ToJson(param));
+            PlayerPrefs.SetString("USER_ID", openID);
+            PlayerPrefs.SetString("USER_PWD", "token-" + openID);
+            // The boot scene's loader: it creates Root.
+            new GameObject("AssetBundleLoader").AddComponent<Syvelio.Res.AssetBundleLoader>();
+            var root = TSingletonMono<Root>.Instance;
+            EngineHost.Frame(0.02f);
+            return root;
+        }
+
+        /// <summary>Runs a Lua chunk in the game's Lua state; its first result.</summary>
+        static object Lua(string code)
+        {
+            var chunk = (LuaFunction)TSingleton<LuaManager>.Instance.CallFunction("load", code)[0];
+            var results = chunk.Call();
+            return results != null && results.Length > 0 ? results[0] : null;
+        }
+
+        /// <summary>Runs frames (0.02 s each) until done or 5 s of real time, letting the socket threads work.</summary>
+        static void Pump(Func<bool> done)
+        {
+            var clock = Stopwatch.StartNew();
+            while (!done() && clock.ElapsedMilliseconds < 5000)
+            {
+                EngineHost.Frame(0.02f);
+                Thread.Sleep(2);
+            }
+        }
+    }
+}
