@@ -1,6 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using UnityEngine;
@@ -11,11 +14,31 @@ namespace Syvelio.Tests
     [CollectionDefinition("Engine", DisableParallelization = true)]
     public class EngineCollection { }
 
-    /// <summary>A fresh engine for each test: no objects, time at zero, the repo's Assets folder, an empty sandbox.</summary>
+    /// <summary>A fresh engine for each test: no objects, time at zero, the repo's Assets folder, an empty sandbox, no game singletons.</summary>
     public static class GameHost
     {
         public static readonly string Repo = FindRepo();
         public static readonly string Assets = Path.Combine(Repo, "004_Syvelio", "Assets");
+
+        /// <summary>The loopback port of the stand-in HTTP server that tests start: the game's HTTP goes through it
+        /// as through the http_proxy setting, so the server list host named in the code is never reached.</summary>
+        public static readonly int HttpPort = FreePort();
+
+        static readonly string Sandbox = Path.Combine(Path.GetTempPath(), "syvelio-test-" + Guid.NewGuid().ToString("N"));
+
+        static GameHost()
+        {
+            HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + HttpPort);
+        }
+
+        static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
 
         public static void Start()
         {
@@ -25,8 +48,10 @@ namespace Syvelio.Tests
             Syvelio.Home.BuildingManager.Instance.Clear();
             Syvelio.World.Entity.EntityDataManager.Instance.Clear();
             EngineHost.Reset();
-            var sandbox = Path.Combine(Path.GetTempPath(), "syvelio-test-" + Guid.NewGuid().ToString("N"));
-            EngineHost.Configure(Assets, sandbox);
+            // One sandbox for the process, as the device has one persistentDataPath (the game keeps the first it
+            // sees); emptied for each test, as on a fresh install.
+            if (Directory.Exists(Sandbox)) Directory.Delete(Sandbox, true);
+            EngineHost.Configure(Assets, Sandbox);
         }
 
         // Drops the game's plain singletons (TSingleton<T>), as a fresh start of the program would have none.

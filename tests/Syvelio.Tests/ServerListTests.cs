@@ -24,16 +24,11 @@ namespace Syvelio.Tests
     {
         // The game asks for http://serverlist.example/...: the stand-in server on this loopback port is the
         // HTTP proxy for the whole process (as http_proxy would make it for the Player).
-        static readonly int s_Port = FreePort();
+        static readonly int s_Port = GameHost.HttpPort;
         static readonly string s_ResRoot = Path.Combine(GameHost.Repo, "stubs", "GameServer", "res");
 
         readonly HttpServer m_Server;
         readonly string m_Sandbox;
-
-        static ServerListTests()
-        {
-            HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + s_Port);
-        }
 
         public ServerListTests()
         {
@@ -56,15 +51,6 @@ namespace Syvelio.Tests
         public void Dispose()
         {
             m_Server.Dispose();
-        }
-
-        static int FreePort()
-        {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
         }
 
         static InitServerResult? InitServer()
