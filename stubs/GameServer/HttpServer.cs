@@ -32,6 +32,8 @@ namespace GameServer
         public string NoticeVersion = "1.0.0";
         public string NoticeTitle = "Notice";
         public string NoticeContent = "Welcome";
+        /// <summary>Sent under the key "data", the key ServerEntryManager.GetBoardNotice reads the date from.</summary>
+        public string NoticeDate = "2026-12-14";
 
         public HttpServer(int port, string resRoot, int gatePort, int flPort)
         {
@@ -124,7 +126,7 @@ namespace GameServer
                 return Encoding.UTF8.GetBytes(ServerList(query));
             if (path == "/notice.json")
                 return Encoding.UTF8.GetBytes("{\"version\":\"" + NoticeVersion + "\",\"title\":\"" + NoticeTitle +
-                    "\",\"content\":\"" + NoticeContent + "\",\"data\":\"\"}");
+                    "\",\"content\":\"" + NoticeContent + "\",\"data\":\"" + NoticeDate + "\"}");
             if (path.StartsWith("/res/") && ResRoot != null)
             {
                 string root = Path.GetFullPath(ResRoot).TrimEnd('/') + "/";

@@ -57,7 +57,7 @@ namespace UnityEngine
             foreach (var b in s_Behaviours.ToArray())
             {
                 var m = b as MonoBehaviour;
-                if (m != null && m.m_Invokes.Count > 0 && !m.m_Destroyed && m.gameObject.activeInHierarchy) m.RunInvokes();
+                if (m != null && m.m_Invokes.Count > 0 && !m.m_Destroyed) m.RunInvokes();
             }
             foreach (var b in Live()) b.OnLateUpdate();
             ResumeCoroutines(Phase.EndOfFrame);
@@ -132,7 +132,7 @@ namespace UnityEngine
         internal static void Unregister(Behaviour b)
         {
             var m = b as MonoBehaviour;
-            if (m != null && m.m_Invokes.Count > 0 && !m.m_Destroyed && m.gameObject.activeInHierarchy) return;
+            if (m != null && m.m_Invokes.Count > 0 && !m.m_Destroyed) return;
             s_Behaviours.Remove(b);
         }
 

@@ -21,9 +21,9 @@ namespace UnityEngine
         public override int GetHashCode() { return m_InstanceId; }
         public override bool Equals(object other)
         {
-            var o = other as Object;
-            if (other != null && o == null) return false;
-            return CompareBaseObjects(this, o);
+            if (ReferenceEquals(this, other)) return true;
+            if (other != null && !(other is Object)) return false;
+            return CompareBaseObjects(this, (Object)other);
         }
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 

@@ -8,9 +8,11 @@ using System.Net.Sockets;
 using GameServer;
 using Syvelio;
 using Syvelio.Common;
+using Syvelio.Game;
 using Syvelio.GameState;
 using Syvelio.Res;
 using Syvelio.Resource.Config;
+using Syvelio.UI.UIMainGameLoad;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -71,6 +73,22 @@ namespace Syvelio.Tests
             return status;
         }
 
+        // The check-update screen, built as the mainGameLoad scene holds it (scene objects wake when active).
+        static UIMainGameLoad LoadScreen()
+        {
+            var go = new GameObject("UIMainGameLoad");
+            go.SetActive(false);
+            var screen = go.AddComponent<UIMainGameLoad>();
+            screen.descriptionText = new GameObject("Description").AddComponent<Text>();
+            screen.versionText = new GameObject("Version").AddComponent<Text>();
+            screen.progressSlider = new GameObject("Progress").AddComponent<Slider>();
+            screen.urlBtn = new GameObject("Download").AddComponent<Button>();
+            foreach (var part in new Component[] { screen.descriptionText, screen.versionText, screen.progressSlider, screen.urlBtn })
+                part.transform.SetParent(go.transform, false);
+            go.SetActive(true);
+            return screen;
+        }
+
         [Fact]
         public void InitServer_FillsGateAndResListsAndChoosesAGate()
         {
@@ -114,14 +132,20 @@ namespace Syvelio.Tests
         }
 
         [Fact]
-        public void CheckUpdate_HigherMiniVersionFetchesOnlyChangedFiles()
+        public void CheckUpdate_HigherMiniVersionFetchesOnlyChangedFilesAndTheLoadScreenShowsIt()
         {
             File.WriteAllText(Path.Combine(m_Sandbox, "version.txt"), "1.0.0");
             File.WriteAllText(Path.Combine(m_Sandbox, "files.txt"), File.ReadAllLines(Path.Combine(s_ResRoot, "10001/Android/files.txt"))[1] + "\n");
             m_Server.Version = "1.0.1";
             m_Server.Start();
+            var screen = LoadScreen();
 
             Assert.Equal(Status.Update_Hotpatch, CheckUpdate());
+
+            Assert.Equal("1.0.1", screen.versionText.text);
+            Assert.Equal("更新文件中", screen.descriptionText.text);
+            Assert.Equal(2f / 3, screen.progressSlider.value);
+            Assert.False(screen.urlBtn.gameObject.activeSelf);
 
             var fetched = m_Server.Requests.Where(r => r.StartsWith("/res/")).Select(r => r.Split('?')[0]).ToArray();
             Assert.Equal(new[] { "/res/10001/Android/version.txt", "/res/10001/Android/files.txt", "/res/10001/Android/staticconfig.json", "/res/10001/Android/files.txt" }, fetched);
@@ -131,14 +155,17 @@ namespace Syvelio.Tests
         }
 
         [Fact]
-        public void CheckUpdate_HigherMainVersionReportsReInstall()
+        public void CheckUpdate_HigherMainVersionReportsReInstallAndTheLoadScreenOffersTheDownload()
         {
             File.WriteAllText(Path.Combine(m_Sandbox, "version.txt"), "1.0.0");
             m_Server.Version = "2.0.0";
             m_Server.Start();
+            var screen = LoadScreen();
 
             Assert.Equal(Status.Update_ReInstall, CheckUpdate());
             Assert.False(File.Exists(Path.Combine(m_Sandbox, "files.txt")));
+            Assert.True(screen.urlBtn.gameObject.activeSelf);
+            Assert.False(screen.progressSlider.gameObject.activeSelf);
         }
 
         [Fact]
@@ -178,16 +205,29 @@ namespace Syvelio.Tests
         }
 
         [Fact]
-        public void LoadSceneAsync_RaisesCompletedOnce()
+        public void WorldSceneLoad_RaisesCompletedOnceAndTheLoadingScreenShowsThenHidesAndCallsLua()
         {
+            uGUI_Init.GetInstance().InitUGUI();
+            LuaManager.Instance.InitLua();
+            var lua = Path.Combine(m_Sandbox, "loading.lua");
+            File.WriteAllText(lua, "UILoadingManager.Instance:AddLoadFinishEvent(function() loadFinished = true end)\n" +
+                "function LoadFinished() return loadFinished == true end\n");
+            LuaManager.Instance.DoFile(lua);
+            var loading = UILoadingManager.Instance;
             var done = new List<string>();
             LoadScene.Instance.OnLoadSceneCompleted += name => done.Add(name);
 
-            LoadScene.Instance.LoadSceneAsync("worldTer");
+            // As GameWorldState loads the world scene.
+            LoadScene.Instance.LoadSceneSync("worldTer");
             EngineHost.RunFrames(10, 0.02f);
 
             Assert.Equal(new[] { "worldTer" }, done);
             Assert.Equal("worldTer", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+            Assert.True(loading.root.activeSelf);
+            Assert.True(loading.loadingSlider.value > 0);
+            EngineHost.RunFrames(60, 0.02f);
+            Assert.False(loading.root.activeSelf);
+            Assert.Equal(true, LuaManager.Instance.CallFunction("LoadFinished")[0]);
         }
 
         [Fact]
@@ -213,6 +253,121 @@ namespace Syvelio.Tests
             Assert.False(missiles[0].activeSelf);
             Assert.Same(missiles[0], ResourcePoolManager.Instance.GetObjectFromPool("FX/missile_1070"));
             Assert.NotNull(ResourcePoolManager.Instance.GetObjectFromPool("UIPrefab/CommonUI/UI_ObtainConsume").GetComponent<ObtainConsume>());
+
+            ResourcePoolManager.Instance.ReturnObjectToPool(missiles[1]);
+            ResourcePoolManager.Instance.ClearPool();
+            EngineHost.RunFrames(1, 0.02f);
+            Assert.False(missiles[1]);
+            Assert.True(missiles[0]);
+            Assert.Null(ResourcePoolManager.Instance.GetObjectFromPool("FX/missile_1070"));
+        }
+
+        [Fact]
+        public void LoadGameObjectAsync_ACreateWindowAsyncFromLuaGetsTheWindowOnALaterFrame()
+        {
+            uGUI_Init.GetInstance().InitUGUI();
+            LuaManager.Instance.InitLua();
+            var lua = Path.Combine(m_Sandbox, "window.lua");
+            File.WriteAllText(lua, "function OpenWindowAsync(parent)\n" +
+                "  uGUI_LuaManager.GetInstance():CreateWindowAsync(parent, \"UIPrefab/CommonUI/UI_ObtainConsume\", \"7\", function(go) openedWindow = go end)\n" +
+                "end\n" +
+                "function OpenedWindow() return openedWindow end\n");
+            LuaManager.Instance.DoFile(lua);
+            var parent = uGUI_Init.GetInstance().GetUINode(uGUI_Init.UINodeEnum.MainUIRoot);
+
+            LuaManager.Instance.CallFunction("OpenWindowAsync", parent);
+            Assert.Null(LuaManager.Instance.CallFunction("OpenedWindow")[0]);
+            EngineHost.RunUntil(() => LuaManager.Instance.CallFunction("OpenedWindow")[0] != null, 10, 0.02f);
+
+            var window = (GameObject)LuaManager.Instance.CallFunction("OpenedWindow")[0];
+            Assert.Equal("UI_ObtainConsume_7", window.name);
+            Assert.Same(parent.transform, window.transform.parent);
+            Assert.NotNull(window.GetComponent<ObtainConsume>());
+        }
+
+        [Fact]
+        public void BoardNotice_IsShownOnceAVersionElseOnlyHandedToLua()
+        {
+            m_Server.NoticeVersion = "1.0.2";
+            m_Server.Start();
+            Assert.Equal(InitServerResult.Ok, InitServer());
+            LuaManager.Instance.InitLua();
+            Func<LuaInterface.LuaTable> notice = () => LuaManager.Instance.GetTable("PlayerManager.broadNotice");
+
+            CSharpInterface.GetBoardNotice();
+            EngineHost.RunUntil(() => notice() != null, 300, 0.02f);
+
+            Assert.Equal(new object[] { "1.0.2", "Notice", "Welcome", "2026-12-14", true },
+                new[] { "version", "title", "content", "date", "shown" }.Select(key => notice()[key]).ToArray());
+            Assert.Equal("1.0.2", PlayerPrefs.GetString("BroadNoticeKey"));
+            CSharpInterface.GetBoardNotice();
+            Assert.True(EngineHost.RunUntil(() => notice()["shown"] == null, 300, 0.02f));
+            m_Server.NoticeVersion = "1.0.3";
+            CSharpInterface.GetBoardNotice();
+            Assert.True(EngineHost.RunUntil(() => notice()["shown"] != null, 300, 0.02f));
+            Assert.Equal("1.0.3", PlayerPrefs.GetString("BroadNoticeKey"));
+        }
+
+        [Fact]
+        public void ServerStatusNotNormal_ShowsTheLuaStatusTextInTheWarningBoxAndStays()
+        {
+            File.WriteAllText(Path.Combine(m_Sandbox, "version.txt"), "1.0.0");
+            m_Server.State = 2;
+            m_Server.Start();
+            uGUI_Init.GetInstance().InitUGUI();
+            LuaManager.Instance.InitLua();
+            var states = Root.Instance.GameStateConroller;
+
+            states.ChangeState<GameEntryInitState>();
+            EngineHost.RunUntil(() => GameObject.Find("UI_WarningBox") != null, 300, 0.02f);
+            EngineHost.RunFrames(10, 0.02f);
+
+            Assert.IsType<CheckServerStatusState>(states.CurrentState);
+            var text = GameObject.Find("UI_WarningBox").transform.Find("MainFrame/Content").GetComponent<Text>().text;
+            Assert.Equal("服务器维护中，请稍后再试", text);
+        }
+
+        [Fact]
+        public void LoginScreen_FillsTheFormAndShowsTheVersionAndOneToggleAGateThenSavesTheChoiceOnLogin()
+        {
+            File.WriteAllText(Path.Combine(m_Sandbox, "version.txt"), "1.0.0");
+            m_Server.Start();
+            Assert.Equal(Status.Latest, CheckUpdate());
+            LoginModule.Instance.UpdateServerEntryList();
+            LoginModel.Instance.OpenID = "ab";
+            ServerEntryManager.Instance.SelectGameServer(LoginModel.Instance.OpenID);
+            // The login scene's object, as the scene holds it.
+            var go = new GameObject("Login");
+            go.SetActive(false);
+            var login = go.AddComponent<LoginController>();
+            Func<string, GameObject> part = name => { var p = new GameObject(name); p.transform.SetParent(go.transform, false); return p; };
+            login.registerButton = part("Register").AddComponent<Button>();
+            login.gatewayLoginButton = part("Login").AddComponent<Button>();
+            login.accountTypeInput = part("AccountType").AddComponent<InputField>();
+            login.accountInput = part("Account").AddComponent<InputField>();
+            login.passwordInput = part("Password").AddComponent<InputField>();
+            login.uidInput = part("Uid").AddComponent<InputField>();
+            login.tokenInput = part("Token").AddComponent<InputField>();
+            login.versioDisplay = part("Version").AddComponent<Text>();
+            login.serverEntryListContainer = part("Servers").AddComponent<ToggleGroup>().transform;
+            login.serverEntryTemplate = part("ServerTemplate");
+            login.serverEntryTemplate.AddComponent<Toggle>();
+            new GameObject("nameText").AddComponent<Text>().transform.SetParent(login.serverEntryTemplate.transform, false);
+            login.serverEntryTemplate.SetActive(false);
+            go.SetActive(true);
+
+            EngineHost.RunFrames(2, 0.02f);
+
+            Assert.Equal("ab", login.uidInput.text);
+            Assert.Equal("版本: 1.0.0", login.versioDisplay.text);
+            var toggle = login.serverEntryListContainer.GetChild(0);
+            Assert.Equal("S1", toggle.Find("nameText").GetComponent<Text>().text);
+            Assert.True(toggle.GetComponent<Toggle>().isOn);
+            Assert.Equal(0, LoginModule.Instance.selectedServer);
+            login.accountInput.text = "captain";
+            login.gatewayLogin();
+            Assert.Equal("captain", LoginModel.Instance.Account);
+            Assert.Equal("1", GameParam.Instance.ServerID);
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -89,7 +90,8 @@ namespace Syvelio.Tests
 
         // GameRoot/WorldScene as the "worldTer" scene holds it: the land tile template with its label, the
         // scene root, the sea floor taps hit (layer 10), and the camera rig (ortho camera pitched 45° and
-        // turned 45°, looking at `focus`, with WorldCameraCtrl and its inspector values; the op camera);
+        // turned 225°, the way the camera code pans and MonsterWarArmyCard faces, looking at `focus`, with
+        // WorldCameraCtrl and its inspector values; the op camera under it, as in the attack scene);
         // beside it the event system and the home scene, whose setup starts the worker pool. Adding
         // WorldSceneManager boots it (Awake), the frames do the rest; once Lua hears the world is loaded
         // it enters it (GameSceneManager.SwitchScene).
@@ -115,15 +117,16 @@ namespace Syvelio.Tests
             ground.size = new Vector3(36000, 2, 36000);
             var cameraRoot = Child(scene, "CameraRoot");
             var camera = Child(cameraRoot, "Camera");
-            camera.transform.rotation = Quaternion.Euler(45, 45, 0);
+            camera.transform.rotation = Quaternion.Euler(45, 225, 0);
             camera.transform.position = focus - camera.transform.forward * 500;
             var cam = camera.AddComponent<Camera>();
             cam.orthographic = true;
             cam.farClipPlane = 2000;
-            Child(cameraRoot, "OpCamera").AddComponent<Camera>();
+            Child(camera, "OpCamera").AddComponent<Camera>();
             var ctrl = camera.AddComponent<WorldCameraCtrl>();
             ctrl.defaultOrthoSize = 400;
             ctrl.zoomRange_Ortho = new Vector2(100, 1000);
+            ctrl.dragZoomOrthoScale = -0.5f;
             var world = scene.AddComponent<WorldSceneManager>();
             Assert.True(EngineHost.RunUntil(() => true.Equals(Lua("return PlayerManager.gameWorldLoaded")[0]), 30, Dt));
             GameSceneManager.Instance.SwitchScene(SceneIDEnum.World);
@@ -296,7 +299,7 @@ namespace Syvelio.Tests
                 return { uniqueID = uid, attID = 8, attName = 'x', attX = 300, attY = 300, defX = 310, defY = 300,
                     marchType = marchType, islandType = 0, islandOffsetX = 0, islandOffsetY = 0, marchFlag = flag,
                     trackType = 0, startTime = startTime, endTimeMS = endTime * 1000, totalTime = endTime - startTime,
-                    KOValue = 0, armyList = {} }", uid, marchType, marchFlag, now + startIn, now + endIn)[0];
+                    KOValue = 0, armyList = {}, monsterPrefabPath = 'Prefabs/Soldiers/move/monster_12', monsterLevel = 5 }", uid, marchType, marchFlag, now + startIn, now + endIn)[0];
             WorldTrackRoadManager.Instance.AddArmyToWorld(row, 0, true);
             EngineHost.RunFrames(2, Dt);
             return TSingleton<MarchManager>.Instance.GetMarchEntity(uid);
@@ -358,6 +361,9 @@ namespace Syvelio.Tests
             Assert.Equal(0, other.queue);
             Assert.Equal((Cell(300, 300) + WorldCellInfoUnit()), mine.transform.localPosition);
             Assert.Equal(new Vector3(3, 3, 1), mine.transform.localScale);
+            // Its ring pulses: 2.5 s at speed 0.1 is a quarter of the way from 0.1 to 1.
+            EngineHost.RunFrames(75, Dt);
+            Assert.Equal(0.325f, mine.transform.Find("diffuse").localScale.x, 2);
 
             // Joining the other alliance swaps the colours.
             forts.UpdateUserAllianceID(9);
@@ -382,7 +388,19 @@ namespace Syvelio.Tests
             var drag = SDK.Lib.Ctx.m_instance.DragHome;
             drag.AddBuilding(data);
             EngineHost.RunFrames(1, Dt);
-            Assert.Equal(4, homeGo.GetComponentsInChildren<CellCollider>().Length);
+            var grids = homeGo.GetComponentsInChildren<CellCollider>();
+            Assert.Equal(4, grids.Length);
+
+            // Something in a grid cell (the engine's trigger message) marks it taken and asks Lua to recheck.
+            Lua("ClickStateChecks = 0; local d = ... d.UpdateClickState = function() ClickStateChecks = ClickStateChecks + 1 end", data);
+            var rock = new GameObject("rock").AddComponent<BoxCollider>();
+            grids[0].SendMessage("OnTriggerEnter", rock);
+            grids[0].SendMessage("OnTriggerEnter", new GameObject("groundLayer").AddComponent<BoxCollider>());
+            Assert.False(drag.IsCellEmpty());
+            Assert.False(grids[0].ObjNoraml.activeSelf);
+            grids[0].SendMessage("OnTriggerExit", rock);
+            Assert.True(drag.IsCellEmpty());
+            Assert.Equal(2, Convert.ToInt32(Lua("return ClickStateChecks")[0]));
 
             // Within half a cell of (312,314): the home snaps there; a move inside the same cell says nothing.
             var screen = world.sceneCamera.WorldToScreenPoint(Cell(312, 314) + new Vector3(10, 0, -12));
@@ -437,6 +455,345 @@ namespace Syvelio.Tests
             var theirs = March("m3", 1020006, 1, -1, 1000);
             Assert.False(theirs.MarchTypeCanLaunchMissile);
             Assert.False(theirs.IsReturn);
+        }
+
+        static Vector3 Focus(WorldSceneManager world)
+        {
+            var focus = world.GetWorldCameraFocusPos();
+            focus.y = 0;
+            return focus;
+        }
+
+        [Fact]
+        public void TheCameraSlidesAtTheGivenSpeedAndTweensItsSize()
+        {
+            var world = EnterWorld(Cell(300, 300));
+
+            // 20 cells (600 units) at 300 units a second take two seconds; the tiles follow the focus.
+            world.focusTargetWithSlideSpeed(Cell(320, 300), 300);
+            EngineHost.RunFrames(30, Dt);
+            Assert.InRange(Focus(world).x, Cell(300, 300).x + 50, Cell(320, 300).x - 50);
+            EngineHost.RunFrames(35, Dt);
+            Assert.True(Vector3.Distance(Cell(320, 300), Focus(world)) < 0.5f, "focus at " + Focus(world));
+            Assert.Equal(WorldMiniLandManager.ConvertWorldPosToMiniCoord(Cell(320, 300)), TSingleton<WorldMiniLandManager>.Instance.CurrentFocusCoord);
+
+            world.tweenCameraSize(400, 200, 1, null);
+            EngineHost.RunFrames(15, Dt);
+            Assert.InRange(world.sceneCamera.orthographicSize, 250, 350);
+            EngineHost.RunFrames(20, Dt);
+            Assert.Equal(200, world.sceneCamera.orthographicSize);
+        }
+
+        static void Drag(float fromY, float toY)
+        {
+            Touch(TouchPhase.Began, 640, fromY);
+            for (float y = fromY; Math.Abs(y - toY) > 1; y += Math.Sign(toY - fromY) * 50)
+            {
+                Touch(TouchPhase.Moved, 640, y);
+            }
+            Touch(TouchPhase.Ended, 640, toY);
+            Input.SetTouches();
+            EngineHost.RunFrames(30, Dt);
+        }
+
+        // The world view UI the world's Lua opens: the focus coordinates and the home mark.
+        static UIWorldViewComp WorldView()
+        {
+            var go = new GameObject("UIWorldView", typeof(RectTransform));
+            go.SetActive(false);
+            var view = go.AddComponent<UIWorldViewComp>();
+            view.xInput = Child(go, "x").AddComponent<UnityEngine.UI.Text>();
+            view.yInput = Child(go, "y").AddComponent<UnityEngine.UI.Text>();
+            var content = new GameObject("content", typeof(RectTransform));
+            content.transform.SetParent(go.transform, false);
+            var mark = new GameObject("homeMark", typeof(RectTransform));
+            mark.transform.SetParent(content.transform, false);
+            mark.AddComponent<UnityEngine.UI.Button>();
+            view.homeMarkGroupTrans = (RectTransform)mark.transform;
+            view.distanceText = Child(mark, "distance").AddComponent<UnityEngine.UI.Text>();
+            go.SetActive(true);
+            return view;
+        }
+
+        [Fact]
+        public void APinchZoomsDragsAreCountedForLuaTheMapEdgeStopsTheFocusAndTheDragLockHoldsIt()
+        {
+            var world = EnterWorld(Cell(10, 10));
+            var view = WorldView();
+            EngineHost.RunFrames(1, Dt);
+
+            // Two fingers spreading 100 px zoom in by half of it.
+            Touch(TouchPhase.Began, 600, 360);
+            Input.SetTouches(new Touch { position = new Vector2(600, 360), phase = TouchPhase.Stationary }, new Touch { position = new Vector2(700, 360), phase = TouchPhase.Began });
+            EngineHost.RunFrames(1, Dt);
+            Input.SetTouches(new Touch { position = new Vector2(550, 360), phase = TouchPhase.Moved }, new Touch { position = new Vector2(750, 360), phase = TouchPhase.Moved });
+            EngineHost.RunFrames(1, Dt);
+            Input.SetTouches();
+            EngineHost.RunFrames(1, Dt);
+            Assert.Equal(350, world.sceneCamera.orthographicSize);
+
+            // Lua hears of the second counted drag; pulling the map down the screen ends on its corner.
+            var counted = (LuaFunction)Lua("DragsCounted = 0; return function() DragsCounted = DragsCounted + 1 end")[0];
+            world.UnbaleDragCount(true);
+            world.SetDragCount(2);
+            world.InitDragCountEvent(counted);
+            Drag(400, 100);
+            Assert.Equal(0, Convert.ToInt32(Lua("return DragsCounted")[0]));
+            Drag(400, 100);
+            Assert.Equal(1, Convert.ToInt32(Lua("return DragsCounted")[0]));
+            Assert.True(Vector3.Distance(Vector3.zero, Focus(world)) < 0.5f, "focus at " + Focus(world));
+            Assert.Equal("0", view.xInput.text);
+            Assert.Equal("0", view.yInput.text);
+
+            // Locked (a guide step): drags leave the camera where it is.
+            world.SetDragLock(true);
+            Drag(100, 400);
+            Assert.True(Vector3.Distance(Vector3.zero, Focus(world)) < 0.5f, "focus at " + Focus(world));
+            world.SetDragLock(false);
+            Drag(100, 400);
+            Assert.True(Focus(world).x > 300);
+        }
+
+        [Fact]
+        public void ClickTargetPicksWhatLandsAtTheScreenCentreAndTheMinimapFocusesItsPoint()
+        {
+            var world = EnterWorld(Cell(300, 300));
+            SendRows(world, 1, "{id=101, type=1, cellX=310, cellY=305, tid=0}");
+            EngineHost.RunFrames(3, Dt);
+            var home = world.SceneRootGo.transform.Find("101").GetComponent<WorldMapHome>();
+            var model = home.GetComponentInChildren<BoxCollider>().transform.position;
+
+            // A focus with a Lua callback hands Lua the point 15 frames on (the server's path refresh) and picks nothing.
+            world.FocusTargetWithAction(model, (LuaFunction)Lua("return function(pos) FocusedAt = pos end")[0]);
+            EngineHost.RunFrames(20, Dt);
+            Assert.NotNull(Lua("return FocusedAt")[0]);
+            Assert.False(home.IsSelected);
+
+            // A click target does pick, after the same wait.
+            world.focusTarget(Cell(300, 300));
+            world.ClickTarget(model);
+            EngineHost.RunFrames(10, Dt);
+            Assert.False(home.IsSelected);
+            EngineHost.RunFrames(10, Dt);
+            Assert.True(home.IsSelected);
+            Assert.Same(home.CellInfo, global::World.WorldCellManager.Instance.CurrentCellInfo);
+
+            // The minimap is 1228.8 units for 1200 cells: a press at its local (512, 256) goes to cell (500, 250).
+            uGUI_Init.GetInstance().InitUGUI();
+            var map = new GameObject("miniMap", typeof(RectTransform));
+            map.transform.SetParent(uGUI_Init.GetInstance().MainUIRootChild.transform, false);
+            var rect = (RectTransform)map.transform;
+            rect.pivot = Vector2.zero;
+            rect.sizeDelta = new Vector2(1228.8f, 1228.8f);
+            var camera = uGUI_LuaManager.GetInstance().getUICamera();
+            rect.position = camera.transform.position + camera.transform.forward * 100;
+            rect.rotation = camera.transform.rotation;
+            Input.mousePosition = RectTransformUtility.WorldToScreenPoint(camera, rect.TransformPoint(new Vector3(512, 256, 0)));
+            Assert.True(world.OnMiniMapBtnClick(map));
+            EngineHost.RunFrames(2, Dt);
+            Assert.True(Vector3.Distance(Cell(500, 250), Focus(world)) < 1f, "focus at " + Focus(world));
+            Assert.False(home.IsSelected);
+        }
+
+        [Fact]
+        public void StationArmiesStandOnTheirCellAndLeaveByIdOrByOwner()
+        {
+            EnterWorld(Cell(300, 300));
+            var stations = global::World.WorldStationArmyManager.Instance;
+            var row = @"local uid, owner, x = ... return { uniqueID = uid, attID = owner, attName = 'x', defX = x, defY = 305 }";
+            stations.AddStationArmy("s1", (LuaTable)Lua(row, "s1", 8, 310)[0]);
+            stations.AddStationArmy("s2", (LuaTable)Lua(row, "s2", 9, 320)[0]);
+            stations.AddStationArmy("s3", (LuaTable)Lua(row, "s3", 8, 330)[0]);
+
+            var root = stations.transform;
+            Assert.Equal(3, root.childCount);
+            var first = root.GetChild(0).GetComponent<global::World.WorldMapStationArmy>();
+            Assert.Equal(Cell(310, 305) + WorldCellInfoUnit(), first.transform.position);
+            Assert.Equal(global::World.WorldCellInfo.WorldCellType.Army, first.CellInfo.CellType);
+
+            var armies = new[] { root.GetChild(0), root.GetChild(1), root.GetChild(2) };
+            stations.RemoveStationArmy("s2");
+            Assert.True(armies[1] == null);
+            Assert.False(armies[0] == null);
+            stations.RemoveStationArmyByCharid(8);
+            Assert.True(armies[0] == null && armies[2] == null);
+        }
+
+        [Fact]
+        public void ADefeatEffectShowsOnTheEntityFacingThePlayerAndGoesAfterThreeSeconds()
+        {
+            var world = EnterWorld(Cell(300, 300));
+            SendRows(world, 1, "{id=101, type=1, cellX=310, cellY=300, tid=0}");
+            EngineHost.RunFrames(3, Dt);
+            var home = world.SceneRootGo.transform.Find("101");
+
+            WorldTrackRoadManager.Instance.AddArmyFallToWorld("3", home.gameObject);
+            Transform fx = null;
+            foreach (var t in home.GetComponentsInChildren<Transform>())
+            {
+                if (t.name == "FX/FX_3_shibai") fx = t;
+            }
+            Assert.NotNull(fx);
+            Assert.Equal(home.position, fx.position);
+            Assert.True(Vector3.Dot(fx.forward, (PlayerInfo.Current.CyclePosition - fx.position).normalized) > 0.999f);
+
+            EngineHost.RunFrames(95, Dt);
+            Assert.True(fx == null);
+        }
+
+        [Fact]
+        public void AtlantisBuildsItsThroneAndTowersWhenTheFocusReachesItAndTellsLua()
+        {
+            var world = EnterWorld(Cell(300, 300));
+            var atlantis = TSingleton<AtlantisManager>.Instance;
+            atlantis.CreateAtlantisWorld((LuaTable)Lua(@"return {
+                { id = 0, prefabPath = 'Prefabs/World/Building/throne', rotate = 0, cellX = 600, cellY = 600 },
+                { id = 3, prefabPath = 'Prefabs/World/Building/throneTower', rotate = 90, cellX = 590, cellY = 610 } }")[0]);
+            world.focusTarget(Cell(400, 400));
+            EngineHost.RunFrames(5, Dt);
+            Assert.Equal(0, atlantis.AtlantisRoot.childCount);
+
+            // Inside cells 550-650: the throne, then a tower a frame later, each announced to Lua.
+            world.focusTarget(Cell(600, 600));
+            EngineHost.RunFrames(6, Dt);
+            var throne = atlantis.AtlantisRoot.Find("FakeThroneParent").GetChild(0).GetComponent<global::World.WorldMapThrone>();
+            Assert.Equal(Cell(600, 600), throne.transform.position);
+            Assert.Equal(global::World.WorldCellInfo.WorldCellType.Throne, throne.CellInfo.CellType);
+            var tower = atlantis.AtlantisRoot.Find("atlantisTower_3").GetComponent<WorldMapThroneTower>();
+            Assert.Equal(Cell(590, 610), tower.transform.localPosition);
+            Assert.Equal(90, tower.transform.Find("model_Root").localEulerAngles.y, 3);
+            Assert.Equal(global::World.WorldCellInfo.WorldCellType.ProtectTower, tower.CellInfo.CellType);
+            Assert.Same(throne.gameObject, Lua("return MapManager.atlantisModels[0]")[0]);
+            Assert.Same(tower.gameObject, Lua("return MapManager.atlantisModels[3]")[0]);
+        }
+
+        [Fact]
+        public void AMonsterMarchsCardTurnsToTheCameraAfterItShows()
+        {
+            EnterWorld(Cell(300, 300));
+            var march = March("m5", 12, 1, -1, 1000);
+            Transform card = null;
+            foreach (var t in march.Army.ArmyRoot.GetComponentsInChildren<Transform>())
+            {
+                if (t.name == "ui") card = t;
+            }
+            Assert.Equal("5", card.Find("UI_Root/UIS/BaseInfo/LvBg/Lv").GetComponent<TextMesh>().text);
+
+            EngineHost.RunFrames(12, Dt);
+            Assert.Equal(Mathf.Repeat(225 - card.parent.eulerAngles.y, 360), card.localEulerAngles.y, 2);
+            Assert.Equal(new Vector3(-1, 0, 0), card.Find("UI_Root/UIS/BaseInfo/LvBg").localPosition);
+        }
+
+        // The input module's pointer events on one object.
+        static void PointerDown(GameObject go, PointerEventData data)
+        {
+            ExecuteEvents.Execute<IPointerDownHandler>(go, data, (h, d) => h.OnPointerDown((PointerEventData)d));
+        }
+
+        static void PointerEnter(GameObject go, PointerEventData data)
+        {
+            ExecuteEvents.Execute<IPointerEnterHandler>(go, data, (h, d) => h.OnPointerEnter((PointerEventData)d));
+        }
+
+        static void PointerExit(GameObject go, PointerEventData data)
+        {
+            ExecuteEvents.Execute<IPointerExitHandler>(go, data, (h, d) => h.OnPointerExit((PointerEventData)d));
+        }
+
+        [Fact]
+        public void ResourcePopsCollectWhileAPressThatWentDownOnOneSlidesOffThem()
+        {
+            EnterWorld(Cell(300, 300));
+            var pops = new[] { new GameObject("popA").AddComponent<EntityPopUI>(), new GameObject("popB").AddComponent<EntityPopUI>() };
+            Lua(@"Collected = {}
+                for i, pop in ipairs({...}) do
+                    pop:SetUIPopType(2)
+                    pop:SetSlideCollectCall(function() Collected[#Collected + 1] = i end)
+                end", pops[0], pops[1]);
+            var pointer = new PointerEventData(EventSystem.current);
+
+            // Sliding over a pop without having pressed on one collects nothing.
+            PointerExit(pops[0].gameObject, pointer);
+            // Down on A, slide off A, across B and off it: both collect.
+            Touch(TouchPhase.Began, 100, 100);
+            PointerDown(pops[0].gameObject, pointer);
+            PointerExit(pops[0].gameObject, pointer);
+            PointerEnter(pops[1].gameObject, pointer);
+            PointerExit(pops[1].gameObject, pointer);
+            Assert.Equal("1,2", Lua("return table.concat(Collected, ',')")[0]);
+
+            // Once the touch ends the next slide collects nothing.
+            Touch(TouchPhase.Ended, 300, 100);
+            Input.SetTouches();
+            PointerExit(pops[1].gameObject, pointer);
+            Assert.Equal("1,2", Lua("return table.concat(Collected, ',')")[0]);
+        }
+
+        [Fact]
+        public void DamageTextsPopAtMostThreeAtOnceAndGoAfterTheirTime()
+        {
+            GameHost.Start();
+            var unit = new GameObject("unit");
+            var template = Child(unit, "damage").AddComponent<TextMesh>();
+            template.gameObject.SetActive(false);
+            var hp = unit.AddComponent<HpDamage>();
+            hp.damageTextTemplate = template;
+            hp.popTime = 0.5f;
+            hp.stayTime = 0.5f;
+            EngineHost.RunFrames(1, Dt);
+
+            hp.TriggerDamage(10);
+            hp.TriggerDamage(20);
+            hp.TriggerDamage(30);
+            hp.TriggerDamage(40);
+            var texts = unit.GetComponentsInChildren<TextMesh>();
+            Assert.Equal(new[] { "-20", "-30", "-40" }, Array.ConvertAll(texts, t => t.text).OrderBy(t => t).ToArray());
+            EngineHost.RunFrames(10, Dt);
+            Assert.All(texts, t => Assert.True(t.transform.localPosition.y > 5));
+
+            EngineHost.RunFrames(30, Dt);
+            Assert.Empty(unit.GetComponentsInChildren<TextMesh>());
+        }
+
+        [Fact]
+        public void TheSceneryMovesTheBridgeOpensTheBirdsFlyTheirPathAndTheWaterScrolls()
+        {
+            GameHost.Start();
+            // The home island's bridge, opened and closed by the ship's animation events.
+            var bridge = Child(Child(Child(Child(new GameObject("HomeScene"), "island_l_02"), "island_l_02"), "bridge"), "FX_Brige").AddComponent<Animator>();
+            var ship = new GameObject("ship");
+            var shipAnimator = ship.AddComponent<Animator>();
+            ship.AddComponent<AnimShip>();
+            EngineHost.RunFrames(1, Dt);
+            ship.SendMessage("OperateBridge", 1);
+            Assert.True(bridge.GetBool("open"));
+            shipAnimator.SetBool("moveIn", true);
+            ship.SetActive(false);
+            Assert.False(bridge.GetBool("open"));
+            Assert.False(shipAnimator.GetBool("moveIn"));
+
+            // A bird flies its named path at its speed after its delay, flapping a second after it shows.
+            var bird = new GameObject("bird");
+            bird.SetActive(false);
+            var wings = bird.AddComponent<Animation>();
+            var path = bird.AddComponent<iTweenPath>();
+            path.pathName = "gulls";
+            path.nodes = new List<Vector3> { Vector3.zero, new Vector3(10, 0, 0), new Vector3(10, 0, 10) };
+            var fly = bird.AddComponent<BirdFly>();
+            fly.speed = 10;
+            fly.delay = 0.5f;
+            bird.SetActive(true);
+            EngineHost.RunFrames(45, Dt);
+            Assert.True(wings.isPlaying);
+            Assert.True(Vector3.Distance(new Vector3(10, 0, 0), bird.transform.position) < 1f, "bird at " + bird.transform.position);
+
+            // The water's normal map scrolls a hundredth of its speed a frame.
+            var water = new GameObject("water");
+            var surface = water.AddComponent<MeshRenderer>();
+            surface.sharedMaterial = new Material(Shader.Find("water"));
+            water.AddComponent<WaterV2UV>();
+            EngineHost.RunFrames(50, Dt);
+            Assert.True(Vector2.Distance(0.5f * new Vector2(0.06f, 0.03f), surface.material.GetTextureOffset("_NormalTex")) < 1e-4f);
         }
 
         static Vector3 WorldCellInfoUnit()

@@ -4,7 +4,7 @@ using System.Collections;
 
 namespace Syvelio.Common
 {
-    class AttackCameraController : MonoBehaviour , IInput
+    public class AttackCameraController : MonoBehaviour , IInput
     {
         //相机可视角度，
         [HideInInspector]
@@ -58,7 +58,7 @@ namespace Syvelio.Common
 		public Vector2 rightBottom = new Vector2(400, 300);
 
 		//第一个触摸点的坐标
-		private Vector3 mLastTouchPos = Vector3.zero;
+		public Vector3 mLastTouchPos = Vector3.zero;
 
         //与camera绑定
         private Transform _focusTrans;
@@ -95,14 +95,14 @@ namespace Syvelio.Common
 		#region Drag统计
 
 		private float mapPlaneEquation; // y = 0;
-		private int dragCount;
-		private int dragType;
-		private int dragEventMaxCount;
-		private System.Action dragCountEvent;
+		protected int dragCount;
+		protected int dragType;
+		protected int dragEventMaxCount;
+		protected System.Action dragCountEvent;
 
 		#endregion
 		
-		private System.Action<Vector3> focusAction;
+		protected System.Action<Vector3> focusAction;
 
 		private bool lockDrag = false;
 
@@ -162,7 +162,7 @@ namespace Syvelio.Common
 
 		}
 
-		private bool isCameraEdge(Vector3 touchPos, out Vector3 vecDirection)
+		public bool isCameraEdge(Vector3 touchPos, out Vector3 vecDirection)
 		{
 			vecDirection = Vector3.zero;
 
@@ -241,7 +241,7 @@ namespace Syvelio.Common
         //斜角一直为45
 		//deltaPos 已发生的矢量偏移值
 		//zoomDelta 缩放值
-		private void cameraCtrl(Vector3 deltaPos, float zoomDelta, bool jump = false)
+		protected void cameraCtrl(Vector3 deltaPos, float zoomDelta, bool jump = false)
 		{
 			if(lockDrag)
 			{
@@ -348,7 +348,7 @@ namespace Syvelio.Common
 		}
 
 
-		private void setOrthoSize (float size)
+		protected void setOrthoSize (float size)
 		{
 			mCamera.orthographicSize = size;
 			mCamera_MoveCtrl.orthographicSize = size;
@@ -617,7 +617,7 @@ namespace Syvelio.Common
 			return inertia;
 		}
 
-		IEnumerator AsyncClickAction()
+		protected virtual IEnumerator AsyncClickAction()
 		{
 			int count = 0;
 
@@ -643,7 +643,7 @@ namespace Syvelio.Common
 
 		// Clamp the specified pos.
 		// stop = 是否即将碰撞
-		private Vector3 ClampCameraPos(Vector3 pos, out bool stop)
+		protected virtual Vector3 ClampCameraPos(Vector3 pos, out bool stop)
 		{
 			stop = false;
 
