@@ -83,12 +83,6 @@ namespace LuaInterface
             return l.ToBoolean(stackPos);
         }
 
-        public static int luaL_error(IntPtr luaState, string message)
-        {
-            LuaState.Get(luaState).SetError(message);
-            return 0;
-        }
-
         public static int luaL_throw(IntPtr luaState, string message)
         {
             LuaState.Get(luaState).SetError(message);

@@ -266,16 +266,6 @@ namespace LuaInterface
             }
         }
 
-        public void CheckTop()
-        {
-            int top = lua.GetTop();
-            if (top != 0)
-            {
-                Debugger.LogWarning(string.Format("Lua stack top is {0}", top));
-                lua.SetTop(0);
-            }
-        }
-
         public void Dispose()
         {
             if (lua == null)

@@ -14,8 +14,6 @@ namespace UnityEngine
 
     public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
 
-    public enum SystemLanguage { Chinese = 6, English = 10, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42 }
-
     public static class Application
     {
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
@@ -52,20 +50,9 @@ namespace UnityEngine
                 return s_PersistentDataPath;
             }
         }
-        public static string temporaryCachePath { get { return persistentDataPath + "/cache"; } }
 
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
-        public static bool isEditor { get { return false; } }
-        public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
-        public static bool isPlaying { get { return true; } }
-        public static bool runInBackground { get; set; }
-        public static int targetFrameRate { get; set; } = -1;
-        public static string version { get; set; } = "1.0.0";
-        public static string identifier { get; set; } = "com.norravel.syvelio";
-        public static string productName { get; set; } = "Syvelio";
-        public static string unityVersion { get { return "5.6.0f3"; } }
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
-        public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.ChineseSimplified;
 
         public static void Quit() { EngineHost.Quit(); }
         public static void OpenURL(string url) { OpenedUrls.Add(url); }

@@ -110,26 +110,11 @@ namespace UnityEngine
         public override bool keepWaiting { get { return !m_Predicate(); } }
     }
 
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> m_Predicate;
-        public WaitWhile(Func<bool> predicate) { m_Predicate = predicate; }
-        public override bool keepWaiting { get { return m_Predicate(); } }
-    }
-
-    public class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        readonly float m_Until;
-        public WaitForSecondsRealtime(float time) { m_Until = Time.realtimeSinceStartup + time; }
-        public override bool keepWaiting { get { return Time.realtimeSinceStartup < m_Until; } }
-    }
-
     public class AsyncOperation : YieldInstruction
     {
         bool m_IsDone;
         float m_Progress;
         public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
         public virtual bool isDone { get { return m_IsDone; } }
         public virtual float progress { get { return m_IsDone ? 1f : m_Progress; } }
         public event Action<AsyncOperation> completed;

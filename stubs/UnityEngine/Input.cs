@@ -8,11 +8,7 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
-        public float deltaTime { get; set; }
-        public int tapCount { get; set; }
         public TouchPhase phase { get; set; }
     }
 
@@ -30,10 +26,6 @@ namespace UnityEngine
 
         public static Vector3 mousePosition { get; set; }
         public static Vector3 acceleration { get; set; }
-        public static bool multiTouchEnabled { get; set; } = true;
-        public static bool touchSupported { get { return true; } }
-        public static bool anyKey { get { return s_Held.Count > 0 || s_Mouse[0] || s_Mouse[1] || s_Mouse[2]; } }
-        public static bool anyKeyDown { get { return s_Down.Count > 0; } }
 
         public static int touchCount { get { return s_Touches.Length; } }
         public static Touch[] touches { get { return (Touch[])s_Touches.Clone(); } }
@@ -58,13 +50,8 @@ namespace UnityEngine
             else if (s_Held.Remove(key)) s_NextUp.Add(key);
         }
 
-        public static bool GetKey(KeyCode key) { return s_Held.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return s_Down.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return s_Up.Contains(key); }
         public static bool GetMouseButton(int button) { return s_Mouse[button]; }
-        public static bool GetMouseButtonDown(int button) { return s_MouseDown[button]; }
-        public static bool GetMouseButtonUp(int button) { return s_MouseUp[button]; }
-        public static float GetAxis(string axisName) { return 0f; }
 
         internal static void BeginFrameEvents()
         {

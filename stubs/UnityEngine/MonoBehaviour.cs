@@ -13,8 +13,6 @@ namespace UnityEngine
         internal readonly List<Coroutine> m_Coroutines = new List<Coroutine>();
         internal readonly List<Invocation> m_Invokes = new List<Invocation>();
 
-        public bool useGUILayout { get; set; }
-
         internal override void OnAwake() { Messages.Invoke(this, "Awake"); }
         internal override void OnEnabled() { Messages.Invoke(this, "OnEnable"); }
         internal override void OnDisabled() { Messages.Invoke(this, "OnDisable"); }
@@ -49,7 +47,6 @@ namespace UnityEngine
             if (co != null) co.MethodName = methodName;
             return co;
         }
-        public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
         public void StopCoroutine(IEnumerator routine)
         {
             foreach (var co in m_Coroutines.ToArray()) if (co.Root == routine) co.Stop();
@@ -72,9 +69,6 @@ namespace UnityEngine
             EngineHost.Register(this);
         }
         public void CancelInvoke() { m_Invokes.Clear(); }
-        public void CancelInvoke(string methodName) { m_Invokes.RemoveAll(i => i.Method == methodName); }
-        public bool IsInvoking() { return m_Invokes.Count > 0; }
-        public bool IsInvoking(string methodName) { return m_Invokes.Any(i => i.Method == methodName); }
 
         internal void RunInvokes()
         {
@@ -115,8 +109,6 @@ namespace UnityEngine
             s_Cache[key] = found;
             return found;
         }
-
-        public static bool Has(object target, string name) { return Find(target.GetType(), name).Length > 0; }
 
         public static bool Invoke(object target, string name, object arg = null, bool withArg = false)
         {

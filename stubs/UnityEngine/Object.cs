@@ -27,8 +27,6 @@ namespace UnityEngine
         }
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
-        internal bool IsAlive { get { return !m_Destroyed; } }
-
         static bool CompareBaseObjects(Object a, Object b)
         {
             bool aNull = ReferenceEquals(a, null) || a.m_Destroyed;
@@ -82,24 +80,7 @@ namespace UnityEngine
 
         // ---- instantiate ----
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent, false); }
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Instantiate((Object)original, parent, worldPositionStays); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Instantiate((Object)original, position, rotation, parent); }
         public static Object Instantiate(Object original) { return Instantiate(original, null, false); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            return Instantiate(original, position, rotation, null);
-        }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
-        {
-            var clone = Instantiate(original, parent, false);
-            var t = clone is GameObject ? ((GameObject)clone).transform : ((Component)clone).transform;
-            t.position = position;
-            t.rotation = rotation;
-            return clone;
-        }
-        public static Object Instantiate(Object original, Transform parent) { return Instantiate(original, parent, false); }
         public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
@@ -124,7 +105,6 @@ namespace UnityEngine
         static GameObject CloneTree(GameObject src, Dictionary<object, object> map)
         {
             var go = new GameObject(src.name, src.transform is RectTransform);
-            go.m_AwakePending = true;
             map[src] = go;
             map[src.transform] = go.transform;
             go.m_ActiveSelf = src.m_ActiveSelf;

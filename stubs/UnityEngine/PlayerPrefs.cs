@@ -67,7 +67,6 @@ namespace UnityEngine
             return Values.TryGetValue(key, out v) ? v : defaultValue;
         }
         public static void SetInt(string key, int value) { SetString(key, value.ToString(CultureInfo.InvariantCulture)); }
-        public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue)
         {
             string v; int r;

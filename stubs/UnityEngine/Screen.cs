@@ -9,7 +9,6 @@ namespace UnityEngine
         public static float dpi { get; set; } = 320f;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
         public static bool fullScreen { get; set; } = true;
-        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
 
         internal static void Reset()
         {
@@ -26,8 +25,6 @@ namespace UnityEngine
             fullScreen = fullscreen;
         }
     }
-
-    public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5 }
 
     public static class SleepTimeout
     {
@@ -52,14 +49,11 @@ namespace UnityEngine
 
     public static class Gizmos
     {
-        public static Color color { get; set; }
         public static void DrawWireSphere(Vector3 center, float radius) { }
-        public static void DrawLine(Vector3 from, Vector3 to) { }
     }
 
     public sealed class TouchScreenKeyboard
     {
         public static Rect area { get; set; }
-        public static bool visible { get; set; }
     }
 }

@@ -11,10 +11,8 @@ namespace UnityEngine
         public static float maximumDeltaTime { get; set; } = 1f / 3f;
         public static int frameCount { get; private set; }
         public static float deltaTime { get { return s_InFixed ? fixedDeltaTime : s_DeltaTime; } }
-        public static float smoothDeltaTime { get { return s_DeltaTime; } }
         public static float unscaledDeltaTime { get { return s_UnscaledDeltaTime; } }
         public static float time { get { return s_InFixed ? s_FixedTime : s_Time; } }
-        public static float fixedTime { get { return s_FixedTime; } }
         public static float unscaledTime { get { return s_UnscaledTime; } }
         public static float realtimeSinceStartup { get { return s_UnscaledTime; } }
         public static float timeSinceLevelLoad { get { return s_Time - s_LevelLoadTime; } }

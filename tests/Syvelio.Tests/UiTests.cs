@@ -1213,5 +1213,22 @@ namespace Syvelio.Tests
 
             Assert.True(Quaternion.Angle(Quaternion.Euler(45, 45, 0), hud.transform.rotation) < 0.01f);
         }
+
+        [Fact]
+        public void DelayHidesItsObjectAndShowsItAgainAfterItsTime()
+        {
+            var delayed = new GameObject("delayed");
+            var child = new GameObject("child");
+            child.transform.SetParent(delayed.transform);
+            delayed.AddComponent<Delay>().delayTime = 0.5f;
+
+            EngineHost.Frame(0.1f);
+            Assert.False(delayed.activeSelf);
+            Assert.False(child.activeSelf);
+
+            EngineHost.RunFrames(6, 0.1f);
+            Assert.True(delayed.activeSelf);
+            Assert.True(child.activeSelf);
+        }
     }
 }

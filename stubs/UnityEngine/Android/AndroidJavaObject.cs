@@ -10,12 +10,6 @@ namespace UnityEngine
         internal readonly Type m_Class;
         internal readonly object m_Object;
 
-        public AndroidJavaObject(string className, params object[] args)
-        {
-            m_Class = AndroidJavaStandIn.Require(className);
-            m_Object = AndroidJavaStandIn.Construct(m_Class, args ?? new object[] { null });
-        }
-
         internal AndroidJavaObject(Type standIn)
         {
             m_Class = standIn;
@@ -27,14 +21,10 @@ namespace UnityEngine
             m_Class = wrapped.GetType();
         }
 
-        public void Call(string methodName, params object[] args) { AndroidJavaStandIn.Call(m_Class, Target(), methodName, Args(args)); }
         public T Call<T>(string methodName, params object[] args) { return AndroidJavaStandIn.Return<T>(AndroidJavaStandIn.Call(m_Class, Target(), methodName, Args(args))); }
         public void CallStatic(string methodName, params object[] args) { AndroidJavaStandIn.Call(m_Class, null, methodName, Args(args)); }
         public T CallStatic<T>(string methodName, params object[] args) { return AndroidJavaStandIn.Return<T>(AndroidJavaStandIn.Call(m_Class, null, methodName, Args(args))); }
-        public T Get<T>(string fieldName) { return AndroidJavaStandIn.Return<T>(AndroidJavaStandIn.Get(m_Class, Target(), fieldName)); }
-        public void Set<T>(string fieldName, T val) { AndroidJavaStandIn.Set(m_Class, Target(), fieldName, val); }
         public T GetStatic<T>(string fieldName) { return AndroidJavaStandIn.Return<T>(AndroidJavaStandIn.Get(m_Class, null, fieldName)); }
-        public void SetStatic<T>(string fieldName, T val) { AndroidJavaStandIn.Set(m_Class, null, fieldName, val); }
 
         public void Dispose() { }
 

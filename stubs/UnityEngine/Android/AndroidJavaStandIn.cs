@@ -57,16 +57,6 @@ namespace UnityEngine
 
         // ---- dispatch ----
 
-        internal static object Construct(Type type, object[] args)
-        {
-            foreach (var ctor in Ranked(type.GetConstructors(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic), args))
-            {
-                object[] converted;
-                if (TryConvert(ctor.GetParameters(), args, out converted)) return ctor.Invoke(converted);
-            }
-            throw new AndroidJavaException("java.lang.NoSuchMethodError: no constructor with " + args.Length + " arguments in class " + JavaName(type));
-        }
-
         internal static object Call(Type type, object target, string name, object[] args)
         {
             var flags = BindingFlags.Public | BindingFlags.NonPublic | (target == null ? BindingFlags.Static : BindingFlags.Instance);
@@ -84,18 +74,6 @@ namespace UnityEngine
             var member = Member(type, target, name);
             var field = member as FieldInfo;
             return field != null ? field.GetValue(target) : ((PropertyInfo)member).GetValue(target);
-        }
-
-        internal static void Set(Type type, object target, string name, object value)
-        {
-            var member = Member(type, target, name);
-            var field = member as FieldInfo;
-            var valueType = field != null ? field.FieldType : ((PropertyInfo)member).PropertyType;
-            object converted;
-            if (!TryConvert(Unwrap(value, valueType), valueType, out converted))
-                throw new AndroidJavaException("java.lang.IllegalArgumentException: field " + name + " of class " + JavaName(type));
-            if (field != null) field.SetValue(target, converted);
-            else ((PropertyInfo)member).SetValue(target, converted);
         }
 
         static MemberInfo Member(Type type, object target, string name)

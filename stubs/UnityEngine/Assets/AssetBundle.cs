@@ -59,19 +59,9 @@ namespace UnityEngine
             }
         }
 
-        public static AssetBundleCreateRequest LoadFromFileAsync(string path)
-        {
-            return Completing(new AssetBundleCreateRequest { m_Bundle = LoadFromFile(path) });
-        }
-
         public static AssetBundle LoadFromMemory(byte[] binary)
         {
             return Parse(binary, null);
-        }
-
-        public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary)
-        {
-            return Completing(new AssetBundleCreateRequest { m_Bundle = LoadFromMemory(binary) });
         }
 
         // The bundle that WWW hands out: read from its file where the URL named one, so files beside it are found.
@@ -103,10 +93,7 @@ namespace UnityEngine
 
         // ---- contents ----
 
-        public bool isStreamedSceneAssetBundle { get { return m_Scenes.Length > 0; } }
-
         public string[] GetAllAssetNames() { return Keys().Select(k => k.ToLowerInvariant()).ToArray(); }
-        public string[] GetAllScenePaths() { return m_Scenes.ToArray(); }
         public bool Contains(string name) { return Entry(name) != null; }
 
         IEnumerable<string> Keys()
@@ -144,7 +131,6 @@ namespace UnityEngine
         }
 
         public Object LoadAsset(string name) { return LoadAsset(name, typeof(Object)); }
-        public T LoadAsset<T>(string name) where T : Object { return (T)LoadAsset(name, typeof(T)); }
         public Object LoadAsset(string name, Type type)
         {
             var key = Entry(name);
@@ -152,40 +138,21 @@ namespace UnityEngine
         }
 
         public Object[] LoadAssetWithSubAssets(string name) { return LoadAssetWithSubAssets(name, typeof(Object)); }
-        public T[] LoadAssetWithSubAssets<T>(string name) where T : Object { return LoadAssetWithSubAssets(name, typeof(T)).Cast<T>().ToArray(); }
         public Object[] LoadAssetWithSubAssets(string name, Type type)
         {
             var key = Entry(name);
             return key == null ? new Object[0] : Objects(key).Where(type.IsInstanceOfType).ToArray();
         }
 
-        public Object[] LoadAllAssets() { return LoadAllAssets(typeof(Object)); }
-        public T[] LoadAllAssets<T>() where T : Object { return LoadAllAssets(typeof(T)).Cast<T>().ToArray(); }
-        public Object[] LoadAllAssets(Type type)
-        {
-            return Keys().SelectMany(Objects).Where(type.IsInstanceOfType).ToArray();
-        }
-
-        public AssetBundleRequest LoadAssetAsync(string name) { return LoadAssetAsync(name, typeof(Object)); }
-        public AssetBundleRequest LoadAssetAsync<T>(string name) { return LoadAssetAsync(name, typeof(T)); }
         public AssetBundleRequest LoadAssetAsync(string name, Type type)
         {
             var asset = LoadAsset(name, type);
             return Completing(new AssetBundleRequest { m_All = asset == null ? new Object[0] : new[] { asset } });
         }
 
-        public AssetBundleRequest LoadAssetWithSubAssetsAsync(string name) { return LoadAssetWithSubAssetsAsync(name, typeof(Object)); }
-        public AssetBundleRequest LoadAssetWithSubAssetsAsync<T>(string name) { return LoadAssetWithSubAssetsAsync(name, typeof(T)); }
         public AssetBundleRequest LoadAssetWithSubAssetsAsync(string name, Type type)
         {
             return Completing(new AssetBundleRequest { m_All = LoadAssetWithSubAssets(name, type) });
-        }
-
-        public AssetBundleRequest LoadAllAssetsAsync() { return LoadAllAssetsAsync(typeof(Object)); }
-        public AssetBundleRequest LoadAllAssetsAsync<T>() { return LoadAllAssetsAsync(typeof(T)); }
-        public AssetBundleRequest LoadAllAssetsAsync(Type type)
-        {
-            return Completing(new AssetBundleRequest { m_All = LoadAllAssets(type) });
         }
 
         // Every bundle still loaded (for a fresh start between runs).
@@ -214,8 +181,6 @@ namespace UnityEngine
 
     public class AssetBundleCreateRequest : AsyncOperation
     {
-        internal AssetBundle m_Bundle;
-        public AssetBundle assetBundle { get { return m_Bundle; } }
     }
 
     public class AssetBundleRequest : AsyncOperation

@@ -19,9 +19,6 @@ namespace UnityEngine
 
         public string[] GetAllAssetBundles() { return m_Dependencies.Keys.ToArray(); }
 
-        // No bundle has variants here.
-        public string[] GetAllAssetBundlesWithVariant() { return new string[0]; }
-
         public string[] GetDirectDependencies(string assetBundleName)
         {
             string[] deps;

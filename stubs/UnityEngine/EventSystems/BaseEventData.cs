@@ -8,6 +8,5 @@ namespace UnityEngine.EventSystems
         public BaseEventData(EventSystem eventSystem) { }
 
         public bool used { get { return m_Used; } }
-        public void Use() { m_Used = true; }
     }
 }

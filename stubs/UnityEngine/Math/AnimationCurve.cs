@@ -18,17 +18,6 @@ namespace UnityEngine
             SetKeys(keys);
         }
 
-        // A copy in time order; setting replaces every key.
-        public Keyframe[] keys
-        {
-            get { return m_Keys.ToArray(); }
-            set { SetKeys(value); }
-        }
-
-        public int length { get { return m_Keys.Count; } }
-
-        public Keyframe this[int index] { get { return m_Keys[index]; } }
-
         // Keys are kept in time order; keys given at one time keep the order they came in.
         void SetKeys(Keyframe[] keys)
         {
@@ -86,88 +75,6 @@ namespace UnityEngine
             float h01 = -2f * s3 + 3f * s2;
             float h11 = s3 - s2;
             return h00 * k0.value + h10 * dt * k0.outTangent + h01 * k1.value + h11 * dt * k1.inTangent;
-        }
-
-        // Adds a key with smooth tangents: the slope between its neighbours, or towards its one
-        // neighbour at an end. Returns its index, or -1 when a key already sits at that time.
-        public int AddKey(float time, float value)
-        {
-            int index = AddKey(new Keyframe(time, value));
-            if (index < 0)
-            {
-                return index;
-            }
-            float slope = 0f;
-            bool hasPrev = index > 0;
-            bool hasNext = index < m_Keys.Count - 1;
-            if (hasPrev && hasNext)
-            {
-                Keyframe p = m_Keys[index - 1];
-                Keyframe n = m_Keys[index + 1];
-                slope = (n.value - p.value) / (n.time - p.time);
-            }
-            else if (hasPrev)
-            {
-                Keyframe p = m_Keys[index - 1];
-                slope = (value - p.value) / (time - p.time);
-            }
-            else if (hasNext)
-            {
-                Keyframe n = m_Keys[index + 1];
-                slope = (n.value - value) / (n.time - time);
-            }
-            m_Keys[index] = new Keyframe(time, value, slope, slope);
-            return index;
-        }
-
-        public int AddKey(Keyframe key)
-        {
-            int index = 0;
-            while (index < m_Keys.Count && m_Keys[index].time < key.time)
-            {
-                index++;
-            }
-            if (index < m_Keys.Count && m_Keys[index].time == key.time)
-            {
-                return -1;
-            }
-            m_Keys.Insert(index, key);
-            return index;
-        }
-
-        public void RemoveKey(int index)
-        {
-            m_Keys.RemoveAt(index);
-        }
-
-        // A straight line between two keys; equal times give a single key.
-        public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
-        {
-            if (timeStart == timeEnd)
-            {
-                return new AnimationCurve(new Keyframe(timeStart, valueStart));
-            }
-            float slope = (valueEnd - valueStart) / (timeEnd - timeStart);
-            return new AnimationCurve(
-                new Keyframe(timeStart, valueStart, 0f, slope),
-                new Keyframe(timeEnd, valueEnd, slope, 0f));
-        }
-
-        // Flat at both ends (an S shape); equal times give a single key.
-        public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
-        {
-            if (timeStart == timeEnd)
-            {
-                return new AnimationCurve(new Keyframe(timeStart, valueStart));
-            }
-            return new AnimationCurve(
-                new Keyframe(timeStart, valueStart, 0f, 0f),
-                new Keyframe(timeEnd, valueEnd, 0f, 0f));
-        }
-
-        public static AnimationCurve Constant(float timeStart, float timeEnd, float value)
-        {
-            return Linear(timeStart, value, timeEnd, value);
         }
 
         public override bool Equals(object o)

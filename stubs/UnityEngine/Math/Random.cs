@@ -1,17 +1,9 @@
-// Stand-in for Unity's Random (UnityEngine.Random): a seedable generator with Unity's ranges (int max excluded, float max included) and random points in the unit ball.
-using System;
 
 namespace UnityEngine
 {
     public static class Random
     {
         static System.Random s_Generator = new System.Random();
-
-        // Restarts the sequence, so runs and tests can be repeated.
-        public static void InitState(int seed)
-        {
-            s_Generator = new System.Random(seed);
-        }
 
         // In [0, 1], both ends included.
         public static float value

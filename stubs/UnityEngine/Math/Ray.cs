@@ -24,10 +24,5 @@ namespace UnityEngine
         {
             return string.Format("Origin: {0}, Dir: {1}", m_Origin, m_Direction);
         }
-
-        public string ToString(string format)
-        {
-            return string.Format("Origin: {0}, Dir: {1}", m_Origin.ToString(format), m_Direction.ToString(format));
-        }
     }
 }

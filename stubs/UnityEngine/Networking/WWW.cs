@@ -21,7 +21,6 @@ namespace UnityEngine
 
         public override bool keepWaiting { get { return !isDone; } }
         public bool isDone { get { return WebTransport.Poll(m_Task) != null; } }
-        public float progress { get { return isDone ? 1f : 0f; } }
 
         public string error { get { return m_Task.IsCompleted ? m_Task.Result.Error : null; } }
 

@@ -1,4 +1,4 @@
-// Stand-in for the engine's download transport, shared by WWW and UnityWebRequest: http and https through
+// Stand-in for the engine's download transport behind WWW: http and https through
 // HttpClient (which honours the standard http_proxy/https_proxy/no_proxy variables), file:// URLs and plain
 // paths read from disk. Runs in the background.
 using System;
@@ -13,8 +13,6 @@ namespace UnityEngine
     {
         public byte[] Bytes = new byte[0];
         public string Error;
-        public long ResponseCode;
-        public bool NetworkError;
         public string LocalFile;
     }
 
@@ -56,12 +54,10 @@ namespace UnityEngine
                         if (!File.Exists(local))
                         {
                             result.Error = "Couldn't open file " + local;
-                            result.NetworkError = true;
                             return result;
                         }
                         result.Bytes = File.ReadAllBytes(local);
                         result.LocalFile = Path.GetFullPath(local);
-                        result.ResponseCode = 200;
                         return result;
                     }
                     using (var request = new HttpRequestMessage(new HttpMethod(method), url))
@@ -69,7 +65,6 @@ namespace UnityEngine
                         if (body != null) request.Content = new ByteArrayContent(body);
                         using (var response = await s_Client.SendAsync(request, cancel).ConfigureAwait(false))
                         {
-                            result.ResponseCode = (long)response.StatusCode;
                             result.Bytes = await response.Content.ReadAsByteArrayAsync(cancel).ConfigureAwait(false);
                             if (!response.IsSuccessStatusCode) result.Error = (int)response.StatusCode + " " + response.ReasonPhrase;
                         }
@@ -78,12 +73,10 @@ namespace UnityEngine
                 catch (OperationCanceledException)
                 {
                     result.Error = "Request aborted";
-                    result.NetworkError = true;
                 }
                 catch (Exception e) when (e is HttpRequestException || e is IOException || e is UnauthorizedAccessException || e is InvalidOperationException || e is UriFormatException)
                 {
                     result.Error = e.Message;
-                    result.NetworkError = true;
                 }
                 return result;
             });

@@ -21,8 +21,6 @@ namespace UnityEngine
         public bool GetBool(string name) { return GetBool(StringToHash(name)); }
         public bool GetBool(int id) { bool v; return m_Bools.TryGetValue(id, out v) && v; }
 
-        // A trigger stays set until a transition would use it; here nothing does.
-        public void SetTrigger(string name) { SetTrigger(StringToHash(name)); }
         public void SetTrigger(int id) { m_Bools[id] = true; }
 
         public void Play(string stateName) { Play(stateName, -1, float.NegativeInfinity); }
@@ -51,8 +49,6 @@ namespace UnityEngine
             m_NormalizedTime = normalizedTime;
         }
 
-        public int shortNameHash { get { return m_Hash; } }
-        public float normalizedTime { get { return m_NormalizedTime; } }
         public bool IsName(string name) { return Animator.StringToHash(name) == m_Hash; }
     }
 }

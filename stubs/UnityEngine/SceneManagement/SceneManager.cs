@@ -12,17 +12,12 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         internal string m_Name;
-        internal int m_BuildIndex;
         public string name { get { return m_Name; } }
-        public int buildIndex { get { return m_BuildIndex; } }
-        public bool isLoaded { get { return m_Name != null; } }
-        public bool IsValid() { return m_Name != null; }
-        public GameObject[] GetRootGameObjects() { return GameObject.s_All.Where(g => g && g.transform.parent == null).ToArray(); }
     }
 
     public static class SceneManager
     {
-        static Scene s_Active = new Scene { m_Name = "Boot", m_BuildIndex = 0 };
+        static Scene s_Active = new Scene { m_Name = "Boot" };
         static readonly List<KeyValuePair<AsyncOperation, Scene>> s_Pending = new List<KeyValuePair<AsyncOperation, Scene>>();
         static readonly List<KeyValuePair<Scene, LoadSceneMode>> s_Modes = new List<KeyValuePair<Scene, LoadSceneMode>>();
 
@@ -33,28 +28,15 @@ namespace UnityEngine.SceneManagement
         public static event UnityAction<Scene> sceneUnloaded;
         public static event UnityAction<Scene, Scene> activeSceneChanged;
 
-        public static int sceneCount { get { return 1; } }
         public static Scene GetActiveScene() { return s_Active; }
 
-        public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
-        public static void LoadScene(int sceneBuildIndex) { LoadScene(sceneBuildIndex.ToString(), LoadSceneMode.Single); }
-        public static void LoadScene(string sceneName, LoadSceneMode mode) { Finish(new Scene { m_Name = sceneName, m_BuildIndex = -1 }, mode); }
-
         public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return LoadSceneAsync(sceneBuildIndex.ToString(), LoadSceneMode.Single); }
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
         {
             var op = new AsyncOperation();
-            var scene = new Scene { m_Name = sceneName, m_BuildIndex = -1 };
+            var scene = new Scene { m_Name = sceneName };
             s_Pending.Add(new KeyValuePair<AsyncOperation, Scene>(op, scene));
             s_Modes.Add(new KeyValuePair<Scene, LoadSceneMode>(scene, mode));
-            return op;
-        }
-
-        public static AsyncOperation UnloadSceneAsync(string sceneName)
-        {
-            var op = new AsyncOperation();
-            op.Complete();
             return op;
         }
 
@@ -95,7 +77,7 @@ namespace UnityEngine.SceneManagement
 
         internal static void Reset()
         {
-            s_Active = new Scene { m_Name = "Boot", m_BuildIndex = 0 };
+            s_Active = new Scene { m_Name = "Boot" };
             s_Pending.Clear();
             s_Modes.Clear();
             LoadedScenes.Clear();

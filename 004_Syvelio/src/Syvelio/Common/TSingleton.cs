@@ -24,11 +24,6 @@ namespace Syvelio.Common
             }
         }
 
-        public static bool HasInstance()
-        {
-            return s_instance != null;
-        }
-
         public static void TryResetInstance()
         {
             if (s_instance == null)

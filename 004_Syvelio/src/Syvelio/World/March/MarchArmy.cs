@@ -5,6 +5,7 @@ using Syvelio.World;
 using UnityEngine;
 using Syvelio.World.March;
 using LuaInterface;
+using armyConfig = WorldTrackRoadManager.ArmyConfig;
 
 namespace Syvelio.World.March{
 	/// <summary>
@@ -257,7 +258,7 @@ namespace Syvelio.World.March{
             MissileTypeList = new List<MarchMissile.MissileType>();
 			animatorList.Clear();
 
-			var prefabPath = WorldTrackRoadManager.ArmyConfig.prefabCarPath;
+			var prefabPath = armyConfig.prefabCarPath;
 
             var armyList = marchData["armyList"] as LuaTable;
 
@@ -266,14 +267,14 @@ namespace Syvelio.World.March{
             var armyInfo = "";
             if (marchType == 0)
             {
-                armyInfo = prefabPath + WorldTrackRoadManager.ArmyConfig.prefabResourceCar;
-                var armyItem = new ArmyItem(armyInfo, ArmyRoot, WorldTrackRoadManager.ArmyConfig.resourceSize);
+                armyInfo = prefabPath + armyConfig.prefabResourceCar;
+                var armyItem = new ArmyItem(armyInfo, ArmyRoot, armyConfig.resourceSize);
                 armyItems.Add(armyItem);
             }
 			else if (type == 5 && marchType != 15 && marchType != 10405)//侦查部队
             {
-                armyInfo = prefabPath + WorldTrackRoadManager.ArmyConfig.prefabSpyCar;
-                var armyItem = new ArmyItem(armyInfo, ArmyRoot, WorldTrackRoadManager.ArmyConfig.spySize);
+                armyInfo = prefabPath + armyConfig.prefabSpyCar;
+                var armyItem = new ArmyItem(armyInfo, ArmyRoot, armyConfig.spySize);
                 armyItems.Add(armyItem);
             }
 			else if (marchType == 10)
@@ -282,7 +283,7 @@ namespace Syvelio.World.March{
 				armyInfo = marchData["monsterSeigePrefabPath"].ToString();
 				var name = marchData["SCName"].ToString();
 				var lv = marchData["SCLv"].ToString();
-				var armyItem = new ArmyItem(armyInfo, ArmyRoot, WorldTrackRoadManager.ArmyConfig.resourceSize);
+				var armyItem = new ArmyItem(armyInfo, ArmyRoot, armyConfig.resourceSize);
 				
 				// These child paths must exist in the prefab, or FindChild returns null and the
 				// call fails.
@@ -302,7 +303,7 @@ namespace Syvelio.World.March{
 			{
 				//有机生物
 				armyInfo = marchData["monsterPrefabPath"].ToString();
-				var armyItem = new ArmyItem(armyInfo, ArmyRoot, WorldTrackRoadManager.ArmyConfig.resourceSize);
+				var armyItem = new ArmyItem(armyInfo, ArmyRoot, armyConfig.resourceSize);
 
 				var _tmLevel = armyItem.Trans.FindChild("ui/UI_Root/UIS/BaseInfo/LvBg/Lv").GetComponent<TextMesh>();
 				var _tmName = armyItem.Trans.FindChild("ui/UI_Root/UIS/BaseInfo/Name").GetComponent<TextMesh>();
@@ -352,8 +353,8 @@ namespace Syvelio.World.March{
                     missileSoldierIDList.Add(missileSoldierID);
 
                     armyInfo = prefabPath + missileSoldierID;
-                    var size = WorldTrackRoadManager.ArmyConfig.getArmySize(soldierID);
-                    var height = WorldTrackRoadManager.ArmyConfig.getArmyHeight(soldierID);
+                    var size = armyConfig.getArmySize(soldierID);
+                    var height = armyConfig.getArmyHeight(soldierID);
                     var armyItem = new ArmyItem(armyInfo, ArmyRoot, size, height);
 					armyItem.type = missileSoldierID;
                     armyItems.Add(armyItem);
