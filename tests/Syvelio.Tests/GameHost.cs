@@ -47,6 +47,7 @@ namespace Syvelio.Tests
             Syvelio.Scene.GameSceneManager.Instance.Clear();
             Syvelio.Home.BuildingManager.Instance.Clear();
             Syvelio.World.Entity.EntityDataManager.Instance.Clear();
+            SDK.Lib.Ctx.m_instance = null;
             EngineHost.Reset();
             // One sandbox for the process, as the device has one persistentDataPath (the game keeps the first it
             // sees); emptied for each test, as on a fresh install.

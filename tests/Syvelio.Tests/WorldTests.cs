@@ -76,9 +76,15 @@ namespace Syvelio.Tests
         }
 
         // The game states are kept in a process-wide pool: the next test's Root starts from fresh states.
+        // The SDK context outlives a test too: a placement left open would answer the next test's taps.
         public void Dispose()
         {
             TSingleton<ObjectPool>.TryResetInstance();
+            if (SDK.Lib.Ctx.m_instance != null)
+            {
+                SDK.Lib.Ctx.m_instance.DragSuperPit.IsPutting = false;
+                SDK.Lib.Ctx.m_instance.DragHome.IsPutting = false;
+            }
         }
 
         static GameObject Child(GameObject parent, string name)
@@ -415,6 +421,142 @@ namespace Syvelio.Tests
             Input.SetTouches();
             Assert.False(drag.isPutting());
             Assert.Equal(true, Lua("return PlacementEnded")[0]);
+        }
+
+        // Lua's super pit placement (its cell collider prefab, the start cell and the callbacks) handed to
+        // the SDK context's pit placer; Lua's MapManager says the own fort island starts at cell x 310.
+        static PutSetSuperPit PlacePit(WorldSceneManager world)
+        {
+            var pitGo = Child(world.SceneRootGo, "placingPit");
+            var uiGo = new GameObject("placingUI");
+            uiGo.AddComponent<Canvas>();
+            var data = (LuaTable)Lua(@"local pit, ui = ...
+                PitMoves = {}
+                ClickStateChecks = 0
+                function MapManager.IsPosInSelfFortIsland(x, y) if x >= 310 then return 'IN' end return 'OUT' end
+                return { SuperPitObj = pit, UIObj = ui, CellColliderPath = 'Prefabs/World/Buildings/superPit_grid',
+                    PosX = 9300, PosY = 9300, Weight = 2, Height = 2, Speed = 1,
+                    DragChangeCallBack = function(x, z) PitMoves[#PitMoves + 1] = x .. ',' .. z end,
+                    OtherClickCallBack = function() PitEnded = true end,
+                    UpdateClickState = function() ClickStateChecks = ClickStateChecks + 1 end }", pitGo, uiGo)[0];
+            var drag = SDK.Lib.Ctx.m_instance.DragSuperPit;
+            drag.AddBuilding(data);
+            EngineHost.RunFrames(1, Dt);
+            return drag;
+        }
+
+        [Fact]
+        public void ASuperPitDragSnapsToCellsAsksLuaAboutTheOwnFortIslandAndATapEndsIt()
+        {
+            var world = EnterWorld(Cell(310, 310));
+            var drag = PlacePit(world);
+            var grids = drag.Go.GetComponentsInChildren<SuperPitCellCollider>();
+            Assert.Equal(4, grids.Length);
+
+            // Off the own fort island every grid shows it cannot be placed, before Lua hears the cell.
+            drag.onDrag(world.sceneCamera.WorldToScreenPoint(Cell(305, 314)));
+            Assert.All(grids, g => Assert.True(g.IsTrigger && g.ObjUnable.activeSelf && !g.ObjNoraml.activeSelf));
+            Assert.False(drag.IsCellEmpty());
+            Assert.Equal(4, Convert.ToInt32(Lua("return ClickStateChecks")[0]));
+
+            // Within half a cell of (312,314) the pit snaps there.
+            drag.onDrag(world.sceneCamera.WorldToScreenPoint(Cell(312, 314) + new Vector3(10, 0, -12)));
+            Assert.Equal("305,314;312,314", Lua("return table.concat(PitMoves, ';')")[0]);
+            Assert.Equal(new Vector3(312 * Ratio, 12, 314 * Ratio), drag.Go.transform.localPosition);
+
+            // A tap on the map ends the placement and tells Lua.
+            Touch(TouchPhase.Began, 5, 5);
+            Touch(TouchPhase.Ended, 5, 5);
+            Input.SetTouches();
+            Assert.False(drag.isPutting());
+            Assert.Equal(true, Lua("return PitEnded")[0]);
+        }
+
+        [Fact]
+        public void ASuperPitCellIsFreeOnlyInsideTheOwnFortOnTheIslandWithNothingElseInIt()
+        {
+            var world = EnterWorld(Cell(310, 310));
+            var drag = PlacePit(world);
+            var grids = drag.Go.GetComponentsInChildren<SuperPitCellCollider>();
+            var inside = world.sceneCamera.WorldToScreenPoint(Cell(312, 314));
+            drag.onDrag(inside);
+            var grid = grids[0];
+            Assert.True(grid.IsTrigger);
+
+            // The engine's trigger messages: the big island frees the cell, the ground is ignored, a rock blocks it.
+            var island = new GameObject("island") { tag = "BigIsland" }.AddComponent<BoxCollider>();
+            var rock = new GameObject("rock").AddComponent<BoxCollider>();
+            Lua("ClickStateChecks = 0");
+            grid.SendMessage("OnTriggerEnter", island);
+            Assert.False(grid.IsTrigger);
+            Assert.True(grid.ObjNoraml.activeSelf && !grid.ObjUnable.activeSelf);
+            grid.SendMessage("OnTriggerEnter", new GameObject("groundLayer").AddComponent<BoxCollider>());
+            Assert.False(grid.IsTrigger);
+            grid.SendMessage("OnTriggerEnter", rock);
+            Assert.True(grid.IsTrigger && grid.ObjUnable.activeSelf);
+            grid.SendMessage("OnTriggerExit", rock);
+            Assert.False(grid.IsTrigger);
+            Assert.Equal(3, Convert.ToInt32(Lua("return ClickStateChecks")[0]));
+            Assert.False(drag.IsCellEmpty());
+            for (int i = 1; i < grids.Length; i++)
+            {
+                grids[i].SendMessage("OnTriggerEnter", island);
+            }
+            Assert.True(drag.IsCellEmpty());
+
+            // Dragged out of the fort the cell is blocked and deaf to triggers; back inside it is free again.
+            drag.onDrag(world.sceneCamera.WorldToScreenPoint(Cell(305, 314)));
+            Assert.True(grid.IsTrigger && grid.ObjUnable.activeSelf);
+            grid.SendMessage("OnTriggerEnter", rock);
+            drag.onDrag(inside);
+            Assert.False(grid.IsTrigger);
+            Assert.True(drag.IsCellEmpty());
+        }
+
+        [Fact]
+        public void ABossPlacementSnapsToCellsIsPlacedOnlyOnFreeCellsAndPansAtTheScreenEdgeUntilATapEndsIt()
+        {
+            var world = EnterWorld(Cell(310, 310));
+            var data = (LuaTable)Lua(@"BossPuts = {}
+                return { prefabPath = 'Prefabs/World/MonsterBoss/monsterBoss', uiPrefabPath = 'Prefabs/World/MonsterBoss/UI_MonsterBossPut',
+                    RealLv = 7, PutCallback = function(x, z) BossPuts[#BossPuts + 1] = x .. ',' .. z end, CancelCallback = function() end }")[0];
+            var boss = SDK.Lib.Ctx.m_instance.DragBoss;
+            boss.AddBuilding(data);
+            EngineHost.RunFrames(1, Dt);
+            Assert.Same(world.SceneRootGo.transform, boss.transform.parent);
+            Assert.Equal("7", boss.Go.transform.Find("ui/UI_Root/UIS/BaseInfo/LvBg/Lv").GetComponent<TextMesh>().text);
+            var play = boss.UiGo.transform.Find("UIS/btGroup/playBtn").GetComponent<UnityEngine.UI.Button>();
+            Assert.True(play.interactable);
+
+            // The boss takes the cell the point lies in (not the nearest); a rock in a grid cell turns the button off.
+            boss.onDrag(world.sceneCamera.WorldToScreenPoint(Cell(312, 314) + new Vector3(27, 0, 12)));
+            Assert.Equal(new Vector3(312 * Ratio, 0, 314 * Ratio), boss.Go.transform.localPosition);
+            var grids = boss.Go.GetComponentsInChildren<CellCollider>();
+            var rock = new GameObject("rock").AddComponent<BoxCollider>();
+            grids[1].SendMessage("OnTriggerEnter", rock);
+            Assert.False(play.interactable);
+            grids[1].SendMessage("OnTriggerExit", rock);
+            Assert.True(play.interactable);
+            ExecuteEvents.Execute<IPointerClickHandler>(play.gameObject, new PointerEventData(EventSystem.current), (h, d) => h.OnPointerClick((PointerEventData)d));
+            Assert.Equal("312,314", Lua("return table.concat(BossPuts, ';')")[0]);
+
+            // A finger held at the left edge pans the camera two units a frame; letting go is a tap, which
+            // ends the placement and the panning.
+            var before = Focus(world);
+            Touch(TouchPhase.Began, 50, 360);
+            for (int i = 0; i < 9; i++)
+            {
+                Touch(TouchPhase.Stationary, 50, 360);
+            }
+            Assert.Equal(20, Vector3.Distance(before, Focus(world)), 2);
+            Touch(TouchPhase.Ended, 50, 360);
+            Input.SetTouches();
+            var after = Focus(world);
+            EngineHost.RunFrames(5, Dt);
+            Assert.False(boss.isPutting());
+            Assert.True(boss.Go == null);
+            Assert.Null(world.GetComponent<MonsterBossCameraCtrl>());
+            Assert.Equal(after, Focus(world));
         }
 
         [Fact]
