@@ -819,10 +819,7 @@ public sealed class uGUI_LuaManager
     /// </summary>
     public void SendMessageToLua(string msgId, params object[] args)
     {
-        object[] luaArgs = new object[args.Length + 1];
-        luaArgs[0] = msgId;
-        args.CopyTo(luaArgs, 1);
-        LuaManager.getInstance().CallFunction("SendMessgageToLua", luaArgs);
+        LuaManager.getInstance().CallFunction("SendMessgageToLua", msgId, args);
     }
 
     /// <summary>

@@ -1,7 +1,7 @@
 // Stand-in for tolua#'s LuaState over the KeraLua package (real Lua 5.4): the VM, script loading
 // from <Application.dataPath>/Lua, the registration API the *Wrap.cs files call (modules, class
 // tables, functions, getters/setters, enums, constants), and the object table (tolua's
-// translator) through which C# objects reach Lua as userdata.
+// translator) through which C# objects reach Lua as userdata (C# arrays indexed from 0, with Length).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -102,6 +102,31 @@ namespace LuaInterface
 
             // Any object whose type has no registered class gets this one.
             ClassRef(typeof(object));
+            // C# arrays, as tolua gives them to Lua: indexed from 0, with Length.
+            lua.RawGetInteger(LuaRegistry.Index, ClassRef(typeof(Array)));
+            lua.PushString("__index");
+            PushFunction(lua, ArrayIndex);
+            lua.RawSet(-3);
+            lua.Pop(1);
+        }
+
+        private int ArrayIndex(IntPtr ptr)
+        {
+            KLua l = KLua.FromIntPtr(ptr);
+            Array array = (Array)GetObject(l, 1);
+            if (l.Type(2) == LuaType.Number)
+            {
+                ToLua.PushVar(this, l, array.GetValue((int)l.ToInteger(2)));
+            }
+            else if (l.Type(2) == LuaType.String && l.ToString(2, false) == "Length")
+            {
+                l.PushInteger(array.Length);
+            }
+            else
+            {
+                l.PushNil();
+            }
+            return 1;
         }
 
         private int FieldRef(string name)

@@ -55,6 +55,14 @@ namespace Syvelio.Tests
             EngineHost.Configure(Assets, Sandbox);
         }
 
+        /// <summary>Runs a Lua chunk (its arguments are `...`) in the game's own Lua state, as the game's scripts would.</summary>
+        public static object[] Lua(string chunk, params object[] args)
+        {
+            if (!LuaManager.getInstance().IsInited) LuaManager.getInstance().InitLua();
+            var f = (LuaInterface.LuaFunction)LuaManager.getInstance().CallFunction("load", chunk)[0];
+            return f.Call(args);
+        }
+
         // Drops the game's plain singletons (TSingleton<T>), as a fresh start of the program would have none.
         static void ResetSingletons()
         {

@@ -149,6 +149,41 @@ namespace Syvelio.Tests
         }
 
         [Fact]
+        public void Register_player_from_Lua_sends_the_create_user_request()
+        {
+            var root = StartRoot("player-new");
+            root.GameStateConroller.ChangeState<LoginFLServerState>();
+            Pump(() => Globals.isLogin);
+
+            GameHost.Lua("Syvelio.Common.CSharpInterface.RegisterPlayer('captain', 1, 3)");
+            Pump(() => servers.Gateway.Received.Any(m => m.Id == GatewayServer.CreateUser));
+
+            Assert.Equal("captain", servers.Gateway.WaitFor(GatewayServer.CreateUser, 0).ReadString(0, 32));
+        }
+
+        [Fact]
+        public void Switch_account_from_Lua_logs_out_of_the_platform_and_clears_for_relogin()
+        {
+            var root = StartRoot("player-switch");
+
+            GameHost.Lua("Syvelio.Common.CSharpInterface.SwitchAccount()");
+            Pump(() => root.GameStateConroller.CurrentState is ManagerClearState);
+
+            Assert.Equal(ManagerClearState.ManagerClearAction.Relogin, root.GameStateConroller.CurrentState.Data);
+        }
+
+        [Fact]
+        public void Relogin_from_Lua_clears_the_managers_as_for_an_account_switch()
+        {
+            var root = StartRoot("player-relogin");
+
+            GameHost.Lua("Syvelio.Common.CSharpInterface.Relogin('player-relogin', 'token')");
+            Pump(() => root.GameStateConroller.CurrentState is ManagerClearState);
+
+            Assert.Equal(ManagerClearState.ManagerClearAction.SwitchAccount, root.GameStateConroller.CurrentState.Data);
+        }
+
+        [Fact]
         public void Gateway_closing_the_connection_leads_to_relogin()
         {
             var root = StartRoot("player-kick");

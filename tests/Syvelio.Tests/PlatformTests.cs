@@ -65,8 +65,8 @@ namespace Syvelio.Tests
             TSingleton<Util.QualityManager>.Instance.InitQuality();
             Assert.Equal(Util.QualityManager.Quality.Middle, TSingleton<Util.QualityManager>.Instance.QualityLevel);
 
-            CSharpInterface.SetQualityLevel((int)Util.QualityManager.Quality.Low);
-            Assert.Equal((int)Util.QualityManager.Quality.Low, CSharpInterface.GetQualityLevel());
+            object[] level = GameHost.Lua("Syvelio.Common.CSharpInterface.SetQualityLevel(...); return Syvelio.Common.CSharpInterface.GetQualityLevel()", (int)Util.QualityManager.Quality.Low);
+            Assert.Equal((double)Util.QualityManager.Quality.Low, level[0]);
             Assert.Equal(1200, Screen.width); // 1920 * 250 / 400
 
             TSingleton<Util.QualityManager>.TryResetInstance();
@@ -79,7 +79,7 @@ namespace Syvelio.Tests
         {
             var img = new GameObject("qr").AddComponent<RawImage>();
 
-            Texture2D tex = CSharpInterface.CreateQRCode("https://127.0.0.1/invite?id=42", img);
+            var tex = (Texture2D)GameHost.Lua("return Syvelio.Common.CSharpInterface.CreateQRCode('https://127.0.0.1/invite?id=42', ...)", img)[0];
 
             Assert.Same(tex, img.texture);
             Color32[] px = tex.GetPixels32();
@@ -101,20 +101,25 @@ namespace Syvelio.Tests
         {
             var tex = new Texture2D(4, 4);
 
-            string file = CSharpInterface.SaveToPhotosAlbum(tex, "shots");
+            object[] files = GameHost.Lua("local save = Syvelio.Common.CSharpInterface.SaveToPhotosAlbum; return save(..., 'shots'), save(..., '')", tex);
+            string file = (string)files[0];
 
             Assert.StartsWith(Path.Combine(Application.persistentDataPath, "shots"), file);
             Assert.Equal(new byte[] { 0x89, 0x50, 0x4E, 0x47 }, File.ReadAllBytes(file).Take(4).ToArray());
             Assert.Contains(file, NativeExtPlatform.AlbumFiles);
-            Assert.Null(CSharpInterface.SaveToPhotosAlbum(tex, ""));
+            Assert.Null(files[1]);
         }
 
         [Fact]
         public void Clipboard_TextCopiedFromLuaIsPastedByTheClipboardService()
         {
-            CSharpInterface.CopyTextToClipboard("invite code 42");
+            string pasted = null;
+            TSingletonMono<Root>.Instance.enabled = false;
+            GameHost.Lua("Syvelio.Common.CSharpInterface.CopyTextToClipboard('invite code 42')");
+            ServiceFactory.Instance.Run("com.norravel.ggservice.clipboard", s => pasted = ((TORVITRO.Service.IClipboard)s).Paste());
 
-            Assert.Equal("invite code 42", new TORVITRO.Service.ClipBoardBridgeAndroid().Paste());
+            Assert.True(EngineHost.RunUntil(() => pasted != null));
+            Assert.Equal("invite code 42", pasted);
         }
 
         [Fact]

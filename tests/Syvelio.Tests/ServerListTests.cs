@@ -171,13 +171,23 @@ namespace Syvelio.Tests
         [Fact]
         public void LoadGameObject_GivesThePrefabsChildrenAndComponents()
         {
-            var root = ResourceManager.Instance.loadGameObject("UIPrefab/UIRoot/UGUI_MainRoot");
+            var root = (GameObject)GameHost.Lua("return Syvelio.Common.CSharpInterface.loadGameObject('UIPrefab/UIRoot/UGUI_MainRoot')")[0];
 
             Assert.Equal("UIPrefab/UIRoot/UGUI_MainRoot", root.name);
             Assert.NotNull(root.transform.Find("UICamera").GetComponent<Camera>());
             Assert.NotNull(root.transform.Find("MainUIRoot/TopLayer"));
             var loading = root.transform.Find("Loading").GetComponent<UILoadingManager>();
             Assert.Same(root.transform.Find("Loading/root").gameObject, loading.root);
+        }
+
+        [Fact]
+        public void ReadLuaBufferFile_GivesLuaTheSandboxFilesBytes()
+        {
+            File.WriteAllBytes(Path.Combine(Application.persistentDataPath, "proto.pb"), new byte[] { 1, 0, 255 });
+
+            object[] r = GameHost.Lua("local b = Syvelio.Common.CSharpInterface.ReadLuaBufferFile('proto.pb'); return #b, b:byte(3)");
+
+            Assert.Equal(new object[] { 3.0, 255.0 }, r);
         }
 
         [Fact]
@@ -291,20 +301,26 @@ namespace Syvelio.Tests
             m_Server.NoticeVersion = "1.0.2";
             m_Server.Start();
             Assert.Equal(InitServerResult.Ok, InitServer());
-            LuaManager.Instance.InitLua();
+            // Counts the notice windows Lua opens; each call asks for the notice from Lua.
+            GameHost.Lua(@"local show = PlayerManager.ShowBroadNoticeWindow
+                PlayerManager.ShowBroadNoticeWindow = function(...) noticeShown = (noticeShown or 0) + 1; show(...) end");
             Func<LuaInterface.LuaTable> notice = () => LuaManager.Instance.GetTable("PlayerManager.broadNotice");
+            Func<object> shown = () => GameHost.Lua("return noticeShown")[0];
+            Action getNotice = () => GameHost.Lua("PlayerManager.broadNotice = nil; Syvelio.Common.CSharpInterface.GetBoardNotice()");
 
-            CSharpInterface.GetBoardNotice();
+            getNotice();
             EngineHost.RunUntil(() => notice() != null, 300, 0.02f);
 
-            Assert.Equal(new object[] { "1.0.2", "Notice", "Welcome", "2026-12-14", true },
-                new[] { "version", "title", "content", "date", "shown" }.Select(key => notice()[key]).ToArray());
+            Assert.Equal(new object[] { "1.0.2", "Notice", "Welcome", "2026-12-14" },
+                new[] { "version", "title", "content", "date" }.Select(key => notice()[key]).ToArray());
+            Assert.Equal(1.0, shown());
             Assert.Equal("1.0.2", PlayerPrefs.GetString("BroadNoticeKey"));
-            CSharpInterface.GetBoardNotice();
-            Assert.True(EngineHost.RunUntil(() => notice()["shown"] == null, 300, 0.02f));
+            getNotice();
+            Assert.True(EngineHost.RunUntil(() => notice() != null, 300, 0.02f));
+            Assert.Equal(1.0, shown());
             m_Server.NoticeVersion = "1.0.3";
-            CSharpInterface.GetBoardNotice();
-            Assert.True(EngineHost.RunUntil(() => notice()["shown"] != null, 300, 0.02f));
+            getNotice();
+            Assert.True(EngineHost.RunUntil(() => 2.0.Equals(shown()), 300, 0.02f));
             Assert.Equal("1.0.3", PlayerPrefs.GetString("BroadNoticeKey"));
         }
 
@@ -367,7 +383,7 @@ namespace Syvelio.Tests
             login.accountInput.text = "captain";
             login.gatewayLogin();
             Assert.Equal("captain", LoginModel.Instance.Account);
-            Assert.Equal("1", GameParam.Instance.ServerID);
+            Assert.Equal("1", GameHost.Lua("return Syvelio.Common.CSharpInterface.GetGameServerId()")[0]);
         }
 
         [Fact]

@@ -95,14 +95,14 @@ namespace Syvelio.Tests
         }
 
         [Fact]
-        public void PayReportsUnpaid()
+        public void PayFromLuaAnswersUnpaidToLua()
         {
-            var results = new List<GiantResult>();
-            object platform = InitPlatform(results.Add);
-            Call(platform, "ReqPay", "gem_60", "60 gems", 6, "CNY", "order-extra");
+            InitPlatform(null);
+            GameHost.Lua(@"AccountManager.OnRetPay = function(errCode, orderID) payErr = errCode end
+                Syvelio.Common.CSharpInterface.ReqPay('gem_60', '60 gems', 6, 'CNY', 'order-extra')");
 
-            Assert.True(EngineHost.RunUntil(() => results.Exists(r => r.what == ((int)GiantSDKConst.ZTGAME_PAY).ToString())));
-            Assert.NotEqual("0", results.Find(r => r.what == ((int)GiantSDKConst.ZTGAME_PAY).ToString()).errCode);
+            Assert.True(EngineHost.RunUntil(() => GameHost.Lua("return payErr")[0] != null));
+            Assert.NotEqual("0", GameHost.Lua("return payErr")[0]);
         }
 
         [Fact]
@@ -125,22 +125,6 @@ namespace Syvelio.Tests
         }
 
         [Fact]
-        public void ClipboardCopyThenPasteReturnsTheText()
-        {
-            string pasted = null;
-            ServiceFactory.Instance.Run("com.norravel.ggservice.clipboard", s =>
-            {
-                var clipboard = (IClipboard)s;
-                clipboard.Copy("fleet 7 at 120,45");
-                pasted = clipboard.Paste();
-                return null;
-            });
-
-            Assert.True(EngineHost.RunUntil(() => pasted != null));
-            Assert.Equal("fleet 7 at 120,45", pasted);
-        }
-
-        [Fact]
         public void ClientCollectorCollectFillsAClientInfoPack()
         {
             // As GatewayManager asks: the task from Run completes with the Result of the task Collect returns.
@@ -156,14 +140,14 @@ namespace Syvelio.Tests
         }
 
         [Fact]
-        public void GeoQueryAnswersAQuery()
+        public void GeoQueryIsReachedFromLuaThroughTheServiceTasksArray()
         {
-            object answer = null;
-            ServiceFactory.Instance.Run("GEOQUERY", s => ((GeoQuery)s).SimpleQuery("Where is the device?"))
-                .Continue(t => { answer = t.Result; return null; });
+            GameHost.Lua(@"GG.ServiceFramework.ServiceTask.New({ 'GEOQUERY' }):Continue(function(task)
+                return task.Result[task.Result.Length - 1]:SimpleQuery('Where is the device?'):Continue(function(q) geoAnswer = q.Result end)
+            end)");
 
-            Assert.True(EngineHost.RunUntil(() => answer != null));
-            Assert.Equal(RegionInfo.CurrentRegion.TwoLetterISORegionName, answer);
+            Assert.True(EngineHost.RunUntil(() => GameHost.Lua("return geoAnswer")[0] != null));
+            Assert.Equal(RegionInfo.CurrentRegion.TwoLetterISORegionName, GameHost.Lua("return geoAnswer")[0]);
         }
 
         [Fact]

@@ -367,6 +367,8 @@ namespace Syvelio.Tests
             Assert.Equal("TopLayer", init.GetUINode(uGUI_Init.UINodeEnum.MainUIRootTopLayer).name);
             Assert.Same(init.uGUI_Camera, init.UIAkGameObject);
             Assert.False(init.MainUIRootChild.transform.parent.Find("Loading/root").gameObject.activeSelf);
+            GameHost.Lua("Syvelio.Common.CSharpInterface.EnableScreenAlert(false)");
+            Assert.False(init.uGUI_Camera.GetComponent<ScreenAlert>().enabled);
 
             var ui = uGUI_LuaManager.GetInstance();
             var parent = init.MainUIRootChild.transform;
@@ -1164,11 +1166,9 @@ namespace Syvelio.Tests
         {
             uGUI_Init.GetInstance();
             LoadBundles();
-            LuaManager.Instance.InitLua();
-            var listen = (LuaFunction)LuaManager.getInstance().CallFunction("load",
-                "heard = {} Event.AddListener('UI_BACK_PRESS', function() heard[#heard + 1] = 'back' end) " +
-                "Event.AddListener('animEnd', function(t) heard[#heard + 1] = t end)")[0];
-            listen.Call();
+            // The guide's arguments reach Lua as the C# array that SendMessageToLua takes.
+            GameHost.Lua("heard = {} Event.AddListener('UI_BACK_PRESS', function() heard[#heard + 1] = 'back' end) " +
+                "Event.AddListener('animEnd', function(args) heard[#heard + 1] = args[0] .. '/' .. args.Length end)");
             var guide = new GameObject("guide").AddComponent<AnimGuide>();
 
             Input.SetKey(KeyCode.Escape, true);
@@ -1177,7 +1177,7 @@ namespace Syvelio.Tests
             guide.SendMessage("AnimEnd", "open");
 
             var heard = LuaManager.getInstance().GetTable("heard");
-            Assert.Equal(new object[] { "back", "open" }, new[] { heard[1], heard[2] });
+            Assert.Equal(new object[] { "back", "open/1" }, new[] { heard[1], heard[2] });
         }
 
         [Fact]

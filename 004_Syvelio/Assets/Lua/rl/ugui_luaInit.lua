@@ -46,7 +46,6 @@ end
 -- ServerEntryManager: 公告
 function PlayerManager.ShowBroadNoticeWindow(version, title, content, date)
     PlayerManager.SetBroadNoticeData(version, title, content, date)
-    PlayerManager.broadNotice.shown = true
 end
 
 function PlayerManager.SetBroadNoticeData(version, title, content, date)
