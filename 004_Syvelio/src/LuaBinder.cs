@@ -14,6 +14,7 @@ public static class LuaBinder
 		CountDownWrap.Register(L);
 		EntityDataWrap.Register(L);
 		EntityPopUIWrap.Register(L);
+		PutSetHomeMoveWrap.Register(L);
 		PutSetMonsterBossWrap.Register(L);
 		PutSetSuperPitWrap.Register(L);
 		TextPicWrap.Register(L);
@@ -25,12 +26,14 @@ public static class LuaBinder
 		UIResourceWrap.Register(L);
 		UITimerProgressWrap.Register(L);
 		UITurntableWrap.Register(L);
+		WorkerManagerWrap.Register(L);
 		WorldMapEntityWrap.Register(L);
 		WorldMapUndergroundPalaceWrap.Register(L);
 		WorldMonsterBossDataWrap.Register(L);
 		WorldMonsterDataWrap.Register(L);
 		WorldResourceDataWrap.Register(L);
 		WorldSceneManagerWrap.Register(L);
+		WorldTrackRoadManagerWrap.Register(L);
 		uGUI_LuaManagerWrap.Register(L);
 		uTweenerWrap.Register(L);
 		L.BeginClass(typeof(WorldHomeData), typeof(EntityData));
@@ -47,6 +50,12 @@ public static class LuaBinder
 		GG_Service_GeoQueryWrap.Register(L);
 		L.EndModule();
 		L.EndModule();
+		L.BeginModule("SDK");
+		L.BeginModule("Lib");
+		SDK_Lib_CtxWrap.Register(L);
+		SDK_Lib_SystemSettingWrap.Register(L);
+		L.EndModule();
+		L.EndModule();
 		L.BeginModule("Syvelio");
 		L.BeginModule("Common");
 		Syvelio_Common_CSharpInterfaceWrap.Register(L);
@@ -61,6 +70,7 @@ public static class LuaBinder
 		Syvelio_Home_BuildingEntityWrap.Register(L);
 		L.EndModule();
 		L.BeginModule("Scene");
+		Syvelio_Scene_GameSceneManagerWrap.Register(L);
 		Syvelio_Scene_HomeSceneManagerWrap.Register(L);
 		Syvelio_Scene_SceneIDEnumWrap.Register(L);
 		L.EndModule();
@@ -88,6 +98,7 @@ public static class LuaBinder
 		World_WorldCellManagerWrap.Register(L);
 		World_WorldMapStationArmyWrap.Register(L);
 		World_WorldMapThroneFactoryWrap.Register(L);
+		World_WorldStationArmyManagerWrap.Register(L);
 		L.EndModule();
 		L.EndModule();
 	}

@@ -20,6 +20,13 @@ namespace Syvelio.Tests
         const float Dt = 1f / 30f;
         const string ChestPath = "Prefabs/World/Home/Chest/Chest";
 
+        // Runs a Lua chunk (its arguments are `...`) in the game's Lua state.
+        static object[] Lua(string chunk, params object[] args)
+        {
+            var f = (LuaFunction)LuaManager.getInstance().CallFunction("load", chunk)[0];
+            return f.Call(args);
+        }
+
         // The host's part: Root held at rest (its start states would load the boot scenes over the home
         // scene and go to the servers), the boot scene's bundle loader and event system, then the start
         // states' own steps: bundle manifest, Lua, preload pools (AssetBundleInit, BasicManagerInit,
@@ -75,14 +82,14 @@ namespace Syvelio.Tests
             return home.AddComponent<HomeSceneManager>();
         }
 
-        // Boots, builds the home scene, lets it register (Start) and switches to it, then waits until
+        // Boots, builds the home scene, lets it register (Start) and Lua switches to it, then waits until
         // every building is initialised and the enter callback has run.
         static HomeSceneManager EnterHome()
         {
             Boot();
             var home = BuildHomeScene();
             EngineHost.Frame(Dt);
-            GameSceneManager.Instance.SwitchScene(SceneIDEnum.Home);
+            Lua("Syvelio.Scene.GameSceneManager.Instance:SwitchScene(Syvelio.Scene.SceneIDEnum.Home)");
             Assert.True(EngineHost.RunUntil(() => LuaEntity(3) != null && Convert.ToInt32(LuaEntity(3)["updateCount"]) > 0, 30, Dt));
             return home;
         }
@@ -120,7 +127,7 @@ namespace Syvelio.Tests
             var home = BuildHomeScene();
             EngineHost.Frame(Dt);
 
-            GameSceneManager.Instance.SwitchScene(SceneIDEnum.Home);
+            Lua("Syvelio.Scene.GameSceneManager.Instance:SwitchScene(Syvelio.Scene.SceneIDEnum.Home)");
             // All rows are placed at once under their roots; Init (and the Lua entity) follows one per frame.
             Assert.Equal(2, home.ShipBuildRoot.childCount);
             Assert.Equal(1, home.IslandBuildRoot.childCount);
@@ -186,7 +193,7 @@ namespace Syvelio.Tests
         {
             EnterHome();
             var building = BuildingManager.Instance.GetBuildBySlotID(1);
-            WorkerManager.Instance.ShowWorker(building, true);
+            Lua("WorkerManager.Instance:ShowWorker(..., true)", building);
             var worker = building.ModelRoot.GetComponentsInChildren<Worker>()[0];
             var points = building.listPos.Cast<GameObject>().Select(p => p.transform.position).ToArray();
 
@@ -232,7 +239,7 @@ namespace Syvelio.Tests
         }
 
         [Fact]
-        public void SwitchSceneLeavesTheAttackSceneAndEntersTheHomePort()
+        public void LuaSwitchesFromTheAttackSceneToTheHomePortAndTurnsItsCameraOffAndOn()
         {
             Boot();
             var interrim = new GameObject("UIInterrim").AddComponent<UIInterrim>();
@@ -245,15 +252,20 @@ namespace Syvelio.Tests
             var home = BuildHomeScene();
             EngineHost.Frame(Dt);
 
-            GameSceneManager.Instance.SwitchScene(SceneIDEnum.Attack);
+            Lua("Syvelio.Scene.GameSceneManager.Instance:SwitchScene(Syvelio.Scene.SceneIDEnum.Attack)");
             Assert.False(home.gameObject.activeSelf);
-            GameSceneManager.Instance.SwitchScene(SceneIDEnum.Home);
+            Lua("Syvelio.Scene.GameSceneManager.Instance:SwitchScene(Syvelio.Scene.SceneIDEnum.Home)");
 
             Assert.Equal(SceneIDEnum.Home, GameSceneManager.Instance.CurrentScene.SceneID);
             Assert.False(attack.activeSelf);
             Assert.True(home.gameObject.activeSelf);
             Assert.True(interrim.gameObject.activeSelf);
             Assert.True(EngineHost.RunUntil(() => LuaEntity(3) != null && !interrim.gameObject.activeSelf, 30, Dt));
+
+            Lua("Syvelio.Scene.GameSceneManager.Instance:EnableSceneCamera(Syvelio.Scene.SceneIDEnum.Home, false)");
+            Assert.False(home.CameraRoot.gameObject.activeInHierarchy);
+            Lua("Syvelio.Scene.GameSceneManager.Instance:EnableCurrentSceneCamera(true)");
+            Assert.True(home.CameraRoot.gameObject.activeInHierarchy);
         }
     }
 }

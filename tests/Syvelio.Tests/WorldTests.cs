@@ -135,7 +135,7 @@ namespace Syvelio.Tests
             ctrl.dragZoomOrthoScale = -0.5f;
             var world = scene.AddComponent<WorldSceneManager>();
             Assert.True(EngineHost.RunUntil(() => true.Equals(Lua("return PlayerManager.gameWorldLoaded")[0]), 30, Dt));
-            GameSceneManager.Instance.SwitchScene(SceneIDEnum.World);
+            Lua("Syvelio.Scene.GameSceneManager.Instance:SwitchScene(Syvelio.Scene.SceneIDEnum.World)");
             EngineHost.RunFrames(1, Dt);
             return world;
         }
@@ -297,16 +297,15 @@ namespace Syvelio.Tests
             }
         }
 
-        // Lua hands a march row (cells 300,300 → 310,300) to the world, as its wrap call does.
+        // Lua hands a march row (cells 300,300 → 310,300) to the world.
         static MarchEntity March(string uid, long marchType, int marchFlag, double startIn, double endIn)
         {
             double now = GameTime.Instance.GetServerTimeEx();
-            var row = (LuaTable)Lua(@"local uid, marchType, flag, startTime, endTime = ...
-                return { uniqueID = uid, attID = 8, attName = 'x', attX = 300, attY = 300, defX = 310, defY = 300,
+            Lua(@"local uid, marchType, flag, startTime, endTime = ...
+                WorldTrackRoadManager.Instance:AddArmyToWorld({ uniqueID = uid, attID = 8, attName = 'x', attX = 300, attY = 300, defX = 310, defY = 300,
                     marchType = marchType, islandType = 0, islandOffsetX = 0, islandOffsetY = 0, marchFlag = flag,
                     trackType = 0, startTime = startTime, endTimeMS = endTime * 1000, totalTime = endTime - startTime,
-                    KOValue = 0, armyList = {}, monsterPrefabPath = 'Prefabs/Soldiers/move/monster_12', monsterLevel = 5 }", uid, marchType, marchFlag, now + startIn, now + endIn)[0];
-            WorldTrackRoadManager.Instance.AddArmyToWorld(row, 0, true);
+                    KOValue = 0, armyList = {}, monsterPrefabPath = 'Prefabs/Soldiers/move/monster_12', monsterLevel = 5 }, 0, true)", uid, marchType, marchFlag, now + startIn, now + endIn);
             EngineHost.RunFrames(2, Dt);
             return TSingleton<MarchManager>.Instance.GetMarchEntity(uid);
         }
@@ -391,8 +390,8 @@ namespace Syvelio.Tests
                     DragChangeCallBack = function(x, z) PlacementMoves[#PlacementMoves + 1] = x .. ',' .. z end,
                     OtherClickCallBack = function() PlacementEnded = true end,
                     UpdateClickState = function() end }", homeGo, uiGo)[0];
+            Lua("SDK.Lib.Ctx.instance().DragHome:AddBuilding(...)", data);
             var drag = SDK.Lib.Ctx.m_instance.DragHome;
-            drag.AddBuilding(data);
             EngineHost.RunFrames(1, Dt);
             var grids = homeGo.GetComponentsInChildren<CellCollider>();
             Assert.Equal(4, grids.Length);
@@ -402,16 +401,15 @@ namespace Syvelio.Tests
             var rock = new GameObject("rock").AddComponent<BoxCollider>();
             grids[0].SendMessage("OnTriggerEnter", rock);
             grids[0].SendMessage("OnTriggerEnter", new GameObject("groundLayer").AddComponent<BoxCollider>());
-            Assert.False(drag.IsCellEmpty());
+            Assert.Equal(false, Lua("return SDK.Lib.Ctx.instance().DragHome:IsCellEmpty()")[0]);
             Assert.False(grids[0].ObjNoraml.activeSelf);
             grids[0].SendMessage("OnTriggerExit", rock);
-            Assert.True(drag.IsCellEmpty());
+            Assert.Equal(true, Lua("return SDK.Lib.Ctx.instance().DragHome:IsCellEmpty()")[0]);
             Assert.Equal(2, Convert.ToInt32(Lua("return ClickStateChecks")[0]));
 
             // Within half a cell of (312,314): the home snaps there; a move inside the same cell says nothing.
             var screen = world.sceneCamera.WorldToScreenPoint(Cell(312, 314) + new Vector3(10, 0, -12));
-            drag.onDrag(screen);
-            drag.onDrag(screen + new Vector3(1, 1, 0));
+            Lua("for _, p in ipairs({...}) do SDK.Lib.Ctx.instance().DragHome:onDrag(p) end", screen, screen + new Vector3(1, 1, 0));
             Assert.Equal("312,314", Lua("return table.concat(PlacementMoves, ';')")[0]);
             Assert.Equal(new Vector3(312 * Ratio, 12, 314 * Ratio), homeGo.transform.localPosition);
 
@@ -439,8 +437,8 @@ namespace Syvelio.Tests
                     DragChangeCallBack = function(x, z) PitMoves[#PitMoves + 1] = x .. ',' .. z end,
                     OtherClickCallBack = function() PitEnded = true end,
                     UpdateClickState = function() ClickStateChecks = ClickStateChecks + 1 end }", pitGo, uiGo)[0];
+            Lua("SDK.Lib.Ctx.instance().DragSuperPit:AddBuilding(...)", data);
             var drag = SDK.Lib.Ctx.m_instance.DragSuperPit;
-            drag.AddBuilding(data);
             EngineHost.RunFrames(1, Dt);
             return drag;
         }
@@ -520,9 +518,10 @@ namespace Syvelio.Tests
             var data = (LuaTable)Lua(@"BossPuts = {}
                 return { prefabPath = 'Prefabs/World/MonsterBoss/monsterBoss', uiPrefabPath = 'Prefabs/World/MonsterBoss/UI_MonsterBossPut',
                     RealLv = 7, PutCallback = function(x, z) BossPuts[#BossPuts + 1] = x .. ',' .. z end, CancelCallback = function() end }")[0];
+            Lua("SDK.Lib.Ctx.instance().DragBoss:AddBuilding(...)", data);
             var boss = SDK.Lib.Ctx.m_instance.DragBoss;
-            boss.AddBuilding(data);
             EngineHost.RunFrames(1, Dt);
+            Assert.Same(boss.Go, Lua("return SDK.Lib.Ctx.instance():getMonsterBossGo('BossGo')")[0]);
             Assert.Same(world.SceneRootGo.transform, boss.transform.parent);
             Assert.Equal("7", boss.Go.transform.Find("ui/UI_Root/UIS/BaseInfo/LvBg/Lv").GetComponent<TextMesh>().text);
             var play = boss.UiGo.transform.Find("UIS/btGroup/playBtn").GetComponent<UnityEngine.UI.Button>();
@@ -557,6 +556,25 @@ namespace Syvelio.Tests
             Assert.True(boss.Go == null);
             Assert.Null(world.GetComponent<MonsterBossCameraCtrl>());
             Assert.Equal(after, Focus(world));
+        }
+
+        [Fact]
+        public void LuaSavesSettingsThroughTheSdkContextAndReadsThemBack()
+        {
+            GameHost.Start();
+            TSingleton<LuaManager>.TryResetInstance();
+            LuaManager.Instance.InitLua();
+            // What ManagerInit does: the SDK context with its settings store.
+            SDK.Lib.Ctx.instance().init();
+
+            var read = Lua(@"local settings = SDK.Lib.Ctx.instance().m_systemSetting
+                settings:SavaPlayerPrefsInt('guideStep', 7)
+                settings:setString('lastServer', 'S3')
+                return settings:GetPlayerPrefsInt('guideStep', 0), settings:GetPlayerPrefsInt('unset', 4), settings:getString('lastServer'), settings:getString('unset')");
+
+            Assert.Equal(new object[] { 7.0, 4.0, "S3", null }, read);
+            Assert.Equal(7, PlayerPrefs.GetInt("guideStep", 0));
+            Assert.Equal("S3", PlayerPrefs.GetString("lastServer"));
         }
 
         [Fact]
@@ -741,23 +759,21 @@ namespace Syvelio.Tests
         public void StationArmiesStandOnTheirCellAndLeaveByIdOrByOwner()
         {
             EnterWorld(Cell(300, 300));
-            var stations = global::World.WorldStationArmyManager.Instance;
-            var row = @"local uid, owner, x = ... return { uniqueID = uid, attID = owner, attName = 'x', defX = x, defY = 305 }";
-            stations.AddStationArmy("s1", (LuaTable)Lua(row, "s1", 8, 310)[0]);
-            stations.AddStationArmy("s2", (LuaTable)Lua(row, "s2", 9, 320)[0]);
-            stations.AddStationArmy("s3", (LuaTable)Lua(row, "s3", 8, 330)[0]);
+            Lua(@"for _, r in ipairs({ { 's1', 8, 310 }, { 's2', 9, 320 }, { 's3', 8, 330 } }) do
+                World.WorldStationArmyManager.Instance:AddStationArmy(r[1], { uniqueID = r[1], attID = r[2], attName = 'x', defX = r[3], defY = 305 })
+            end");
 
-            var root = stations.transform;
+            var root = global::World.WorldStationArmyManager.Instance.transform;
             Assert.Equal(3, root.childCount);
             var first = root.GetChild(0).GetComponent<global::World.WorldMapStationArmy>();
             Assert.Equal(Cell(310, 305) + WorldCellInfoUnit(), first.transform.position);
             Assert.Equal(global::World.WorldCellInfo.WorldCellType.Army, first.CellInfo.CellType);
 
             var armies = new[] { root.GetChild(0), root.GetChild(1), root.GetChild(2) };
-            stations.RemoveStationArmy("s2");
+            Lua("World.WorldStationArmyManager.Instance:RemoveStationArmy('s2')");
             Assert.True(armies[1] == null);
             Assert.False(armies[0] == null);
-            stations.RemoveStationArmyByCharid(8);
+            Lua("World.WorldStationArmyManager.Instance:RemoveStationArmyByCharid(8)");
             Assert.True(armies[0] == null && armies[2] == null);
         }
 
@@ -769,7 +785,7 @@ namespace Syvelio.Tests
             EngineHost.RunFrames(3, Dt);
             var home = world.SceneRootGo.transform.Find("101");
 
-            WorldTrackRoadManager.Instance.AddArmyFallToWorld("3", home.gameObject);
+            Lua("WorldTrackRoadManager.Instance:AddArmyFallToWorld('3', ...)", home.gameObject);
             Transform fx = null;
             foreach (var t in home.GetComponentsInChildren<Transform>())
             {
