@@ -256,7 +256,7 @@ namespace Syvelio.Tests
             Assert.False(home.gameObject.activeSelf);
             Lua("Syvelio.Scene.GameSceneManager.Instance:SwitchScene(Syvelio.Scene.SceneIDEnum.Home)");
 
-            Assert.Equal(SceneIDEnum.Home, GameSceneManager.Instance.CurrentScene.SceneID);
+            Assert.Equal(SceneIDEnum.Home, Lua("return Syvelio.Scene.GameSceneManager.Instance.CurrentScene.SceneID")[0]);
             Assert.False(attack.activeSelf);
             Assert.True(home.gameObject.activeSelf);
             Assert.True(interrim.gameObject.activeSelf);
@@ -266,6 +266,8 @@ namespace Syvelio.Tests
             Assert.False(home.CameraRoot.gameObject.activeInHierarchy);
             Lua("Syvelio.Scene.GameSceneManager.Instance:EnableCurrentSceneCamera(true)");
             Assert.True(home.CameraRoot.gameObject.activeInHierarchy);
+            Lua("Syvelio.Scene.GameSceneManager.Instance:EnableCurrentSceneInput(false)");
+            Assert.False(home.GetComponent<InputAction>().InputEnabled);
         }
     }
 }
