@@ -1,5 +1,6 @@
 // Stand-in part: the game's gateway. It answers the link login with login success and the user info, or
-// with MSG_Ret_ServerLoginFailed_SC for an account marked as refused; every other message is only recorded.
+// with MSG_Ret_ServerLoginFailed_SC for an account marked as refused, and a create-user request with
+// MSG_AccountCreated_SC; every other message is only recorded.
 using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
@@ -14,6 +15,8 @@ namespace GameServer
         public const ushort LinkLogin = 2020;
         /// <summary>stCreateNewRoleUserCmd_CS.</summary>
         public const ushort CreateUser = 2021;
+        /// <summary>MSG_AccountCreated_SC: the create-user success (empty).</summary>
+        public const ushort CreateUserSuccess = 2222;
         /// <summary>stReturnUserInfoUserCmd_SC: u64 user id, char[32] nickname.</summary>
         public const ushort UserInfo = 2022;
         /// <summary>MSG_Ret_NotifyUserKickout_SC.</summary>
@@ -37,6 +40,7 @@ namespace GameServer
 
         protected override void OnMessage(TcpClient client, TcpMessage message)
         {
+            if (message.Id == CreateUser) Send(client, CreateUserSuccess, Array.Empty<byte>());
             if (message.Id != LinkLogin) return;
             string openID = OpenID(message);
             bool refused;

@@ -1,5 +1,5 @@
-// Stand-in for Unity's Debug and its logger: messages go to standard output (errors and exceptions to
-// standard error) and to Application.logMessageReceived.
+// Stand-in for Unity's Debug and its logger: messages that the logger's filter lets through go to standard
+// output (errors and exceptions to standard error) and to Application.logMessageReceived.
 using System;
 
 namespace UnityEngine
@@ -45,8 +45,8 @@ namespace UnityEngine
             {
                 if (type == LogType.Log || type == LogType.Warning) Console.Out.WriteLine(text);
                 else Console.Error.WriteLine(type + ": " + text);
+                Application.RaiseLog(text, stack ?? "", type);
             }
-            Application.RaiseLog(text, stack ?? "", type);
         }
     }
 }

@@ -107,6 +107,7 @@ namespace UnityEngine
             Input.Reset();
             Screen.Reset();
             Application.Reset();
+            Debug.logger.filterLogType = LogType.Log;
             SceneManagement.SceneManager.Reset();
             AssetBundle.UnloadAllAssetBundles(true);
         }

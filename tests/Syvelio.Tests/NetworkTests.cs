@@ -162,6 +162,18 @@ namespace Syvelio.Tests
         }
 
         [Fact]
+        public void Relogin_while_a_clear_still_loads_mainGameLoad_reaches_GameWorld_again()
+        {
+            var root = StartRoot("player-relogin");
+            root.GameStateConroller.ChangeState<ManagerClearState>(ManagerClearState.ManagerClearAction.Relogin);
+            EngineHost.Frame(0.02f);
+            root.GameStateConroller.ChangeState<ManagerClearState>(ManagerClearState.ManagerClearAction.Relogin);
+            Pump(() => root.GameStateConroller.CurrentState is GameWorldState);
+
+            Assert.IsType<GameWorldState>(root.GameStateConroller.CurrentState);
+        }
+
+        [Fact]
         public void Lua_send_reaches_the_server_and_a_server_message_reaches_Lua()
         {
             TSingleton<LuaManager>.TryResetInstance();

@@ -202,6 +202,24 @@ namespace Syvelio.Tests
             Assert.Equal(Color.yellow, content.GetChild(1).GetComponent<Text>().color);
         }
 
+        [Fact]
+        public void ConsoleShowsOnlyWhatTheLogFilterLetsThrough()
+        {
+            bool ready = false;
+            ServiceFactory.Instance.Run("com.norravel.ggservice.console", s => { ready = true; return null; });
+            Assert.True(EngineHost.RunUntil(() => ready));
+            var window = GameObject.Find("com.norravel.ggservice.console").transform;
+            window.Find("OutputPanel/ClearButton").GetComponent<Button>().onClick.Invoke();
+            // As Root.Start sets it.
+            Debug.logger.filterLogType = LogType.Error;
+            Debug.Log("fleet 7 arrived");
+            Debug.LogError("fleet 8 lost");
+
+            var content = window.Find("OutputPanel/Scroll View/Viewport/Content");
+            Assert.Equal("0 > fleet 8 lost", content.GetChild(0).GetComponent<Text>().text);
+            Assert.Equal("", content.GetChild(1).GetComponent<Text>().text);
+        }
+
         // As PluginInitState does: the platform service reports to PlatformManager (or to the given listener).
         static object InitPlatform(ResultListener listener)
         {

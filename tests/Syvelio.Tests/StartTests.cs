@@ -28,10 +28,6 @@ namespace Syvelio.Tests
             GameHost.Start();
             m_Http = new HttpServer(GameHost.HttpPort, Path.Combine(GameHost.Repo, "stubs", "GameServer", "res"), m_Tcp.Gateway.Port, m_Tcp.FL.Port);
             m_Http.Start();
-            Application.logMessageReceived += (text, stack, type) =>
-            {
-                if (text.StartsWith("State.Enter ")) m_States.Add(text.Substring(text.LastIndexOf('.') + 1));
-            };
         }
 
         public void Dispose()
@@ -41,13 +37,16 @@ namespace Syvelio.Tests
             m_Tcp.Stop();
         }
 
-        static bool RunUntil(Func<bool> condition, int seconds)
+        // The game filters its log down to errors: the states are read from its state machine after each frame.
+        bool RunUntil(Func<bool> condition, int seconds)
         {
             var clock = Stopwatch.StartNew();
             while (!condition())
             {
                 if (clock.Elapsed.TotalSeconds > seconds) return false;
                 EngineHost.Frame(0.05f);
+                var state = Root.Instance.GameStateConroller.CurrentState;
+                if (state != null && (m_States.Count == 0 || m_States.Last() != state.GetType().Name)) m_States.Add(state.GetType().Name);
                 Thread.Sleep(1);
             }
             return true;
@@ -62,12 +61,15 @@ namespace Syvelio.Tests
             Assert.True(RunUntil(() => SceneManager.LoadedScenes.Contains("worldTer"), 5));
             var boot = new[] { "PluginInitState", "AssetBundleInitState", "BasicManagerInitState", "GameEntryInitState", "CheckUpdateState",
                 "CheckServerStatusState", "PreloadResourceState", "ManagerInitState", "LoginPlatformState", "LoginFLServerState", "LoginState", "GameWorldState" };
-            Assert.Equal(boot, m_States.Where(boot.Contains).Distinct().ToArray());
+            // States passed within one frame are not seen; those seen come in the boot order.
+            var seen = m_States.Where(boot.Contains).Distinct().ToArray();
+            Assert.Equal(boot.Where(seen.Contains), seen);
             Assert.True(Globals.isLogin);
 
             Application.Quit();
-            Assert.True(RunUntil(() => Root.Instance.GameStateConroller.CurrentState is QuitGameState, 10), string.Join(" > ", m_States));
-            Assert.Equal(new[] { "ManagerClearState", "QuitGameState" }, m_States.Skip(m_States.LastIndexOf("GameWorldState") + 1).ToArray());
+            // The quit's ManagerClearState enters QuitGameState within the frame.
+            Assert.True(RunUntil(() => m_States.Last() == "QuitGameState", 10), string.Join(" > ", m_States));
+            Assert.Equal(new[] { "QuitGameState" }, m_States.Skip(m_States.LastIndexOf("GameWorldState") + 1).ToArray());
         }
     }
 }

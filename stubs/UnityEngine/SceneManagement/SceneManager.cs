@@ -18,8 +18,7 @@ namespace UnityEngine.SceneManagement
     public static class SceneManager
     {
         static Scene s_Active = new Scene { m_Name = "Boot" };
-        static readonly List<KeyValuePair<AsyncOperation, Scene>> s_Pending = new List<KeyValuePair<AsyncOperation, Scene>>();
-        static readonly List<KeyValuePair<Scene, LoadSceneMode>> s_Modes = new List<KeyValuePair<Scene, LoadSceneMode>>();
+        static readonly List<(AsyncOperation op, Scene scene, LoadSceneMode mode)> s_Pending = new List<(AsyncOperation, Scene, LoadSceneMode)>();
 
         /// <summary>The scenes loaded so far, by name, in order.</summary>
         public static readonly List<string> LoadedScenes = new List<string>();
@@ -34,9 +33,7 @@ namespace UnityEngine.SceneManagement
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
         {
             var op = new AsyncOperation();
-            var scene = new Scene { m_Name = sceneName };
-            s_Pending.Add(new KeyValuePair<AsyncOperation, Scene>(op, scene));
-            s_Modes.Add(new KeyValuePair<Scene, LoadSceneMode>(scene, mode));
+            s_Pending.Add((op, new Scene { m_Name = sceneName }, mode));
             return op;
         }
 
@@ -45,13 +42,11 @@ namespace UnityEngine.SceneManagement
         {
             foreach (var p in s_Pending.ToArray())
             {
-                var op = p.Key;
+                var op = p.op;
                 if (op.progress < 0.9f) { op.SetProgress(0.9f); continue; }
                 if (!op.allowSceneActivation) continue;
                 s_Pending.Remove(p);
-                var mode = s_Modes.First(m => m.Key.m_Name == p.Value.m_Name).Value;
-                s_Modes.RemoveAll(m => m.Key.m_Name == p.Value.m_Name);
-                Finish(p.Value, mode);
+                Finish(p.scene, p.mode);
                 op.Complete();
             }
         }
@@ -79,7 +74,6 @@ namespace UnityEngine.SceneManagement
         {
             s_Active = new Scene { m_Name = "Boot" };
             s_Pending.Clear();
-            s_Modes.Clear();
             LoadedScenes.Clear();
             sceneLoaded = null;
             sceneUnloaded = null;
