@@ -149,16 +149,22 @@ namespace Syvelio.Tests
         }
 
         [Fact]
-        public void Register_player_from_Lua_sends_the_create_user_request()
+        public void Register_player_from_Lua_ends_at_the_create_user_answer()
         {
             var root = StartRoot("player-new");
             root.GameStateConroller.ChangeState<LoginFLServerState>();
             Pump(() => Globals.isLogin);
 
+            // The answer's handler only logs: the log is let through again to see it.
+            UnityEngine.Debug.logger.filterLogType = LogType.Log;
+            bool created = false;
+            Application.logMessageReceived += (text, stack, type) => created |= text == "OnRetCreateAccountSuccess";
+
             GameHost.Lua("Syvelio.Common.CSharpInterface.RegisterPlayer('captain', 1, 3)");
-            Pump(() => servers.Gateway.Received.Any(m => m.Id == GatewayServer.CreateUser));
+            Pump(() => created);
 
             Assert.Equal("captain", servers.Gateway.WaitFor(GatewayServer.CreateUser, 0).ReadString(0, 32));
+            Assert.True(created);
         }
 
         [Fact]
