@@ -10,6 +10,7 @@ public static class LuaBinder
 	public static void Bind(LuaState L)
 	{
 		L.BeginModule(null);
+		AudioManagerWrap.Register(L);
 		CountDownWithoutTextWrap.Register(L);
 		CountDownWrap.Register(L);
 		EntityDataWrap.Register(L);
@@ -48,8 +49,10 @@ public static class LuaBinder
 		L.EndModule();
 		L.EndModule();
 		L.BeginModule("Syvelio");
+		Syvelio_PushManagerWrap.Register(L);
 		L.BeginModule("Common");
 		Syvelio_Common_CSharpInterfaceWrap.Register(L);
+		Syvelio_Common_LocalSystemSaveDataWrap.Register(L);
 		Syvelio_Common_TimerManagerWrap.Register(L);
 		L.BeginClass(typeof(Syvelio.Common.CachedMono), typeof(UnityEngine.MonoBehaviour));
 		L.EndClass();
@@ -64,12 +67,18 @@ public static class LuaBinder
 		Syvelio_Scene_HomeSceneManagerWrap.Register(L);
 		Syvelio_Scene_SceneIDEnumWrap.Register(L);
 		L.EndModule();
+		L.BeginModule("UI");
+		L.BeginModule("UIPartEmit");
+		Syvelio_UI_UIPartEmit_UIPartEmitterManagerWrap.Register(L);
+		L.EndModule();
+		L.EndModule();
 		L.BeginModule("World");
 		L.BeginModule("Island");
 		Syvelio_World_Island_WorldMapIslandFortWrap.Register(L);
 		L.EndModule();
 		L.BeginModule("March");
 		Syvelio_World_March_MarchArmyWrap.Register(L);
+		Syvelio_World_March_MarchManagerWrap.Register(L);
 		Syvelio_World_March_MarchTrackRoadWrap.Register(L);
 		L.EndModule();
 		L.EndModule();

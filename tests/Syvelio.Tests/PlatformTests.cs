@@ -23,13 +23,15 @@ namespace Syvelio.Tests
         }
 
         [Fact]
-        public void Boot_PushClientIdReachesPushManager()
+        public void Boot_LuaReadsThePushClientIdThatArrivedDuringPluginInit()
         {
-            // Root's first state (PluginInit) starts the push SDK; its native side answers with the client id.
-            var root = TSingletonMono<Root>.Instance;
+            // The boot object starts Root; its first state (PluginInit) starts the push SDK, whose native side answers
+            // with the client id; BasicManagerInit then starts Lua.
+            new GameObject("AssetBundleLoader").AddComponent<Syvelio.Res.AssetBundleLoader>();
+            Assert.True(EngineHost.RunUntil(() => LuaManager.getInstance().IsInited, 120));
 
-            Assert.True(EngineHost.RunUntil(() => PushManager.clientID != string.Empty, 120));
-            Assert.Equal(GeTuiPlatform.ClientID, PushManager.clientID);
+            var read = (LuaInterface.LuaFunction)LuaManager.getInstance().CallFunction("load", "return Syvelio.PushManager.clientID, Syvelio.PushManager.platformID")[0];
+            Assert.Equal(new object[] { GeTuiPlatform.ClientID, 0.0 }, read.Call());
         }
 
         [Fact]
@@ -44,17 +46,15 @@ namespace Syvelio.Tests
         }
 
         [Fact]
-        public void LocalSave_SavesReadsBackAndRemoves()
+        public void LocalSave_LuaSavesReadsBackAndRemoves()
         {
-            var save = LocalSystemSaveData.Instance;
-            int opt = (int)SavaOptType.PlayerPrefs;
+            LuaManager.getInstance().InitLua();
+            var chunk = (LuaInterface.LuaFunction)LuaManager.getInstance().CallFunction("load", @"local save, opt = Syvelio.Common.LocalSystemSaveData.Instance, ...
+                save:SavaData(opt, 'username', 'captain'); save:SavaFileToLocal(opt)
+                local saved = save:GetData(opt, 'username')
+                return saved, save:RemoveData(opt, 'username'), save:GetData(opt, 'username')")[0];
 
-            save.SavaData(opt, SystemPlayerPrefs.USERNAME, "captain");
-            save.SavaFileToLocal(opt);
-            Assert.Equal("captain", save.GetData(opt, SystemPlayerPrefs.USERNAME));
-
-            Assert.True(save.RemoveData(opt, SystemPlayerPrefs.USERNAME));
-            Assert.Null(save.GetData(opt, SystemPlayerPrefs.USERNAME));
+            Assert.Equal(new object[] { "captain", true, null }, chunk.Call((int)SavaOptType.PlayerPrefs));
         }
 
         [Fact]

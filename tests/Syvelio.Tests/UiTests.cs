@@ -45,6 +45,13 @@ namespace Syvelio.Tests
             return result;
         }
 
+        // Runs a Lua chunk (its arguments are `...`) in the game's Lua state.
+        static object[] Lua(string chunk, params object[] args)
+        {
+            var f = (LuaFunction)LuaManager.getInstance().CallFunction("load", chunk)[0];
+            return f.Call(args);
+        }
+
         static RectTransform UiObject(string name, Transform parent, float width, float height)
         {
             var go = new GameObject(name, typeof(RectTransform));
@@ -249,23 +256,33 @@ namespace Syvelio.Tests
         }
 
         [Fact]
-        public void SoundSettingsPersistThroughPlayerPrefsAndSetTheVolumeRtpc()
+        public void SoundSettingsSetFromLuaSurviveARestart()
         {
-            var audio = AudioManager.Instance;
-            PlayerPrefs.DeleteAll();
-            audio.LoadSetting();
-            Assert.Equal(50f, AkSoundEngine.RTPCValues["musicVoiceVolume"]);
+            LuaManager.getInstance().InitLua();
+            Lua("local a = AudioManager.Instance; a:SetMusicVolume(80); a:SetFxActive(false); a:SaveSetting(); a:SetMusicVolume(10)");
+            Assert.Equal(10f, AkSoundEngine.RTPCValues["musicVoiceVolume"]);
 
-            audio.SetMusicVolume(80);
-            audio.SetFxActive(false);
-            audio.SaveSetting();
-            audio.SetMusicVolume(10);
-            audio.SetFxActive(true);
-            audio.LoadSetting();
+            // The next start's AudioManager (BasicManagerInit loads its settings).
+            var restarted = (AudioManager)Activator.CreateInstance(typeof(AudioManager), true);
+            restarted.LoadSetting();
 
-            Assert.Equal(80f, AkSoundEngine.RTPCValues["musicVoiceVolume"]);
+            Assert.Equal(80f, restarted.MusicVolume);
+            Assert.False(restarted.FxActive);
             Assert.Equal(0f, AkSoundEngine.RTPCValues["fxVoiceVolume"]);
-            Assert.Equal(80f, PlayerPrefs.GetFloat("MUSIC_VOLUME"));
+        }
+
+        [Fact]
+        public void VoiceAndRecordCallsFromLuaReachTheSoundEngineAndAVoiceCallsLuaBackWhenItEnds()
+        {
+            LuaManager.getInstance().InitLua();
+            Lua(@"local a = AudioManager.Instance
+                a:VoiceStart(); a:RecordStart(); a:RecordStop(); a:VoiceStop(); a:AudioPause()
+                a:PlayVoice('Play_Guide_1', function() ended = true end); a:StopVoice()");
+            Assert.True(AkSoundEngine.Suspended);
+            EngineHost.Frame(0.1f);
+
+            Assert.Equal(new[] { "Voice_Start", "Record_Start", "Record_Stop", "Voice_Stop", "Stop_Sound", "Play_Guide_1", "Stop_Voice_Dialogue" }, AkSoundEngine.Posted.Select(p => p.Name));
+            Assert.Equal(true, Lua("return ended")[0]);
         }
 
         [Fact]
@@ -497,17 +514,19 @@ namespace Syvelio.Tests
         {
             var init = UiRoot();
             var template = UiObject("coin", null, 10, 10).gameObject;
-            var manager = Syvelio.Common.TSingleton<Syvelio.UI.UIPartEmit.UIPartEmitterManager>.Instance;
+            LuaManager.getInstance().InitLua();
 
-            manager.InitEmitter("coins", template, LuaRecorder("landed"));
-            manager.Emit("coins", 25, Vector3.zero, new Vector3(400, 300, 0));
+            Lua(@"local template = ...; landed = {}
+                local m = Syvelio.UI.UIPartEmit.UIPartEmitterManager.Instance
+                m:InitEmitter('coins', template, function(id) landed[#landed + 1] = id end)
+                m:Emit('coins', 25, {x = 0, y = 0, z = 0}, {x = 400, y = 300, z = 0})", template);
             var emitter = init.GetUINode(uGUI_Init.UINodeEnum.MainUIRootTopLayer).transform.Find("coins");
             EngineHost.RunFrames(2, 0.02f);
             Assert.InRange(emitter.childCount, 1, 6);
 
-            Assert.True(EngineHost.RunUntil(() => LuaCalls().Length > 0, 300, 0.02f));
+            Assert.True(EngineHost.RunUntil(() => (double)Lua("return #landed")[0] > 0, 300, 0.02f));
             EngineHost.RunFrames(30, 0.02f);
-            Assert.Equal(new[] { "landed,coins" }, LuaCalls());
+            Assert.Equal("coins", Lua("return table.concat(landed, ',')")[0]);
             Assert.DoesNotContain(emitter.Cast<Transform>(), t => t);
         }
 

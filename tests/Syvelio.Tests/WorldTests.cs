@@ -329,6 +329,17 @@ namespace Syvelio.Tests
         }
 
         [Fact]
+        public void AMarchRowUpdatedFromLuaMovesTheMarchToItsNewEnd()
+        {
+            EnterWorld(Cell(300, 300));
+            var march = March("m6", 0, 1, -1, 1000);
+
+            Lua("local row = ...; row.defX = 305; Syvelio.World.March.MarchManager.Instance:UpdateMarch('m6', row)", march.m_armyData);
+
+            Assert.Equal(Cell(305, 300) + WorldCellInfoUnit(), march.End);
+        }
+
+        [Fact]
         public void TheIslandsOfTheNineIslandAreasAroundTheFocusShow()
         {
             // Island areas are 60×60 cells; the focus (310,310) is in area column 5, row 5.
