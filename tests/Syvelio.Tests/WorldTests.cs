@@ -815,9 +815,11 @@ namespace Syvelio.Tests
         {
             var world = EnterWorld(Cell(300, 300));
             var atlantis = TSingleton<AtlantisManager>.Instance;
-            atlantis.CreateAtlantisWorld((LuaTable)Lua(@"return {
+            Lua(@"atlantisModels = {}
+                MapManager.OnAtlantisModelReady = function(id, go) atlantisModels[id] = go end
+                Syvelio.Common.CSharpInterface.CreateAtlantisWorld({
                 { id = 0, prefabPath = 'Prefabs/World/Building/throne', rotate = 0, cellX = 600, cellY = 600 },
-                { id = 3, prefabPath = 'Prefabs/World/Building/throneTower', rotate = 90, cellX = 590, cellY = 610 } }")[0]);
+                { id = 3, prefabPath = 'Prefabs/World/Building/throneTower', rotate = 90, cellX = 590, cellY = 610 } })");
             world.focusTarget(Cell(400, 400));
             EngineHost.RunFrames(5, Dt);
             Assert.Equal(0, atlantis.AtlantisRoot.childCount);
@@ -832,8 +834,8 @@ namespace Syvelio.Tests
             Assert.Equal(Cell(590, 610), tower.transform.localPosition);
             Assert.Equal(90, tower.transform.Find("model_Root").localEulerAngles.y, 3);
             Assert.Equal(global::World.WorldCellInfo.WorldCellType.ProtectTower, tower.CellInfo.CellType);
-            Assert.Same(throne.gameObject, Lua("return MapManager.atlantisModels[0]")[0]);
-            Assert.Same(tower.gameObject, Lua("return MapManager.atlantisModels[3]")[0]);
+            Assert.Same(throne.gameObject, Lua("return atlantisModels[0]")[0]);
+            Assert.Same(tower.gameObject, Lua("return atlantisModels[3]")[0]);
         }
 
         [Fact]

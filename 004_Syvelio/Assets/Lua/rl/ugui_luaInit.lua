@@ -60,7 +60,6 @@ end
 MapManager = {
     AreaWidth = 60,
     AreaHeight = 60,
-    atlantisModels = {},
 }
 
 -- PutSetSuperPit: "IN" 表示在自己的要塞岛内
@@ -68,8 +67,8 @@ function MapManager.IsPosInSelfFortIsland(x, y)
     return "OUT"
 end
 
+-- AtlantisManager: 亚特兰蒂斯的模型已创建
 function MapManager.OnAtlantisModelReady(id, go)
-    MapManager.atlantisModels[id] = go
 end
 
 -- 实体: C# 组件对应的 Lua 对象, C# 以 CallFunc 调 Update / Ready / Select
