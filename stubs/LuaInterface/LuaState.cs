@@ -1,7 +1,8 @@
 // Stand-in for tolua#'s LuaState over the KeraLua package (real Lua 5.4): the VM, script loading
-// from <Application.dataPath>/Lua, the registration API the *Wrap.cs files call (modules, class
-// tables, functions, getters/setters, enums, constants), and the object table (tolua's
-// translator) through which C# objects reach Lua as userdata (C# arrays indexed from 0, with Length).
+// from <Application.persistentDataPath>/Lua (the hot patch), then <Application.dataPath>/Lua, the
+// registration API the *Wrap.cs files call (modules, class tables, functions, getters/setters,
+// enums, constants), and the object table (tolua's translator) through which C# objects reach Lua
+// as userdata (C# arrays indexed from 0, with Length).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -69,6 +70,8 @@ namespace LuaInterface
             lua.Encoding = Encoding.UTF8;
             L = lua.Handle;
             states[L] = this;
+            // A hot patch writes its Lua files into the sandbox: they come before the app's own.
+            searchPaths.Add(Path.Combine(Application.persistentDataPath, "Lua"));
             searchPaths.Add(Path.Combine(Application.dataPath, "Lua"));
 
             lua.NewTable();

@@ -144,14 +144,17 @@ namespace Syvelio.Tests
 
             Assert.Equal("1.0.1", screen.versionText.text);
             Assert.Equal("更新文件中", screen.descriptionText.text);
-            Assert.Equal(2f / 3, screen.progressSlider.value);
+            Assert.Equal(3f / 4, screen.progressSlider.value);
             Assert.False(screen.urlBtn.gameObject.activeSelf);
 
             var fetched = m_Server.Requests.Where(r => r.StartsWith("/res/")).Select(r => r.Split('?')[0]).ToArray();
-            Assert.Equal(new[] { "/res/10001/Android/version.txt", "/res/10001/Android/files.txt", "/res/10001/Android/staticconfig.json", "/res/10001/Android/files.txt" }, fetched);
+            Assert.Equal(new[] { "/res/10001/Android/version.txt", "/res/10001/Android/files.txt", "/res/10001/Android/staticconfig.json",
+                "/res/10001/Android/Lua/home/cfg_BtnInnerFunction.lua", "/res/10001/Android/files.txt" }, fetched);
             Assert.Equal("1.0.1", File.ReadAllText(Path.Combine(m_Sandbox, "version.txt")));
             TSingleton<StaticConfig>.Instance.LoadConfig();
             Assert.Equal(2, TSingleton<StaticConfig>.Instance.DataModel.channel);
+            // The restarted game runs the patched Lua (one more home building slot), not the app's copy.
+            Assert.Equal(4.0, GameHost.Lua("return #cfg_BtnInnerFunction")[0]);
         }
 
         [Fact]

@@ -362,9 +362,9 @@ namespace Syvelio.Tests
         {
             EnterWorld(Cell(300, 300));
             var forts = AllianceFortAreaManager.Instance;
-            forts.UpdateUserAllianceID(5);
-            forts.UpdateFortArea(1, 200, 300, 300, 10, 5);
-            forts.UpdateFortArea(2, 100, 320, 300, 10, 9);
+            Lua(@"MapManager.UpdateUserAllianceID(5)
+                MapManager.UpdateFortArea(1, 200, 300, 300, 10, 5)
+                MapManager.UpdateFortArea(2, 100, 320, 300, 10, 9)");
 
             var areas = forts.FortAreaRoot;
             Assert.Equal(2, areas.childCount);
@@ -382,9 +382,12 @@ namespace Syvelio.Tests
             Assert.Equal(0.325f, mine.transform.Find("diffuse").localScale.x, 2);
 
             // Joining the other alliance swaps the colours.
-            forts.UpdateUserAllianceID(9);
+            Lua("MapManager.UpdateUserAllianceID(9)");
             Assert.Equal(Syvelio.World.AllianceFort.AllianceFortArea.OtherColor, mine.color);
             Assert.Equal(Syvelio.World.AllianceFort.AllianceFortArea.MineColor, other.color);
+            // A removed fort's area goes back to its pool.
+            Lua("MapManager.RemoveFortArea(2)");
+            Assert.Equal(1, areas.childCount);
         }
 
         [Fact]
@@ -433,7 +436,7 @@ namespace Syvelio.Tests
         }
 
         // Lua's super pit placement (its cell collider prefab, the start cell and the callbacks) handed to
-        // the SDK context's pit placer; Lua's MapManager says the own fort island starts at cell x 310.
+        // the SDK context's pit placer; the own alliance's fort area, as the server gives it to Lua, spans cells x 310-320.
         static PutSetSuperPit PlacePit(WorldSceneManager world)
         {
             var pitGo = Child(world.SceneRootGo, "placingPit");
@@ -442,7 +445,8 @@ namespace Syvelio.Tests
             var data = (LuaTable)Lua(@"local pit, ui = ...
                 PitMoves = {}
                 ClickStateChecks = 0
-                function MapManager.IsPosInSelfFortIsland(x, y) if x >= 310 then return 'IN' end return 'OUT' end
+                MapManager.UpdateUserAllianceID(5)
+                MapManager.UpdateFortArea(1, 100, 315, 314, 10, 5)
                 return { SuperPitObj = pit, UIObj = ui, CellColliderPath = 'Prefabs/World/Buildings/superPit_grid',
                     PosX = 9300, PosY = 9300, Weight = 2, Height = 2, Speed = 1,
                     DragChangeCallBack = function(x, z) PitMoves[#PitMoves + 1] = x .. ',' .. z end,

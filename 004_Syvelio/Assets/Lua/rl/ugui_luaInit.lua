@@ -62,8 +62,33 @@ MapManager = {
     AreaHeight = 60,
 }
 
--- PutSetSuperPit: "IN" 表示在自己的要塞岛内
+-- 联盟要塞区域 {x, y, size, allianceID} 与玩家联盟: 服务器下发时更新, 并交给 C# 显示
+MapManager.fortAreas = {}
+MapManager.allianceID = 0
+
+function MapManager.UpdateFortArea(uid, buildTimeStamp, cellX, cellY, size, allianceID)
+    MapManager.fortAreas[uid] = { x = cellX, y = cellY, size = size, allianceID = allianceID }
+    Syvelio.Common.CSharpInterface.UpdateFortArea(uid, buildTimeStamp, cellX, cellY, size, allianceID)
+end
+
+function MapManager.RemoveFortArea(uid)
+    MapManager.fortAreas[uid] = nil
+    Syvelio.Common.CSharpInterface.RemoveFortArea(uid)
+end
+
+function MapManager.UpdateUserAllianceID(allianceID)
+    MapManager.allianceID = allianceID
+    Syvelio.Common.CSharpInterface.UpdateUserAllianceID(allianceID)
+end
+
+-- PutSetSuperPit: "IN" 表示格子在自己联盟的要塞区域 (以 x, y 为中心, 边长 size 格) 内
 function MapManager.IsPosInSelfFortIsland(x, y)
+    for _, area in pairs(MapManager.fortAreas) do
+        local half = area.size / 2
+        if area.allianceID == MapManager.allianceID and math.abs(x - area.x) <= half and math.abs(y - area.y) <= half then
+            return "IN"
+        end
+    end
     return "OUT"
 end
 
