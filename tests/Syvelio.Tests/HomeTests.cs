@@ -59,7 +59,7 @@ namespace Syvelio.Tests
 
         // The home scene's object as the scene holds it: build roots, camera rig (ortho, pitched 45°, its
         // centre ray on (0,0,-100)), chest root and UI groups; the camera's inspector values.
-        static HomeSceneManager BuildHomeScene()
+        internal static HomeSceneManager BuildHomeScene()
         {
             var home = new GameObject("HomeScene");
             Child(Child(home, "carrier_l_01_a"), "BuildRoot");
@@ -242,7 +242,9 @@ namespace Syvelio.Tests
         public void LuaSwitchesFromTheAttackSceneToTheHomePortAndTurnsItsCameraOffAndOn()
         {
             Boot();
-            var interrim = new GameObject("UIInterrim").AddComponent<UIInterrim>();
+            // The UI root that BasicManagerInit loads, with its interim overlay.
+            uGUI_Init.Instance.InitUGUI();
+            var interrim = UIInterrim.Instance;
             var attack = new GameObject("AttackScene");
             var attackCamera = Child(Child(attack, "CameraRoot"), "Camera");
             attackCamera.AddComponent<Camera>();

@@ -37,9 +37,9 @@ namespace Syvelio.Tests
             return f.Call(args);
         }
 
-        // The host's part up to the world: the boot scene's bundle loader, Lua started with the world scripts,
-        // the preload pools (PreloadResource), the SDK context (ManagerInit) and the player's position as the
-        // login leaves it in Lua (cell 300,300, scaled by 100).
+        // The host's part up to the world: the boot scene's bundle loader, the UI root and Lua (BasicManagerInit)
+        // with the world scripts, the preload pools (PreloadResource), the SDK context (ManagerInit) and the
+        // player's position as the login leaves it in Lua (cell 300,300, scaled by 100).
         static void Boot(string config)
         {
             TSingleton<ObjectPool>.TryResetInstance();
@@ -62,6 +62,7 @@ namespace Syvelio.Tests
             EngineHost.RunFrames(1, Dt);
             TSingletonMono<Root>.Instance.ChangeState(GameStateEnum.GameWorld);
             Assert.True(EngineHost.RunUntil(() => manifest && SceneManager.GetActiveScene().name == "worldTer", 60, Dt));
+            uGUI_Init.Instance.InitUGUI();
             LuaManager.Instance.InitLua();
             Lua("require 'world.World'");
             if (config != null)
@@ -72,7 +73,7 @@ namespace Syvelio.Tests
             TSingletonMono<Root>.Instance.StartCoroutineJob(ResourcePoolManager.Instance.CreatePoolEx(() => pooled = true));
             Assert.True(EngineHost.RunUntil(() => pooled, 60, Dt));
             SDK.Lib.Ctx.instance();
-            Lua("PlayerManager.charId = 7; PlayerManager.posx = 30000; PlayerManager.posy = 30000; PlayerManager.gameWorldLoaded = nil");
+            Lua("PlayerManager.charId = 7; PlayerManager.posx = 30000; PlayerManager.posy = 30000");
         }
 
         // The game states are kept in a process-wide pool: the next test's Root starts from fresh states.
@@ -98,10 +99,10 @@ namespace Syvelio.Tests
         // scene root, the sea floor taps hit (layer 10), and the camera rig (ortho camera pitched 45° and
         // turned 225°, the way the camera code pans and MonsterWarArmyCard faces, looking at `focus`, with
         // WorldCameraCtrl and its inspector values; the op camera under it, as in the attack scene);
-        // beside it the event system and the home scene, whose setup starts the worker pool. Adding
-        // WorldSceneManager boots it (Awake), the frames do the rest; once Lua hears the world is loaded
-        // it enters it (GameSceneManager.SwitchScene).
-        static WorldSceneManager EnterWorld(Vector3 focus, TcpListener gateway = null, string config = null)
+        // beside it the event system and the home scene. Adding WorldSceneManager boots it (Awake), the
+        // frames do the rest: once Lua hears the world is loaded it opens the world view and makes the
+        // first switch (GameSceneManager.SwitchScene), into the home port.
+        static WorldSceneManager LoadWorld(Vector3 focus, TcpListener gateway = null, string config = null)
         {
             Boot(config);
             if (gateway != null)
@@ -109,8 +110,7 @@ namespace Syvelio.Tests
                 TSingletonMono<NetManager>.Instance.Connect("127.0.0.1", ((IPEndPoint)gateway.LocalEndpoint).Port);
             }
             new GameObject("EventSystem").AddComponent<EventSystem>();
-            new GameObject("HomeScene");
-            WorkerManager.Instance.Init();
+            var home = HomeTests.BuildHomeScene();
             var root = new GameObject("GameRoot");
             var scene = Child(root, "WorldScene");
             var land = Child(Child(scene, "AroundLandRoot"), "LandItem");
@@ -134,9 +134,21 @@ namespace Syvelio.Tests
             ctrl.zoomRange_Ortho = new Vector2(100, 1000);
             ctrl.dragZoomOrthoScale = -0.5f;
             var world = scene.AddComponent<WorldSceneManager>();
-            Assert.True(EngineHost.RunUntil(() => true.Equals(Lua("return PlayerManager.gameWorldLoaded")[0]), 30, Dt));
+            Assert.True(EngineHost.RunUntil(() => GameSceneManager.Instance.CurrentScene == home, 30, Dt));
+            return world;
+        }
+
+        // Lua switches to the world (the player's way from the home port).
+        static void SwitchToWorld()
+        {
             Lua("Syvelio.Scene.GameSceneManager.Instance:SwitchScene(Syvelio.Scene.SceneIDEnum.World)");
             EngineHost.RunFrames(1, Dt);
+        }
+
+        static WorldSceneManager EnterWorld(Vector3 focus, TcpListener gateway = null, string config = null)
+        {
+            var world = LoadWorld(focus, gateway, config);
+            SwitchToWorld();
             return world;
         }
 
@@ -158,11 +170,16 @@ namespace Syvelio.Tests
         }
 
         [Fact]
-        public void WorldBootsOnItsSceneObjectAndStreamsLuaRowsOnlyIntoTheNineTilesAroundTheFocus()
+        public void WorldBootsOnItsSceneObjectEntersTheHomePortFirstAndStreamsLuaRowsOnlyIntoTheNineTilesAroundTheFocus()
         {
-            var world = EnterWorld(Cell(300, 300));
+            var world = LoadWorld(Cell(300, 300));
             Assert.Equal(Cell(300, 300), PlayerInfo.Current.Postion);
             Assert.Equal(7u, PlayerInfo.Current.ID);
+            // Lua's first switch entered the home port (which makes the worker pool) and left the world.
+            Assert.True(HomeSceneManager.Instance.gameObject.activeSelf);
+            Assert.False(world.gameObject.activeSelf);
+            Assert.NotNull(HomeSceneManager.Instance.transform.Find("workerCache"));
+            SwitchToWorld();
 
             // Row 101 lies in the focus tile; row 102 five tiles away (same land area, outside the 3×3 tiles).
             SendRows(world, 1, "{id=101, type=1, cellX=301, cellY=302, tid=0}, {id=102, type=1, cellX=376, cellY=300, tid=0}");
@@ -667,31 +684,12 @@ namespace Syvelio.Tests
             EngineHost.RunFrames(30, Dt);
         }
 
-        // The world view UI the world's Lua opens: the focus coordinates and the home mark.
-        static UIWorldViewComp WorldView()
-        {
-            var go = new GameObject("UIWorldView", typeof(RectTransform));
-            go.SetActive(false);
-            var view = go.AddComponent<UIWorldViewComp>();
-            view.xInput = Child(go, "x").AddComponent<UnityEngine.UI.Text>();
-            view.yInput = Child(go, "y").AddComponent<UnityEngine.UI.Text>();
-            var content = new GameObject("content", typeof(RectTransform));
-            content.transform.SetParent(go.transform, false);
-            var mark = new GameObject("homeMark", typeof(RectTransform));
-            mark.transform.SetParent(content.transform, false);
-            mark.AddComponent<UnityEngine.UI.Button>();
-            view.homeMarkGroupTrans = (RectTransform)mark.transform;
-            view.distanceText = Child(mark, "distance").AddComponent<UnityEngine.UI.Text>();
-            go.SetActive(true);
-            return view;
-        }
-
         [Fact]
         public void APinchZoomsDragsAreCountedForLuaTheMapEdgeStopsTheFocusAndTheDragLockHoldsIt()
         {
             var world = EnterWorld(Cell(10, 10));
-            var view = WorldView();
-            EngineHost.RunFrames(1, Dt);
+            // The world view Lua opened when the world loaded.
+            var view = UIWorldViewComp.Instance;
 
             // Two fingers spreading 100 px zoom in by half of it.
             Touch(TouchPhase.Began, 600, 360);
@@ -716,11 +714,13 @@ namespace Syvelio.Tests
             Assert.Equal("0", view.xInput.text);
             Assert.Equal("0", view.yInput.text);
 
-            // Locked (a guide step): drags leave the camera where it is.
-            world.SetDragLock(true);
+            // Locked by Lua (a guide step): the home mark hides and drags leave the camera where it is.
+            Assert.True(view.homeMarkGroupTrans.gameObject.activeSelf);
+            Lua("WorldSceneManager.instance:SetDragLock(true)");
+            Assert.False(view.homeMarkGroupTrans.gameObject.activeSelf);
             Drag(100, 400);
             Assert.True(Vector3.Distance(Vector3.zero, Focus(world)) < 0.5f, "focus at " + Focus(world));
-            world.SetDragLock(false);
+            Lua("WorldSceneManager.instance:SetDragLock(false)");
             Drag(100, 400);
             Assert.True(Focus(world).x > 300);
         }
@@ -742,15 +742,24 @@ namespace Syvelio.Tests
 
             // A click target does pick, after the same wait.
             world.focusTarget(Cell(300, 300));
-            world.ClickTarget(model);
+            Lua("WorldSceneManager.instance:ClickTarget(...)", model);
             EngineHost.RunFrames(10, Dt);
             Assert.False(home.IsSelected);
             EngineHost.RunFrames(10, Dt);
             Assert.True(home.IsSelected);
             Assert.Same(home.CellInfo, global::World.WorldCellManager.Instance.CurrentCellInfo);
 
+            // One two areas away picks once the server has ended the area refresh and the area's rows are loaded.
+            Lua("WorldSceneManager.instance:ClickTarget(...)", model + Cell(140, 0));
+            EngineHost.RunFrames(2, Dt);
+            SendRows(world, 1, "{id=102, type=1, cellX=450, cellY=305, tid=0}");
+            Lua("WorldSceneManager.instance:OnRetAreaEntityRefreshState(1)");
+            Assert.False(home.IsSelected);
+            EngineHost.RunFrames(3, Dt);
+            var far = world.SceneRootGo.transform.Find("102").GetComponent<WorldMapHome>();
+            Assert.True(far.IsSelected);
+
             // The minimap is 1228.8 units for 1200 cells: a press at its local (512, 256) goes to cell (500, 250).
-            uGUI_Init.GetInstance().InitUGUI();
             var map = new GameObject("miniMap", typeof(RectTransform));
             map.transform.SetParent(uGUI_Init.GetInstance().MainUIRootChild.transform, false);
             var rect = (RectTransform)map.transform;
@@ -763,7 +772,7 @@ namespace Syvelio.Tests
             Assert.True(world.OnMiniMapBtnClick(map));
             EngineHost.RunFrames(2, Dt);
             Assert.True(Vector3.Distance(Cell(500, 250), Focus(world)) < 1f, "focus at " + Focus(world));
-            Assert.False(home.IsSelected);
+            Assert.False(far.IsSelected);
         }
 
         [Fact]

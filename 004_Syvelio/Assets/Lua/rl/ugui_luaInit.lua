@@ -39,8 +39,11 @@ function PlayerManager.getCharId()
     return PlayerManager.charId
 end
 
+-- WorldSceneManager.InitMapAsync: 世界场景已载入; 打开世界界面 (UIWorldViewComp), 首次切换场景进入主城
 function PlayerManager.OnGameWorldLoaded()
-    PlayerManager.gameWorldLoaded = true
+    local ui = uGUI_LuaManager.GetInstance()
+    ui:createWindow(ui:findObject("MainUIRoot"), "UIPrefab/World/UI_WorldView", "0")
+    Syvelio.Scene.GameSceneManager.Instance:SwitchScene(Syvelio.Scene.SceneIDEnum.Home)
 end
 
 -- ServerEntryManager: 公告
