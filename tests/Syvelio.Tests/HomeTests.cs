@@ -210,6 +210,19 @@ namespace Syvelio.Tests
         }
 
         [Fact]
+        public void LuaSwitchesABuildingToItsUnbuiltLookAndBackToItsOwnMaterial()
+        {
+            EnterHome();
+            var renderer = BuildingManager.Instance.GetBuildBySlotID(1).ModelEntity.GetComponent<MeshRenderer>();
+            var own = renderer.material;
+
+            Lua("HomeEntityManager.GetEntity(1).comp:SetBuildLv0State(0.5)");
+            Assert.Equal("SYVELIO/Unlit_Transparent", renderer.material.shader.name);
+            Lua("HomeEntityManager.GetEntity(1).comp:SetBuildNormalState()");
+            Assert.Same(own, renderer.material);
+        }
+
+        [Fact]
         public void DragPansAndGlidesInsideTheBoundsAndPinchZoomsWithinItsRange()
         {
             var home = EnterHome();

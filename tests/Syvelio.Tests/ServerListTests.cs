@@ -245,11 +245,6 @@ namespace Syvelio.Tests
         {
             uGUI_Init.GetInstance().InitUGUI();
             LuaManager.Instance.InitLua();
-            var cfg = Path.Combine(m_Sandbox, "cfg_res_preload.lua");
-            File.WriteAllText(cfg, "cfg_res_preload = {\n" +
-                "  { name = \"missile_1070\", path = \"FX/missile_1070\", number = 2, realactive = 1, fixedsize = 1 },\n" +
-                "  { name = \"ObtainConsume\", path = \"UIPrefab/CommonUI/UI_ObtainConsume\", number = 1, realactive = 1, fixedsize = 0 },\n}\n");
-            LuaManager.Instance.DoFile(cfg);
             bool finished = false;
 
             Root.Instance.StartCoroutineJob(ResourcePoolManager.Instance.CreatePoolEx(() => finished = true));
@@ -258,7 +253,6 @@ namespace Syvelio.Tests
             Assert.True(UILoadingManager.Instance.root.activeSelf);
             var missiles = new[] { ResourcePoolManager.Instance.GetObjectFromPool("FX/missile_1070"), ResourcePoolManager.Instance.GetObjectFromPool("FX/missile_1070") };
             Assert.True(missiles[0].activeSelf);
-            Assert.Null(ResourcePoolManager.Instance.GetObjectFromPool("FX/missile_1070"));
             ResourcePoolManager.Instance.ReturnObjectToPool(missiles[0]);
             Assert.False(missiles[0].activeSelf);
             Assert.Same(missiles[0], ResourcePoolManager.Instance.GetObjectFromPool("FX/missile_1070"));

@@ -448,28 +448,25 @@ namespace Syvelio.Tests
         {
             UiRoot();
             LuaManager.Instance.InitLua();
-            var cfg = System.IO.Path.Combine(Application.persistentDataPath, "cfg_res_preload.lua");
-            System.IO.File.WriteAllText(cfg, "cfg_res_preload = {\n  { name = \"ObtainConsume\", path = \"UIPrefab/CommonUI/UI_ObtainConsume\", number = 1, realactive = 1, fixedsize = 0 },\n}\n");
-            LuaManager.Instance.DoFile(cfg);
             bool pooled = false;
             Syvelio.GameState.Root.Instance.StartCoroutineJob(Syvelio.ResourcePoolManager.Instance.CreatePoolEx(() => pooled = true));
             Assert.True(EngineHost.RunUntil(() => pooled, 100, 0.02f));
 
-            var ui = uGUI_LuaManager.GetInstance();
-            ui.CreateFlyAni("UIAtlas/AtlasRGB/UI_main_icon/VIP_1", "UIAtlas/AtlasRGB/UI_main_icon/VIP_2", "Gold", "+100", Color.yellow, LuaRecorder("flown"));
+            Lua(@"uGUI_LuaManager.GetInstance():CreateFlyAni('UIAtlas/AtlasRGB/UI_main_icon/VIP_1', 'UIAtlas/AtlasRGB/UI_main_icon/VIP_2', 'Gold', '+100',
+                { r = 1, g = 0.92, b = 0.016, a = 1 }, function() Flown = (Flown or 0) + 1 end)");
             var item = UIAnimationPlayQueueManager.Instance.ObtainConsumeQueue.Peek();
             Assert.False(item.gameObject.activeSelf);
             Assert.Equal("VIP_1", SpriteName(item.ConsumeImg.GetComponent<Image>()));
             Assert.Equal("+100", item.ConsumeNumText.text);
 
-            ui.PlayUIAnimationQueue();
+            Lua("uGUI_LuaManager.GetInstance():PlayUIAnimationQueue()");
             EngineHost.RunFrames(2, 0.1f);
             Assert.True(item.gameObject.activeSelf);
             Assert.True(item.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Ani"));
             Assert.Empty(UIAnimationPlayQueueManager.Instance.ObtainConsumeQueue);
 
             item.SendMessage("floatAnimationFinish");
-            Assert.Equal(new[] { "flown" }, LuaCalls());
+            Assert.Equal(1.0, Convert.ToDouble(Lua("return Flown")[0]));
             Assert.False(item.gameObject.activeSelf);
         }
 

@@ -158,7 +158,7 @@ namespace Syvelio.Tests
         }
 
         [Fact]
-        public void WorldBootsOnItsSceneObjectAndStreamsLuaRowsOnlyIntoTheNineTilesAroundTheFocus()
+        public void WorldBootsOnItsSceneObjectAndStreamsLuaRowsOfEveryTypeOnlyIntoTheNineTilesAroundTheFocus()
         {
             var world = EnterWorld(Cell(300, 300));
             Assert.Equal(Cell(300, 300), PlayerInfo.Current.Postion);
@@ -166,18 +166,41 @@ namespace Syvelio.Tests
 
             // Row 101 lies in the focus tile; row 102 five tiles away (same land area, outside the 3×3 tiles).
             SendRows(world, 1, "{id=101, type=1, cellX=301, cellY=302, tid=0}, {id=102, type=1, cellX=376, cellY=300, tid=0}");
-            EngineHost.RunFrames(3, Dt);
+            // One row of each other type in the focus tile (id = type · 100 + 1, cell x = 300 + type).
+            SendRows(world, 2, "{id=201, type=2, cellX=302, cellY=302, tid=1, owner=0, resIslandPath='', resOffsetX=0, resOffsetY=0}");
+            SendRows(world, 3, "{id=301, type=3, cellX=303, cellY=302, tid=1, resIslandPath='', resOffsetX=0, resOffsetY=0}");
+            SendRows(world, 4, "{id=401, type=4, cellX=304, cellY=302, tid=1}");
+            SendRows(world, 5, "{id=501, type=5, cellX=305, cellY=302}");
+            SendRows(world, 6, "{id=601, type=6, areaid=106, cellX=306, cellY=302}");
+            SendRows(world, 7, "{id=701, type=7, areaid=106, cellX=307, cellY=302, tid=1}");
+            SendRows(world, 8, "{id=801, type=8, areaid=106, cellX=308, cellY=302, tid=1}");
+            SendRows(world, 9, "{id=901, type=9, areaid=106, cellX=309, cellY=302, allianceID=0}");
+            EngineHost.RunFrames(8, Dt);
 
             Assert.True(LuaEntity(1, 101));
             Assert.False(LuaEntity(1, 102));
             var home = world.SceneRootGo.transform.Find("101");
             Assert.NotNull(home);
             Assert.Equal(Cell(301, 302) + WorldCellInfoUnit(), home.localPosition);
+            // Each takes the model its Lua row names from that pool; monster boss and super pit stand on their cells.
+            for (int type = 2; type <= 9; type++)
+            {
+                var entity = world.SceneRootGo.transform.Find((type * 100 + 1).ToString()).GetComponent<WorldMapEntity>();
+                Assert.Equal(Lua("return WorldEntityData.ResPath[...]", type)[0], entity.mBuildPosObj.name);
+                Assert.Same(entity.mBuildPosObj.transform.Find("model_Root").gameObject, entity.mEntityGo);
+                Assert.True(type == 4 || LuaEntity(type, type * 100 + 1));
+            }
+            Assert.Equal(Cell(307, 302) + WorldCellInfoUnit(), world.SceneRootGo.transform.Find("701").localPosition);
+            Assert.Equal(Cell(309, 302) + WorldCellInfoUnit(), world.SceneRootGo.transform.Find("901").localPosition);
 
-            // The focus moves far away: the tiles move, the entity leaves the scene and goes back to Lua.
+            // The focus moves far away: the tiles move, the entities leave the scene and go back to Lua.
             world.focusTarget(Cell(900, 900));
             EngineHost.RunFrames(3, Dt);
             Assert.False(LuaEntity(1, 101));
+            for (int type = 2; type <= 9; type++)
+            {
+                Assert.False(LuaEntity(type, type * 100 + 1));
+            }
         }
 
         static void Touch(TouchPhase phase, float x, float y)
@@ -297,15 +320,15 @@ namespace Syvelio.Tests
             }
         }
 
-        // Lua hands a march row (cells 300,300 → 310,300) to the world.
-        static MarchEntity March(string uid, long marchType, int marchFlag, double startIn, double endIn)
+        // Lua hands a march row (cells 300,300 → 310,300; its fleet `armyList`) to the world.
+        static MarchEntity March(string uid, long marchType, int marchFlag, double startIn, double endIn, string armyList = "{}")
         {
             double now = GameTime.Instance.GetServerTimeEx();
             Lua(@"local uid, marchType, flag, startTime, endTime = ...
                 WorldTrackRoadManager.Instance:AddArmyToWorld({ uniqueID = uid, attID = 8, attName = 'x', attX = 300, attY = 300, defX = 310, defY = 300,
                     marchType = marchType, islandType = 0, islandOffsetX = 0, islandOffsetY = 0, marchFlag = flag,
                     trackType = 0, startTime = startTime, endTimeMS = endTime * 1000, totalTime = endTime - startTime,
-                    KOValue = 0, armyList = {}, monsterPrefabPath = 'Prefabs/Soldiers/move/monster_12', monsterLevel = 5 }, 0, true)", uid, marchType, marchFlag, now + startIn, now + endIn);
+                    KOValue = 0, armyList = " + armyList + @", monsterPrefabPath = 'Prefabs/Soldiers/move/monster_12', monsterLevel = 5 }, 0, true)", uid, marchType, marchFlag, now + startIn, now + endIn);
             EngineHost.RunFrames(2, Dt);
             return TSingleton<MarchManager>.Instance.GetMarchEntity(uid);
         }
@@ -325,6 +348,50 @@ namespace Syvelio.Tests
             EngineHost.RunFrames(3, Dt);
             Assert.Null(TSingleton<MarchManager>.Instance.GetMarchEntity("m1"));
             Assert.True(march == null);
+        }
+
+        static string[] Pools(Component root)
+        {
+            return root.GetComponentsInChildren<Syvelio.PoolObject>().Select(p => p.poolName).OrderBy(n => n).ToArray();
+        }
+
+        [Fact]
+        public void AFleetAndAMonsterMarchFireMissilesFromTheirPoolsTakeReturnFireAndRunToTheirEnd()
+        {
+            EnterWorld(Cell(300, 300));
+            // Volleys come at most every three seconds of the engine's real time.
+            EngineHost.RunFrames(1, 3f);
+            var fleet = March("f1", 1, 1, -8, 1.5, "{ { armyID = '10700001', armyCount = 5 }, { armyID = '10710001', armyCount = 5 }, { armyID = '10720001', armyCount = 5 }, { armyID = '10730001', armyCount = 5 } }");
+            var monster = March("m12", 12, 1, -8, 1.5);
+
+            // Less than five seconds left: each fires a volley of four and takes four back from its target.
+            Assert.Equal(new[] { "Prefabs/Soldiers/move/1070", "Prefabs/Soldiers/move/1071", "Prefabs/Soldiers/move/1072", "Prefabs/Soldiers/move/1073" },
+                fleet.Army.ArmyRoot.Cast<Transform>().Select(t => t.name).OrderBy(n => n).ToArray());
+            Assert.Equal(new[] { "FX/missile_1070", "FX/missile_1070", "FX/missile_1070_diren", "FX/missile_1070_diren", "FX/missile_1070_diren", "FX/missile_1070_diren", "FX/missile_1071", "FX/missile_1072" },
+                Pools(fleet.MissileRoot));
+            Assert.Equal(new[] { "FX/missile_1070_diren", "FX/missile_1070_diren", "FX/missile_1070_diren", "FX/missile_1070_diren", "FX/missile_1072", "FX/missile_1072", "FX/missile_1072", "FX/missile_1072" },
+                Pools(monster.MissileRoot));
+            var first = fleet.MissileRoot.GetComponentsInChildren<MarchMissile>();
+            EngineHost.RunFrames(12, 0.5f);
+            Assert.All(first, m => Assert.True(m.GetComponent<Syvelio.PoolObject>().isPooled));
+
+            // The outbound legs end: the missiles go back, the fleet's units start their turn, both wait for the way home.
+            Thread.Sleep(1600);
+            EngineHost.RunFrames(2, Dt);
+            Assert.Empty(fleet.MissileRoot.GetComponentsInChildren<MarchMissile>());
+            Assert.Empty(monster.MissileRoot.GetComponentsInChildren<MarchMissile>());
+            Assert.Equal(4, fleet.Army.ArmyRoot.GetComponentsInChildren<Animator>().Count(a => a.enabled));
+            Assert.Same(monster, TSingleton<MarchManager>.Instance.GetMarchEntity("m12"));
+
+            // Lua's row for the fleet's way home: it turns after its delay and is gone at its end.
+            double now = GameTime.Instance.GetServerTimeEx();
+            Lua("local row, now = ...; row.marchFlag = 2; row.startTime = now - 9; row.endTimeMS = (now + 0.3) * 1000; Syvelio.World.March.MarchManager.Instance:UpdateMarch('f1', row)", fleet.m_armyData, now);
+            EngineHost.RunFrames(8, 0.5f);
+            Assert.True(fleet.IsReturn);
+            Thread.Sleep(400);
+            EngineHost.RunFrames(2, Dt);
+            Assert.Null(TSingleton<MarchManager>.Instance.GetMarchEntity("f1"));
+            Assert.True(fleet == null);
         }
 
         [Fact]
@@ -436,7 +503,7 @@ namespace Syvelio.Tests
         // the SDK context's pit placer; Lua's MapManager says the own fort island starts at cell x 310.
         static PutSetSuperPit PlacePit(WorldSceneManager world)
         {
-            var pitGo = Child(world.SceneRootGo, "placingPit");
+            var pitGo = Lua("return Syvelio.Common.CSharpInterface.loadGameObject('Prefabs/World/Building/superPit')")[0];
             var uiGo = new GameObject("placingUI");
             uiGo.AddComponent<Canvas>();
             var data = (LuaTable)Lua(@"local pit, ui = ...

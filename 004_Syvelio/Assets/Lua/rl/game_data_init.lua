@@ -39,6 +39,8 @@ cfg_island_pos = {}
 
 -- ResourcePoolManager: 预加载对象池 {name, path, number, realactive, fixedsize}
 cfg_res_preload = {}
+-- uGUI_LuaManager.CreateFlyAni: 获得/消耗飞行动画
+table.insert(cfg_res_preload, { name = "ObtainConsume", path = "UIPrefab/CommonUI/UI_ObtainConsume", number = 2, realactive = 1, fixedsize = 0 })
 
 -- BuildingManager: 主城建筑位 {id, posx, posy, posz, material, islandBuild}
 cfg_BtnInnerFunction = {}

@@ -6,6 +6,13 @@ WorldEntityData = WorldEntityData or {}
 WorldEntityData.ResPath = {
     [1] = "Prefabs/World/Building/home",
     [2] = "Prefabs/World/Building/resource",
+    [3] = "Prefabs/World/Building/monster",
+    [4] = "Prefabs/World/Island/island_1",
+    [5] = "Prefabs/World/Building/allianceFortress",
+    [6] = "Prefabs/World/Building/undergroundPalace",
+    [7] = "Prefabs/World/MonsterBoss/monsterBoss",
+    [8] = "Prefabs/World/Building/islandFort",
+    [9] = "Prefabs/World/Building/superPit",
 }
 
 local Row = {}
