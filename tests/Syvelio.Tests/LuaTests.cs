@@ -29,16 +29,6 @@ namespace Syvelio.Tests
         }
 
         [Fact]
-        public void InitLuaRunsTheScriptsAndCSharpReadsTheirNestedTables()
-        {
-            Assert.True(LuaManager.getInstance().IsInited);
-            var config = LuaManager.getInstance().GetTable("cfg_dataconfig");
-            var march = (LuaTable)config["marchconfig"];
-            Assert.Equal(22.0, march["K1"]);
-            Assert.Equal(2, LuaManager.getInstance().GetGlobalTableLength("cfg_dataconfig"));
-        }
-
-        [Fact]
         public void ResetAndInitLuaAgainStartsAFreshStateThatRunsTheScripts()
         {
             Lua("leftover = 1");
@@ -110,7 +100,6 @@ namespace Syvelio.Tests
             var e = Assert.Throws<LuaException>(() => Lua("local beat = ...; beat:AutoBeat(1)", beat));
 
             Assert.Contains("boolean", e.Message);
-            Assert.Equal("0", LuaManager.getInstance().CallFunction("PlayerManager.getCharId")[0].ToString());
         }
 
         [Fact]

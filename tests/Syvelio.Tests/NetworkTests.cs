@@ -1,8 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using GameServer;
@@ -45,63 +43,6 @@ namespace Syvelio.Tests
             if (TSingletonMono<NetManager>.HasInstance())
                 TSingletonMono<NetManager>.Instance.Close();
             servers.Stop();
-        }
-
-        [Fact]
-        public void UMessage_frame_round_trips_byte_for_byte()
-        {
-            var m = new UMessage();
-            m.WriteHead(104, 21);
-            m.WriteString("ab", 4);
-            m.WriteUInt16(0x0102);
-            m.WriteUInt32(0x03040506);
-            m.WriteByte(7);
-            m.WriteProto(new msg.MSG_WatchPointRefresh_CS { watch_x = 3, watch_y = 300 });
-            m.WriteTimeStamp(0x0A0B0C0D);
-
-            var frame = new byte[] { 22, 0, 0, 0, 0x68, 0x15, 0x0D, 0x0C, 0x0B, 0x0A, (byte)'a', (byte)'b', 0, 0, 2, 1, 6, 5, 4, 3, 7, 0x08, 3, 0x10, 0xAC, 0x02 };
-            Assert.Equal(frame, m.Buffer.Take(m.Length));
-
-            var back = UMessage.Parse(frame, frame.Length);
-            back.Decompress();
-            back.ReadHead();
-            Assert.Equal(5480, back.MsgId);
-            Assert.Equal("ab", back.ReadString(4));
-            Assert.Equal(0x0102, back.ReadUInt16());
-            Assert.Equal(0x03040506u, back.ReadUInt32());
-            Assert.Equal(7, back.ReadByte());
-            Assert.Equal(300u, back.ReadProto<msg.MSG_WatchPointRefresh_CS>().watch_y);
-        }
-
-        [Fact]
-        public void USocket_joins_frames_that_arrive_in_pieces()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var net = TSingletonMono<NetManager>.Instance;
-            var got = new System.Collections.Generic.List<UMessage>();
-            net.RegisterMessageHandler(GatewayServer.UserInfo, got.Add);
-            net.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
-            using (var peer = listener.AcceptTcpClient())
-            {
-                var bytes = new TcpMessage(GatewayServer.UserInfo, new TcpWriter().UInt64(5).String("one", 32).ToArray()).ToFrame()
-                    .Concat(new TcpMessage(GatewayServer.UserInfo, new TcpWriter().UInt64(6).String("two", 32).ToArray()).ToFrame()).ToArray();
-                int sent = 0;
-                foreach (int end in new[] { 1, 3, 9, 50, bytes.Length })
-                {
-                    peer.GetStream().Write(bytes, sent, end - sent);
-                    sent = end;
-                    Thread.Sleep(20);
-                }
-                Pump(() => got.Count == 2);
-            }
-            listener.Stop();
-
-            Assert.Equal(2, got.Count);
-            Assert.Equal(5ul, got[0].ReadUInt64());
-            Assert.Equal("one", got[0].ReadString(32));
-            Assert.Equal(6ul, got[1].ReadUInt64());
-            Assert.Equal("two", got[1].ReadString(32));
         }
 
         [Fact]

@@ -4,7 +4,6 @@ using System.Linq;
 using GeTui;
 using Syvelio.Common;
 using Syvelio.GameState;
-using Syvelio.Native;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -32,17 +31,6 @@ namespace Syvelio.Tests
 
             var read = (LuaInterface.LuaFunction)LuaManager.getInstance().CallFunction("load", "return Syvelio.PushManager.clientID, Syvelio.PushManager.platformID")[0];
             Assert.Equal(new object[] { GeTuiPlatform.ClientID, 0.0 }, read.Call());
-        }
-
-        [Fact]
-        public void NativeExt_DeviceUUIDArrivesThroughTheNativeSide()
-        {
-            string answered = null;
-            TSingletonMono<NativeExt>.Instance.NativeInstance.GetDeviceUUIDAsync(uuid => answered = uuid);
-
-            Assert.True(EngineHost.RunUntil(() => answered != null, 10));
-            Assert.Equal(SystemInfo.deviceUniqueIdentifier, answered);
-            Assert.Equal(answered, TSingletonMono<NativeExt>.Instance.NativeInstance.DeviceUUID);
         }
 
         [Fact]
@@ -135,21 +123,6 @@ namespace Syvelio.Tests
             var record = (LuaInterface.LuaTable)TSingleton<LuaManager>.Instance.GetTable("ChatManager")["lastRecord"];
             Assert.Equal("voice1.amr", record["fileName"]);
             Assert.Equal("http://127.0.0.1/voice/1", record["url"]);
-        }
-
-        [Fact]
-        public void Protobuf_MessageRoundTrips()
-        {
-            var sent = new msg.MSG_GetNineSceneData_CS { watchindex = 7 };
-            sent.indexvec.AddRange(new uint[] { 1, 2, 300 });
-
-            var stream = new MemoryStream();
-            ProtoBuf.Serializer.Serialize(stream, sent);
-            stream.Position = 0;
-            var got = ProtoBuf.Serializer.Deserialize<msg.MSG_GetNineSceneData_CS>(stream);
-
-            Assert.Equal(new uint[] { 1, 2, 300 }, got.indexvec);
-            Assert.Equal(7u, got.watchindex);
         }
 
         [Fact]

@@ -93,6 +93,10 @@ namespace Syvelio.Tests
         public void InitServer_FillsGateAndResListsAndChoosesAGate()
         {
             m_Server.Start();
+            // PluginInit has the native side answer the device id first.
+            string uuid = null;
+            Syvelio.Native.NativeExt.Instance.NativeInstance.GetDeviceUUIDAsync(u => uuid = u);
+            Assert.True(EngineHost.RunUntil(() => uuid != null, 10));
 
             Assert.Equal(InitServerResult.Ok, InitServer());
 
@@ -101,7 +105,7 @@ namespace Syvelio.Tests
             Assert.Equal(m_Server.BaseUrl + "/res", entry.SelectedResServer.rootUrl);
             Assert.Equal(9000, GameParam.Instance.FLServer.port);
             Assert.Equal(1, GameParam.Instance.ServerStatus);
-            Assert.StartsWith("/get_server_list?reqtype=1&", m_Server.Requests[0]);
+            Assert.StartsWith("/get_server_list?reqtype=1&deviceid=" + uuid + "&", m_Server.Requests[0]);
             LoginModule.Instance.UpdateServerEntryList();
             entry.SelectGameServer("ab");
             Assert.Equal("S1", LoginModule.Instance.serverEntryList.Single().name);

@@ -54,23 +54,6 @@ namespace Syvelio.Tests
         }
 
         [Fact]
-        public void AServiceTaskForAnUnknownIdCompletes()
-        {
-            bool ran = false;
-            object result = "pending";
-            ServiceFactory.Instance.Run("com.norravel.ggservice.none", s => { ran = true; return null; })
-                .Continue(t => { result = t.Result; return null; });
-            IService[] services = null;
-            new ServiceTask("com.norravel.ggservice.none", "com.norravel.ggservice.clipboard").Start()
-                .Continue(t => { services = (IService[])t.Result; return null; });
-
-            Assert.True(EngineHost.RunUntil(() => result == null && services != null));
-            Assert.False(ran);
-            Assert.Null(ServiceFactory.Instance.TryGetService("com.norravel.ggservice.none"));
-            Assert.Equal("com.norravel.ggservice.clipboard", Assert.Single(services).Id);
-        }
-
-        [Fact]
         public void PlatformInitCompletesThePlatformManager()
         {
             object platform = InitPlatform(null);

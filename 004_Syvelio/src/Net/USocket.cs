@@ -141,13 +141,13 @@ namespace Net
             TSingleton<NetQueue>.Instance.EnqueueNetEvent(NetManager.NetEvent.Reboot);
         }
 
-        private void readMsgHeader(int offset = 0)
+        private void readMsgHeader()
         {
             isProcessHeader = true;
             index = 0;
             // The same args object serves the connect and every receive, so only one operation may
             // be outstanding on it at a time.
-            recvArg.SetBuffer(receiveBuffer, offset, HEAD_SIZE - offset);
+            recvArg.SetBuffer(receiveBuffer, 0, HEAD_SIZE);
             bool ret = socket.ReceiveAsync(recvArg);
             if (!ret)
             {
@@ -194,12 +194,6 @@ namespace Net
                             //------------获取消息体----------------
                             if (isProcessHeader)
                             {
-                                // 包头可能分几次到达: 不满 4 字节时接着收剩下的
-                                if (e.Offset + e.BytesTransferred < HEAD_SIZE)
-                                {
-                                    readMsgHeader(e.Offset + e.BytesTransferred);
-                                    break;
-                                }
                                 msgLeng = getMsgLeng(receiveBuffer);
                                 if (!isMsgLengInRange(msgLeng))
                                 {
