@@ -1,8 +1,7 @@
 // Stand-in for Unity's Application: the player's paths (set by EngineHost.Configure or the SYVELIO_DATA_PATH and
 // SYVELIO_PERSISTENT_PATH settings), the platform (an Android player, the game's build target), Quit, the log
-// event and OpenURL (recorded, not opened).
+// event and OpenURL (nothing is opened).
 using System;
-using System.Collections.Generic;
 using System.IO;
 
 namespace UnityEngine
@@ -21,11 +20,7 @@ namespace UnityEngine
         internal static string s_DataPath;
         internal static string s_PersistentDataPath;
 
-        /// <summary>The URLs passed to OpenURL, in order.</summary>
-        public static readonly List<string> OpenedUrls = new List<string>();
-
         public static event LogCallback logMessageReceived;
-        public static event LogCallback logMessageReceivedThreaded;
 
         public static string dataPath
         {
@@ -55,21 +50,17 @@ namespace UnityEngine
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
         public static void Quit() { EngineHost.Quit(); }
-        public static void OpenURL(string url) { OpenedUrls.Add(url); }
+        public static void OpenURL(string url) { }
 
         internal static void RaiseLog(string condition, string stackTrace, LogType type)
         {
             var h = logMessageReceived;
             if (h != null) h(condition, stackTrace, type);
-            var t = logMessageReceivedThreaded;
-            if (t != null) t(condition, stackTrace, type);
         }
 
         internal static void Reset()
         {
-            OpenedUrls.Clear();
             logMessageReceived = null;
-            logMessageReceivedThreaded = null;
             platform = RuntimePlatform.Android;
         }
     }

@@ -8,7 +8,6 @@ namespace UnityEngine
         public static int height { get; set; } = 720;
         public static float dpi { get; set; } = 320f;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-        public static bool fullScreen { get; set; } = true;
 
         internal static void Reset()
         {
@@ -22,7 +21,6 @@ namespace UnityEngine
         {
             width = w;
             height = h;
-            fullScreen = fullscreen;
         }
     }
 

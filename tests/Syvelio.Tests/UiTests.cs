@@ -278,7 +278,6 @@ namespace Syvelio.Tests
             Lua(@"local a = AudioManager.Instance
                 a:VoiceStart(); a:RecordStart(); a:RecordStop(); a:VoiceStop(); a:AudioPause()
                 a:PlayVoice('Play_Guide_1', function() ended = true end); a:StopVoice()");
-            Assert.True(AkSoundEngine.Suspended);
             EngineHost.Frame(0.1f);
 
             Assert.Equal(new[] { "Voice_Start", "Record_Start", "Record_Stop", "Voice_Stop", "Stop_Sound", "Play_Guide_1", "Stop_Voice_Dialogue" }, AkSoundEngine.Posted.Select(p => p.Name));

@@ -20,11 +20,6 @@ public static class AndroidNativeGiantPlatform
     static string s_methodName;
     static bool s_logined;
 
-    public static bool DebugMode { get; private set; }
-    public static string GameID { get; private set; }
-    public static string ZoneID { get; private set; }
-    public static int PayCount { get; private set; }
-
     public static string Account { get { return Setting("SYVELIO_PLATFORM_ACCOUNT", "local-account"); } }
     public static string OpenID { get { return Setting("SYVELIO_PLATFORM_OPENID", "local-openid"); } }
     public static string Token { get { return Setting("SYVELIO_PLATFORM_TOKEN", "local-token"); } }
@@ -37,13 +32,11 @@ public static class AndroidNativeGiantPlatform
 
     public static void initGame(string gameID, string gameName, bool isLandScape)
     {
-        GameID = gameID;
         Send(ZTGAME_INIT, "0", "", "", "");
     }
 
     public static void enableDebugMode()
     {
-        DebugMode = true;
     }
 
     public static void loginGame(string zoneID, string zoneName, bool isAutoLogin)
@@ -66,7 +59,6 @@ public static class AndroidNativeGiantPlatform
 
     public static void setZoneID(string zoneID)
     {
-        ZoneID = zoneID;
     }
 
     public static bool isLogined()
@@ -76,7 +68,6 @@ public static class AndroidNativeGiantPlatform
 
     public static void pay(string productID, string productName, int amount, string moneyName, string extra)
     {
-        PayCount++;
         Send(ZTGAME_PAY, "1", "", "", "");
     }
 

@@ -8,8 +8,6 @@ using UnityEngine;
 [JavaClass("com.norravel.hm.GeTuiPlatform")]
 public static class GeTuiPlatform
 {
-    public const int EVENT_RECV_CLIENT_ID = 0;
-
     static string s_gameObjectName;
     static string s_methodName;
 
@@ -35,6 +33,6 @@ public static class GeTuiPlatform
         if (s_gameObjectName == null)
             return;
         AndroidJavaStandIn.UnitySendMessage(s_gameObjectName, s_methodName,
-            EVENT_RECV_CLIENT_ID + "|" + ClientID + "||");
+            "0|" + ClientID + "||");
     }
 }

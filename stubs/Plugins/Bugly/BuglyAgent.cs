@@ -1,31 +1,25 @@
-// Stand-in for the Bugly crash-reporting SDK's BuglyAgent (Unity plugin): it keeps the settings it is given
-// and, once the exception handler is on, records as a crash report every exception and error that reaches
-// Application.logMessageReceived (the real SDK uploads them; nothing leaves the machine here).
+// Stand-in for the Bugly crash-reporting SDK's BuglyAgent (Unity plugin): once the exception handler is on, it
+// records as a crash report every exception and error that reaches Application.logMessageReceived (the real
+// SDK uploads them; nothing leaves the machine here).
 using System.Collections.Generic;
 using UnityEngine;
 
 public static class BuglyAgent
 {
-    public static bool DebugMode { get; private set; }
-    public static string AppId { get; private set; }
-    public static bool ExceptionHandlerEnabled { get; private set; }
     public static readonly List<string> Reports = new List<string>();
 
     public static void ConfigDebugMode(bool enable)
     {
-        DebugMode = enable;
     }
 
     public static void InitWithAppId(string appId)
     {
-        AppId = appId;
     }
 
     public static void EnableExceptionHandler()
     {
         Application.logMessageReceived -= OnLogMessage;
         Application.logMessageReceived += OnLogMessage;
-        ExceptionHandlerEnabled = true;
     }
 
     static void OnLogMessage(string condition, string stackTrace, LogType type)

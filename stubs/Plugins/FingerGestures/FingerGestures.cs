@@ -18,8 +18,6 @@ public class FingerGestures : MonoBehaviour
 	public FGMouseInputProvider mouseInputProviderPrefab;
 	public FGTouchInputProvider touchInputProviderPrefab;
 
-	public FGInputProvider InputProvider { get; private set; }
-
 	/// <summary>Installs the provider for the platform (touch on a handheld player, mouse otherwise).</summary>
 	public void Init()
 	{
@@ -30,7 +28,6 @@ public class FingerGestures : MonoBehaviour
 		{
 			FGInputProvider provider = Instantiate(prefab);
 			provider.transform.SetParent(transform, false);
-			InputProvider = provider;
 		}
 	}
 

@@ -25,7 +25,6 @@ public class TextPic : Text, IPointerClickHandler, IPointerEnterHandler, IPointe
 	public Vector2 imageOffset = Vector2.zero;
 	public HrefClickEvent onHrefClick = new HrefClickEvent();
 
-	public bool IsPointerOver { get; private set; }
 	public bool IsSelected { get; private set; }
 
 	public override void SetVerticesDirty()
@@ -39,12 +38,10 @@ public class TextPic : Text, IPointerClickHandler, IPointerEnterHandler, IPointe
 
 	public void OnPointerEnter(PointerEventData eventData)
 	{
-		IsPointerOver = true;
 	}
 
 	public void OnPointerExit(PointerEventData eventData)
 	{
-		IsPointerOver = false;
 	}
 
 	public void OnSelect(BaseEventData eventData)

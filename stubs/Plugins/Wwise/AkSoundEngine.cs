@@ -10,7 +10,6 @@ public static class AkSoundEngine
 	{
 		public string Name;
 		public GameObject GameObject;
-		public uint PlayingId;
 	}
 
 	public class EventAction
@@ -18,7 +17,6 @@ public static class AkSoundEngine
 		public string Name;
 		public AkActionOnEventType Action;
 		public GameObject GameObject;
-		public int FadeMs;
 	}
 
 	public static readonly List<PostedEvent> Posted = new List<PostedEvent>();
@@ -27,8 +25,6 @@ public static class AkSoundEngine
 	public static readonly Dictionary<string, float> RTPCValues = new Dictionary<string, float>();
 	public static readonly Dictionary<GameObject, string> Registered = new Dictionary<GameObject, string>();
 	public static readonly Dictionary<GameObject, AkGameObjPositionData> Positions = new Dictionary<GameObject, AkGameObjPositionData>();
-	public static bool BackgroundMusicMuted { get; private set; }
-	public static bool Suspended { get; private set; }
 
 	static uint s_NextPlayingId = 1;
 
@@ -40,7 +36,7 @@ public static class AkSoundEngine
 	public static uint PostEvent(string in_pszEventName, GameObject in_gameObjectID, uint in_uFlags, AkCallbackManager.EventCallback in_pfnCallback, object in_pCookie)
 	{
 		uint playingId = s_NextPlayingId++;
-		Posted.Add(new PostedEvent { Name = in_pszEventName, GameObject = in_gameObjectID, PlayingId = playingId });
+		Posted.Add(new PostedEvent { Name = in_pszEventName, GameObject = in_gameObjectID });
 		if (in_pfnCallback != null && (in_uFlags & (uint)AkCallbackType.AK_EndOfEvent) != 0)
 		{
 			EngineHost.Post(() => in_pfnCallback(in_pCookie, AkCallbackType.AK_EndOfEvent, null));
@@ -50,7 +46,7 @@ public static class AkSoundEngine
 
 	public static AKRESULT ExecuteActionOnEvent(string in_pszEventName, AkActionOnEventType in_ActionType, GameObject in_gameObjectID, int in_uTransitionDuration, AkCurveInterpolation in_eFadeCurve)
 	{
-		Actions.Add(new EventAction { Name = in_pszEventName, Action = in_ActionType, GameObject = in_gameObjectID, FadeMs = in_uTransitionDuration });
+		Actions.Add(new EventAction { Name = in_pszEventName, Action = in_ActionType, GameObject = in_gameObjectID });
 		return AKRESULT.AK_Success;
 	}
 
@@ -80,18 +76,15 @@ public static class AkSoundEngine
 
 	public static void MuteBackgroundMusic(bool in_bMute)
 	{
-		BackgroundMusicMuted = in_bMute;
 	}
 
 	public static AKRESULT Suspend()
 	{
-		Suspended = true;
 		return AKRESULT.AK_Success;
 	}
 
 	public static AKRESULT WakeupFromSuspend()
 	{
-		Suspended = false;
 		return AKRESULT.AK_Success;
 	}
 
@@ -104,7 +97,5 @@ public static class AkSoundEngine
 		RTPCValues.Clear();
 		Registered.Clear();
 		Positions.Clear();
-		BackgroundMusicMuted = false;
-		Suspended = false;
 	}
 }

@@ -80,8 +80,6 @@ namespace UnityEngine
             }
         }
 
-        public static Matrix4x4 zero { get { return new Matrix4x4(); } }
-
         public static Matrix4x4 identity
         {
             get
@@ -146,7 +144,7 @@ namespace UnityEngine
             float det = s0 * c5 - s1 * c4 + s2 * c3 + s3 * c2 - s4 * c1 + s5 * c0;
             if (det == 0f)
             {
-                return zero;
+                return new Matrix4x4();
             }
             float k = 1f / det;
             Matrix4x4 r = new Matrix4x4();

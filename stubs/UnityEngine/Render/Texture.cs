@@ -1,6 +1,5 @@
 // Stand-in for Unity's Texture and Texture2D: a size and, for a Texture2D, its RGBA32 pixels kept in
-// memory (row 0 at the bottom, as in the engine); Apply counts uploads and EncodeToPNG writes a real
-// PNG file image of the pixels.
+// memory (row 0 at the bottom, as in the engine); EncodeToPNG writes a real PNG file image of the pixels.
 using System;
 using System.IO;
 using System.IO.Compression;
@@ -26,9 +25,6 @@ namespace UnityEngine
             this.height = height;
         }
 
-        // How many times Apply sent the pixels to the (absent) GPU.
-        public int ApplyCount { get; private set; }
-
         public void SetPixels32(Color32[] colors)
         {
             if (colors == null || colors.Length < m_Pixels.Length)
@@ -43,7 +39,6 @@ namespace UnityEngine
 
         public void Apply()
         {
-            ApplyCount++;
         }
 
         // An 8-bit RGBA PNG of the pixels, top row first as PNG stores it.

@@ -1,9 +1,8 @@
 // Stand-in for Unity's SceneManager: scenes are not written, so loading one (by name or index) gives an empty
-// scene: in Single mode the root objects not kept by DontDestroyOnLoad are destroyed, then sceneLoaded is
-// raised. LoadSceneAsync completes over the next frames.
+// scene: in Single mode the root objects not kept by DontDestroyOnLoad are destroyed. LoadSceneAsync completes
+// over the next frames.
 using System.Collections.Generic;
 using System.Linq;
-using UnityEngine.Events;
 
 namespace UnityEngine.SceneManagement
 {
@@ -22,10 +21,6 @@ namespace UnityEngine.SceneManagement
 
         /// <summary>The scenes loaded so far, by name, in order.</summary>
         public static readonly List<string> LoadedScenes = new List<string>();
-
-        public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
-        public static event UnityAction<Scene> sceneUnloaded;
-        public static event UnityAction<Scene, Scene> activeSceneChanged;
 
         public static Scene GetActiveScene() { return s_Active; }
 
@@ -58,16 +53,10 @@ namespace UnityEngine.SceneManagement
             {
                 foreach (var go in GameObject.s_All.ToArray())
                     if (go && go.transform.parent == null && !go.m_DontDestroyOnLoad) go.DestroyNow();
-                var u = sceneUnloaded;
-                if (u != null) u(old);
                 s_Active = scene;
                 Time.LevelLoaded();
             }
             LoadedScenes.Add(scene.m_Name);
-            var h = sceneLoaded;
-            if (h != null) h(scene, mode);
-            var a = activeSceneChanged;
-            if (a != null && mode == LoadSceneMode.Single) a(old, scene);
         }
 
         internal static void Reset()
@@ -75,9 +64,6 @@ namespace UnityEngine.SceneManagement
             s_Active = new Scene { m_Name = "Boot" };
             s_Pending.Clear();
             LoadedScenes.Clear();
-            sceneLoaded = null;
-            sceneUnloaded = null;
-            activeSceneChanged = null;
         }
     }
 }
