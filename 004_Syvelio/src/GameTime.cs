@@ -2,20 +2,17 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// 游戏时间: 服务器时间(秒, Unix 时间), 未同步前按本机时钟; 间隔毫秒从 Init 起算
+/// 游戏时间: 服务器时间(秒, Unix 时间), 按本机时钟; 间隔毫秒从 Init 起算
 /// </summary>
 public class GameTime : Syvelio.Common.TSingleton<GameTime>
 {
     private static readonly DateTime s_epoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-
-    private double serverTimeOffset = 0;
 
     private float initRealtime = 0;
 
     public void Init()
     {
         initRealtime = Time.realtimeSinceStartup;
-        serverTimeOffset = 0;
     }
 
     public uint GetServerTime()
@@ -25,7 +22,7 @@ public class GameTime : Syvelio.Common.TSingleton<GameTime>
 
     public double GetServerTimeEx()
     {
-        return (DateTime.UtcNow - s_epoch).TotalSeconds + serverTimeOffset;
+        return (DateTime.UtcNow - s_epoch).TotalSeconds;
     }
 
     public uint GetIntervalMsecond()

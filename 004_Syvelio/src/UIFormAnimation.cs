@@ -170,8 +170,7 @@ public class UIFormAnimation : MonoBehaviour
         uTweenCanvasAlpha ccUIAlphaHui = uTweenCanvasAlpha.Begin(pMask, PopAlphaBgTo, 0, PopAlphaBgBackSpeed, PopAlphaBgBackDelay);
         ccUIAlphaHui.method = PopAlphaBgIn;
         ccUIAlphaHui.animationCurve = PopAlphaBgCurve;
-        // Listener replaced after the play call; the form is hidden only when the background fade
-        // completes.
+        // The form is hidden only when the background fade completes.
         ccUIAlphaHui.onFinished = new UnityEvent();
         ccUIAlphaHui.onFinished.AddListener(() => {
             pFormObj.SetActive(false);

@@ -4,7 +4,7 @@ using Syvelio.Common;
 using Syvelio.World;
 
 /// <summary>
-/// 世界地图摄像机：拖拽、缩放、惯性、聚焦、滑动都是AttackCameraController的(它是本类的精简拷贝)。
+/// 世界地图摄像机：拖拽、缩放、惯性、聚焦、滑动继承自AttackCameraController。
 /// 这里只有世界地图多出来的部分：WorldSceneInput转来的小写输入、焦点变化时通知
 /// WorldSceneManager更新地块、WorldMiniLandManager更新3x3小地块并发送视野点、地图边界、
 /// 指定速度的滑动、镜头尺寸缓动和拖拽计数。

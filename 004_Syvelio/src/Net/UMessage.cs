@@ -55,8 +55,6 @@ namespace Net
 
         public byte MsgParam { get; private set; }
 
-        public uint TimeStamp { get; private set; }
-
         public UMessage()
         {
             buffer = new byte[256];
@@ -111,13 +109,13 @@ namespace Net
         }
 
         /// <summary>
-        /// 读出消息号和时间戳, 读位置移到数据开头
+        /// 读出消息号, 跳过时间戳, 读位置移到数据开头
         /// </summary>
         public void ReadHead()
         {
             readPos = HEAD_SIZE;
             MsgId = ReadUInt16();
-            TimeStamp = ReadUInt32();
+            readPos = HEAD_SIZE + MSG_HEAD_SIZE;
             MsgCmd = (byte)(MsgId & 0xFF);
             MsgParam = (byte)(MsgId >> 8);
         }
@@ -148,7 +146,6 @@ namespace Net
         /// </summary>
         public void WriteTimeStamp(uint timeStamp)
         {
-            TimeStamp = timeStamp;
             buffer[TIMESTAMP_OFFSET] = (byte)timeStamp;
             buffer[TIMESTAMP_OFFSET + 1] = (byte)(timeStamp >> 8);
             buffer[TIMESTAMP_OFFSET + 2] = (byte)(timeStamp >> 16);

@@ -1,3 +1,3 @@
--- 世界地图: 实体数据行与世界实体的资源池 (Global.lua 以 require "world.World" 载入)
+-- 世界地图: 实体数据行与世界实体的资源池 (game_data_init.lua 以 require "world.World" 载入)
 require "world.WorldEntityData"
 require "world.WorldPreload"

@@ -175,7 +175,7 @@ namespace Syvelio.Common
         /// <summary>
         /// 获取渲染质量
         /// </summary>
-        /// <returns>enum Quality {High = 0, Middle = 1, Low = 2}</returns>
+        /// <returns>enum Quality {Lightweight, Normal, Fine}</returns>
         public static int GetQualityLevel()
         {
             return (int)TSingleton<Util.QualityManager>.Instance.QualityLevel;
@@ -184,7 +184,7 @@ namespace Syvelio.Common
         /// <summary>
         /// 设置渲染质量
         /// </summary>
-        /// <param name="level">enum Quality {High = 0, Middle = 1, Low = 2}</param>
+        /// <param name="level">enum Quality {Lightweight, Normal, Fine}</param>
         public static void SetQualityLevel(int level)
         {
             // The int is cast without a range check, so values outside the enum pass through as

@@ -10,10 +10,6 @@ namespace Syvelio.Util
         public enum Color
         {
             Red,
-            Green,
-            Blue,
-            Yellow,
-            White,
         }
 
         public static void Log(object message)

@@ -6,9 +6,7 @@ namespace Syvelio.World.March
     public partial class MarchEntity
     {
         /// <summary>
-        /// 行军起点、终点相对格子左下角的偏移（世界坐标）。
-        /// 行军类型的第三组两位数为偏移方式，00为客户端笛卡尔坐标加偏移，目前只有这一种：
-        /// 起点和终点都加上一个2x2单位的中心偏移。
+        /// 行军起点、终点相对格子左下角的偏移（世界坐标）：两端都加上 WorldCellInfo.UnitOffset。
         /// </summary>
         private void GetOffsetByMarchType(long type, out Vector3 offStart, out Vector3 offEnd)
         {
