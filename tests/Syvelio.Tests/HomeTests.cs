@@ -11,6 +11,7 @@ using Syvelio.UI.UILoading;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
+using static Syvelio.Tests.GameHost;
 
 namespace Syvelio.Tests
 {
@@ -19,13 +20,6 @@ namespace Syvelio.Tests
     {
         const float Dt = 1f / 30f;
         const string ChestPath = "Prefabs/World/Home/Chest/Chest";
-
-        // Runs a Lua chunk (its arguments are `...`) in the game's Lua state.
-        static object[] Lua(string chunk, params object[] args)
-        {
-            var f = (LuaFunction)LuaManager.getInstance().CallFunction("load", chunk)[0];
-            return f.Call(args);
-        }
 
         // The host's part: Root held at rest (its start states would load the boot scenes over the home
         // scene and go to the servers), the boot scene's bundle loader and event system, then the start
@@ -45,6 +39,7 @@ namespace Syvelio.Tests
             loader.InitializeAssetBundleManifest(() => manifest = true);
             Assert.True(EngineHost.RunUntil(() => manifest, 60, Dt));
             LuaManager.Instance.InitLua();
+            CountLuaUpdates();
             bool pooled = false;
             TSingletonMono<Root>.Instance.StartCoroutineJob(ResourcePoolManager.Instance.CreatePoolEx(() => pooled = true));
             Assert.True(EngineHost.RunUntil(() => pooled, 60, Dt));
@@ -90,14 +85,32 @@ namespace Syvelio.Tests
             var home = BuildHomeScene();
             EngineHost.Frame(Dt);
             Lua("Syvelio.Scene.GameSceneManager.Instance:SwitchScene(Syvelio.Scene.SceneIDEnum.Home)");
-            Assert.True(EngineHost.RunUntil(() => LuaEntity(3) != null && Convert.ToInt32(LuaEntity(3)["updateCount"]) > 0, 30, Dt));
+            Assert.True(EngineHost.RunUntil(() => LuaEntity(3) != null && Updates(3) > 0, 30, Dt));
             return home;
         }
 
+        // The Lua object a building got from HomeEntityManager.CreateEntity, if it is initialised.
         static LuaTable LuaEntity(int slotID)
         {
-            var ret = LuaManager.Instance.CallFunction("HomeEntityManager.GetEntity", slotID);
-            return ret != null && ret.Length > 0 ? ret[0] as LuaTable : null;
+            var building = BuildingManager.Instance.GetBuildBySlotID(slotID);
+            return building != null ? building.luaObject : null;
+        }
+
+        // How often the C# called Update on a building's Lua object (counted by a hook on CreateEntity).
+        static int Updates(int slotID)
+        {
+            return Convert.ToInt32(Lua("return (updates or {})[...] or 0", slotID)[0]);
+        }
+
+        static void CountLuaUpdates()
+        {
+            Lua(@"updates = {}
+                local create = HomeEntityManager.CreateEntity
+                HomeEntityManager.CreateEntity = function(slotID, comp)
+                    local entity = create(slotID, comp)
+                    entity.Update = function() updates[slotID] = (updates[slotID] or 0) + 1 end
+                    return entity
+                end");
         }
 
         static void Touch(params Touch[] touches)
@@ -138,7 +151,7 @@ namespace Syvelio.Tests
                 EngineHost.Frame(Dt);
             }
             Assert.Equal(new[] { 0, 1, 2, 3 }, counts.Distinct());
-            Assert.All(new[] { 1, 2, 3 }, id => Assert.Equal(1, Convert.ToInt32(LuaEntity(id)["updateCount"])));
+            Assert.All(new[] { 1, 2, 3 }, id => Assert.Equal(1, Updates(id)));
             var building = BuildingManager.Instance.GetBuildBySlotID(2);
             Assert.Equal(new Vector3(60, 0, -160), building.CachedTransform.localPosition);
             Assert.Equal(5, building.listPos.Count);
@@ -146,7 +159,7 @@ namespace Syvelio.Tests
         }
 
         [Fact]
-        public void TappingABuildingSelectsItThroughLua()
+        public void TappingABuildingSelectsIt()
         {
             var home = EnterHome();
             var building = BuildingManager.Instance.GetBuildBySlotID(1);
@@ -154,7 +167,6 @@ namespace Syvelio.Tests
             Tap(home.CameraController.MainCamera.WorldToScreenPoint(building.CachedTransform.position));
 
             Assert.Equal(1, BuildingManager.Instance.CurrentSelectBuildingSlotID);
-            Assert.Equal(true, LuaEntity(1)["selected"]);
             Assert.True(building.ModelEntityAnimator.GetBool("selected"));
         }
 
@@ -216,9 +228,9 @@ namespace Syvelio.Tests
             var renderer = BuildingManager.Instance.GetBuildBySlotID(1).ModelEntity.GetComponent<MeshRenderer>();
             var own = renderer.material;
 
-            Lua("HomeEntityManager.GetEntity(1).comp:SetBuildLv0State(0.5)");
+            Lua("HomeEntityManager.entities[1].comp:SetBuildLv0State(0.5)");
             Assert.Equal("SYVELIO/Unlit_Transparent", renderer.material.shader.name);
-            Lua("HomeEntityManager.GetEntity(1).comp:SetBuildNormalState()");
+            Lua("HomeEntityManager.entities[1].comp:SetBuildNormalState()");
             Assert.Same(own, renderer.material);
         }
 

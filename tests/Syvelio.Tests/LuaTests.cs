@@ -7,6 +7,7 @@ using Syvelio.Network;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Syvelio.Tests.GameHost;
 
 namespace Syvelio.Tests
 {
@@ -19,13 +20,6 @@ namespace Syvelio.Tests
             TSingleton<LuaManager>.TryResetInstance();
             TimerManager.Instance.Clear();
             LuaManager.getInstance().InitLua();
-        }
-
-        // Runs a Lua chunk (its arguments are `...`) in the game's Lua state.
-        static object[] Lua(string chunk, params object[] args)
-        {
-            var f = (LuaFunction)LuaManager.getInstance().CallFunction("load", chunk)[0];
-            return f.Call(args);
         }
 
         [Fact]

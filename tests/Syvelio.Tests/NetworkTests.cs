@@ -166,14 +166,14 @@ namespace Syvelio.Tests
             net.Connect("127.0.0.1", servers.Gateway.Port);
             Pump(() => connected);
 
-            Lua("Syvelio.Common.CSharpInterface.SendFromLua(" + (int)CommandID.MSG_PlayerMainData_CS + ", '\\1\\2\\3')");
+            GameHost.Lua("Syvelio.Common.CSharpInterface.SendFromLua(" + (int)CommandID.MSG_PlayerMainData_CS + ", '\\1\\2\\3')");
             Pump(() => servers.Gateway.Received.Any(m => m.Id == (ushort)CommandID.MSG_PlayerMainData_CS));
             Assert.Equal(new byte[] { 1, 2, 3 }, servers.Gateway.WaitFor((ushort)CommandID.MSG_PlayerMainData_CS, 0).Payload);
 
-            Lua("Network = Network or {} Network.OnSocket = function(id, data) net_test = id .. ':' .. #data end");
+            GameHost.Lua("Network = Network or {} Network.OnSocket = function(id, data) net_test = id .. ':' .. #data end");
             servers.Gateway.SendToClients((ushort)CommandID.MSG_PlayerMainData_SC, new byte[] { 4, 5 });
-            Pump(() => Lua("return net_test") != null);
-            Assert.Equal((int)CommandID.MSG_PlayerMainData_SC + ":2", Lua("return net_test"));
+            Pump(() => GameHost.Lua("return net_test")[0] != null);
+            Assert.Equal((int)CommandID.MSG_PlayerMainData_SC + ":2", GameHost.Lua("return net_test")[0]);
         }
 
         /// <summary>Root as the host starts it from the boot scene, loading the saved server entry (FL server on the stand-in) and login.</summary>
@@ -189,14 +189,6 @@ namespace Syvelio.Tests
             var root = TSingletonMono<Root>.Instance;
             EngineHost.Frame(0.02f);
             return root;
-        }
-
-        /// <summary>Runs a Lua chunk in the game's Lua state; its first result.</summary>
-        static object Lua(string code)
-        {
-            var chunk = (LuaFunction)TSingleton<LuaManager>.Instance.CallFunction("load", code)[0];
-            var results = chunk.Call();
-            return results != null && results.Length > 0 ? results[0] : null;
         }
 
         /// <summary>Runs frames (0.02 s each) until done or 5 s of real time, letting the socket threads work.</summary>

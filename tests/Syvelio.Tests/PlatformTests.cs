@@ -29,20 +29,18 @@ namespace Syvelio.Tests
             new GameObject("AssetBundleLoader").AddComponent<Syvelio.Res.AssetBundleLoader>();
             Assert.True(EngineHost.RunUntil(() => LuaManager.getInstance().IsInited, 120));
 
-            var read = (LuaInterface.LuaFunction)LuaManager.getInstance().CallFunction("load", "return Syvelio.PushManager.clientID, Syvelio.PushManager.platformID")[0];
-            Assert.Equal(new object[] { GeTuiPlatform.ClientID, 0.0 }, read.Call());
+            Assert.Equal(new object[] { GeTuiPlatform.ClientID, 0.0 }, GameHost.Lua("return Syvelio.PushManager.clientID, Syvelio.PushManager.platformID"));
         }
 
         [Fact]
         public void LocalSave_LuaSavesReadsBackAndRemoves()
         {
-            LuaManager.getInstance().InitLua();
-            var chunk = (LuaInterface.LuaFunction)LuaManager.getInstance().CallFunction("load", @"local save, opt = Syvelio.Common.LocalSystemSaveData.Instance, ...
+            object[] r = GameHost.Lua(@"local save, opt = Syvelio.Common.LocalSystemSaveData.Instance, ...
                 save:SavaData(opt, 'username', 'captain'); save:SavaFileToLocal(opt)
                 local saved = save:GetData(opt, 'username')
-                return saved, save:RemoveData(opt, 'username'), save:GetData(opt, 'username')")[0];
+                return saved, save:RemoveData(opt, 'username'), save:GetData(opt, 'username')", (int)SavaOptType.PlayerPrefs);
 
-            Assert.Equal(new object[] { "captain", true, null }, chunk.Call((int)SavaOptType.PlayerPrefs));
+            Assert.Equal(new object[] { "captain", true, null }, r);
         }
 
         [Fact]
@@ -113,16 +111,14 @@ namespace Syvelio.Tests
         [Fact]
         public void Voice_UploadResultReachesLua()
         {
-            TSingleton<LuaManager>.Instance.InitLua();
+            GameHost.Lua("ChatManager.OnRecordCompleteWhithOutConvertToWords = function(file, url) voiceRecord = file .. ' ' .. url end");
             // The voice SDK holds the game's listener as its IUploaderListener.
             var listener = (GCloudSDK.IUploaderListener)Activator.CreateInstance(
                 typeof(LuaManager).Assembly.GetType("VoiceUploadListener"), true);
 
             listener.onUploadSuccess("voice1.amr", "http://127.0.0.1/voice/1");
 
-            var record = (LuaInterface.LuaTable)TSingleton<LuaManager>.Instance.GetTable("ChatManager")["lastRecord"];
-            Assert.Equal("voice1.amr", record["fileName"]);
-            Assert.Equal("http://127.0.0.1/voice/1", record["url"]);
+            Assert.Equal("voice1.amr http://127.0.0.1/voice/1", GameHost.Lua("return voiceRecord")[0]);
         }
 
         [Fact]

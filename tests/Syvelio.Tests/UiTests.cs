@@ -8,6 +8,7 @@ using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
+using static Syvelio.Tests.GameHost;
 
 namespace Syvelio.Tests
 {
@@ -43,13 +44,6 @@ namespace Syvelio.Tests
             var result = new string[calls.Length];
             for (int i = 0; i < result.Length; i++) result[i] = calls[i + 1].ToString();
             return result;
-        }
-
-        // Runs a Lua chunk (its arguments are `...`) in the game's Lua state.
-        static object[] Lua(string chunk, params object[] args)
-        {
-            var f = (LuaFunction)LuaManager.getInstance().CallFunction("load", chunk)[0];
-            return f.Call(args);
         }
 
         static RectTransform UiObject(string name, Transform parent, float width, float height)

@@ -21,6 +21,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static Syvelio.Tests.GameHost;
 
 namespace Syvelio.Tests
 {
@@ -29,13 +30,6 @@ namespace Syvelio.Tests
     {
         const float Dt = 1f / 30f;
         const int Ratio = 30;
-
-        // Runs a Lua chunk (its arguments are `...`) in the game's Lua state.
-        static object[] Lua(string chunk, params object[] args)
-        {
-            var f = (LuaFunction)LuaManager.getInstance().CallFunction("load", chunk)[0];
-            return f.Call(args);
-        }
 
         // The host's part up to the world: the boot scene's bundle loader, the UI root and Lua (BasicManagerInit)
         // with the world scripts, the preload pools (PreloadResource), the SDK context (ManagerInit) and the
@@ -134,7 +128,7 @@ namespace Syvelio.Tests
             ctrl.zoomRange_Ortho = new Vector2(100, 1000);
             ctrl.dragZoomOrthoScale = -0.5f;
             var world = scene.AddComponent<WorldSceneManager>();
-            Assert.True(EngineHost.RunUntil(() => GameSceneManager.Instance.CurrentScene == home, 30, Dt));
+            Assert.True(EngineHost.RunUntil(() => ReferenceEquals(GameSceneManager.Instance.CurrentScene, home), 30, Dt));
             return world;
         }
 

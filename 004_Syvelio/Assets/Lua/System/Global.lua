@@ -13,18 +13,6 @@ function Event.AddListener(name, func)
     list[#list + 1] = func
 end
 
-function Event.RemoveListener(name, func)
-    local list = listeners[name]
-    if list == nil then
-        return
-    end
-    for i = #list, 1, -1 do
-        if list[i] == func then
-            table.remove(list, i)
-        end
-    end
-end
-
 -- uGUI_Init: Event.Brocast("UI_BACK_PRESS")
 function Event.Brocast(name, ...)
     local list = listeners[name]

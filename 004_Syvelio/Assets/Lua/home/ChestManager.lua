@@ -5,6 +5,5 @@ HomeNS.ChestManager = HomeNS.ChestManager or {}
 local ChestManager = HomeNS.ChestManager
 
 function ChestManager.OnChestClick(id)
-    ChestManager.lastClickID = id
     Syvelio.Scene.HomeSceneManager.Instance:OpenChest(id)
 end

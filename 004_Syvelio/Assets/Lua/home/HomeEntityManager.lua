@@ -7,19 +7,13 @@ local HomeEntity = {}
 HomeEntity.__index = HomeEntity
 
 function HomeEntityManager.CreateEntity(slotID, comp)
-    local entity = setmetatable({ slotID = slotID, comp = comp, selected = false, updateCount = 0 }, HomeEntity)
+    local entity = setmetatable({ slotID = slotID, comp = comp }, HomeEntity)
     HomeEntityManager.entities[slotID] = entity
     return entity
 end
 
-function HomeEntityManager.GetEntity(slotID)
-    return HomeEntityManager.entities[slotID]
-end
-
 function HomeEntity:Select(isSelect)
-    self.selected = isSelect
 end
 
 function HomeEntity:Update()
-    self.updateCount = self.updateCount + 1
 end

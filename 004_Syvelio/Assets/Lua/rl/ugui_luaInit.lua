@@ -25,7 +25,6 @@ end
 
 -- PlatformManager: 支付结果
 function AccountManager.OnRetPay(errCode, orderID)
-    AccountManager.lastPay = { errCode = errCode, orderID = orderID }
 end
 
 -- 玩家: posx/posy 为坐标 * 100 (WorldSceneManager.InitPlayerPos)
@@ -104,15 +103,12 @@ local Entity = {}
 Entity.__index = Entity
 
 function Entity:Update(data)
-    self.data = data
 end
 
 function Entity:Ready()
-    self.ready = true
 end
 
 function Entity:Select(selected)
-    self.selected = selected
 end
 
 WorldEntityManager = {
@@ -133,19 +129,15 @@ end
 ChatManager = {}
 
 function ChatManager.OnRecordCompleteWhithOutConvertToWords(fileName, url, time)
-    ChatManager.lastRecord = { fileName = fileName, url = url, time = time }
 end
 
 function ChatManager.OnUploadFail(msg)
-    ChatManager.lastRecord = nil
 end
 
 -- 推送 (PushManager)
 GTSDKManager = {}
 
 function GTSDKManager.OnRecvClientID(clientID, platformID)
-    GTSDKManager.clientID = clientID
-    GTSDKManager.platformID = platformID
 end
 
 function initManagers()

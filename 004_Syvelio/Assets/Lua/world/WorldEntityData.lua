@@ -22,15 +22,11 @@ function Row:getResPath()
     return WorldEntityData.ResPath[self.type] or ""
 end
 
-function WorldEntityData.NewRow(row)
-    return setmetatable(row, Row)
-end
-
 -- 服务器下发的一组同类实体 -> 交给 WorldSceneManager:OnRetUpdateEntityData 的列表
 function WorldEntityData.NewList(rows)
     local list = {}
     for i, row in ipairs(rows) do
-        list[i] = WorldEntityData.NewRow(row)
+        list[i] = setmetatable(row, Row)
     end
     return list
 end
