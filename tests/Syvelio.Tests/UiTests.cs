@@ -120,6 +120,19 @@ namespace Syvelio.Tests
         }
 
         [Fact]
+        public void ABezierTweenMovesItsObjectAlongTheCurveToItsEnd()
+        {
+            var bezier = new GameObject("bezier").AddComponent<Bezier>();
+            bezier.path = new[] { Vector3.zero, new Vector3(0, 10, 0), new Vector3(10, 10, 0), new Vector3(10, 0, 0) };
+            bezier.duration = 1f;
+
+            EngineHost.RunFrames(5, 0.1f);
+            Assert.Equal(new Vector3(5, 7.5f, 0), bezier.transform.localPosition);
+            EngineHost.RunFrames(6, 0.1f);
+            Assert.Equal(new Vector3(10, 0, 0), bezier.transform.localPosition);
+        }
+
+        [Fact]
         public void ATweenWithoutEaseFollowsItsCurveOnce()
         {
             var go = new GameObject("curve");

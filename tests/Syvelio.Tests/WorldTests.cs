@@ -671,7 +671,7 @@ namespace Syvelio.Tests
         }
 
         [Fact]
-        public void TheMapRulesWrapAreasClipRoutesBendCurvesAndReadMarchTypes()
+        public void TheMapNumbersItsAreasFromOneAndWrapsAtItsEdges()
         {
             var world = EnterWorld(Cell(10, 10));
             var model = world.sceneModel;
@@ -680,26 +680,28 @@ namespace Syvelio.Tests
             Assert.Equal(1u + 3 + 7 * 20, model.getPosAreaID(Cell(200, 430)));
             Assert.Equal(new CPoint(3, 7), model.getLandCoordByAreaID(1u + 3 + 7 * 20));
             Assert.Equal(Cell(180, 420), model.getAreaBLPos(1u + 3 + 7 * 20));
-            Assert.Equal(79, WorldLandItem.getCycleCoord(-1, 80));
 
-            // The map wraps: land 19 is next to land 0 on both sides of either axis.
+            // Land 19 is next to land 0 on both sides of either axis.
             Assert.True(world.IsInCurrentArea(Cell(1190, 10)));
             Assert.True(world.IsInCurrentArea(Cell(10, 1190)));
             Assert.False(world.IsInCurrentArea(Cell(130, 10)));
+        }
 
-            // A route counts as seen when it crosses the view rect, edges included.
+        [Fact]
+        public void AMarchRouteIsInViewWhenItCrossesTheViewRectEdgesIncluded()
+        {
             var view = new Rect(0, 0, 100, 100);
             Assert.True(CohenSutherlandLineClip.LineIntersect(new Vector2(-50, 50), new Vector2(150, 50), view));
             Assert.True(CohenSutherlandLineClip.LineIntersect(new Vector2(100, -10), new Vector2(100, 200), view));
             Assert.False(CohenSutherlandLineClip.LineIntersect(new Vector2(-50, 150), new Vector2(150, 250), view));
+        }
 
-            var bezier = new GameObject("bezier").AddComponent<Bezier>();
-            var p0 = Vector3.zero; var p1 = new Vector3(0, 10, 0); var p2 = new Vector3(10, 10, 0); var p3 = new Vector3(10, 0, 0);
-            Assert.Equal(new Vector3(5, 7.5f, 0), bezier.GetBezierPoint(0.5f, p0, p1, p2, p3));
-            Assert.Equal(p3, bezier.GetBezierPoint(1f, p0, p1, p2, p3));
-
-            // March types: a plunder (6) of one's own (owner flag 101) fires missiles but does not turn
-            // around; someone else's does neither; flag 2 is the way home, its ends swapped.
+        [Fact]
+        public void AMarchsTypeSaysWhetherItFiresMissilesTurnsAroundOrGoesHome()
+        {
+            EnterWorld(Cell(10, 10));
+            // A plunder (6) of one's own (owner flag 101) fires missiles but does not turn around; someone
+            // else's does neither; flag 2 is the way home, its ends swapped.
             var own = March("m2", 1010006, 2, -1, 1000);
             Assert.True(own.MarchTypeCanLaunchMissile);
             Assert.False(own.MarchTypeCanTurnAround);

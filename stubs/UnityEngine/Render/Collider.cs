@@ -1,11 +1,10 @@
 // Stand-in for Unity's Collider and BoxCollider: a shape in the object's space that Physics.Raycast
-// tests rays against; the trigger flag is kept (no trigger or collision messages are sent).
+// tests rays against (no trigger or collision messages are sent).
 namespace UnityEngine
 {
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
-        public bool isTrigger { get; set; }
 
         // The world-space box around the collider.
         public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
