@@ -2,7 +2,6 @@
 // scene: in Single mode the root objects not kept by DontDestroyOnLoad are destroyed. LoadSceneAsync completes
 // over the next frames.
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine.SceneManagement
 {
@@ -48,7 +47,6 @@ namespace UnityEngine.SceneManagement
 
         static void Finish(Scene scene, LoadSceneMode mode)
         {
-            var old = s_Active;
             if (mode == LoadSceneMode.Single)
             {
                 foreach (var go in GameObject.s_All.ToArray())
