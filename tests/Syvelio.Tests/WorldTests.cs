@@ -34,7 +34,7 @@ namespace Syvelio.Tests
         // The host's part up to the world: the boot scene's bundle loader, the UI root and Lua (BasicManagerInit)
         // with the world scripts, the preload pools (PreloadResource), the SDK context (ManagerInit) and the
         // player's position as the login leaves it in Lua (cell 300,300, scaled by 100).
-        static void Boot(string config)
+        static void Boot()
         {
             TSingleton<ObjectPool>.TryResetInstance();
             TSingleton<WorldMiniLandManager>.TryResetInstance();
@@ -59,10 +59,6 @@ namespace Syvelio.Tests
             uGUI_Init.Instance.InitUGUI();
             LuaManager.Instance.InitLua();
             Lua("require 'world.World'");
-            if (config != null)
-            {
-                Lua(config);
-            }
             bool pooled = false;
             TSingletonMono<Root>.Instance.StartCoroutineJob(ResourcePoolManager.Instance.CreatePoolEx(() => pooled = true));
             Assert.True(EngineHost.RunUntil(() => pooled, 60, Dt));
@@ -96,9 +92,9 @@ namespace Syvelio.Tests
         // beside it the event system and the home scene. Adding WorldSceneManager boots it (Awake), the
         // frames do the rest: once Lua hears the world is loaded it opens the world view and makes the
         // first switch (GameSceneManager.SwitchScene), into the home port.
-        static WorldSceneManager LoadWorld(Vector3 focus, TcpListener gateway = null, string config = null)
+        static WorldSceneManager LoadWorld(Vector3 focus, TcpListener gateway = null)
         {
-            Boot(config);
+            Boot();
             if (gateway != null)
             {
                 TSingletonMono<NetManager>.Instance.Connect("127.0.0.1", ((IPEndPoint)gateway.LocalEndpoint).Port);
@@ -139,9 +135,9 @@ namespace Syvelio.Tests
             EngineHost.RunFrames(1, Dt);
         }
 
-        static WorldSceneManager EnterWorld(Vector3 focus, TcpListener gateway = null, string config = null)
+        static WorldSceneManager EnterWorld(Vector3 focus, TcpListener gateway = null)
         {
-            var world = LoadWorld(focus, gateway, config);
+            var world = LoadWorld(focus, gateway);
             SwitchToWorld();
             return world;
         }
@@ -419,20 +415,24 @@ namespace Syvelio.Tests
         [Fact]
         public void TheIslandsOfTheNineIslandAreasAroundTheFocusShow()
         {
-            // Island areas are 60×60 cells; the focus (310,310) is in area column 5, row 5.
-            var config = @"cfg_island_type = { { id = 1, basex = 0, basey = 0, path = 'Prefabs/World/Island/island_1', basepath = '' } }
-                cfg_island_pos = {
-                    { id = 11, areaid = 1 + 5 + 5 * 20, posx = 10, posy = 20, landtype = 1 },
-                    { id = 12, areaid = 1 + 6 + 4 * 20, posx = 0, posy = 0, landtype = 1 },
-                    { id = 13, areaid = 1 + 8 + 5 * 20, posx = 0, posy = 0, landtype = 1 } }";
-            EnterWorld(Cell(310, 310), null, config);
+            // The shipped rows (world/cfg_island.lua): island areas are 60×60 cells, 20 a side; the focus
+            // (310,310) is in area column 5, row 5 (id 106), island 3 in the next area up and across (87),
+            // island 4 three areas across (109).
+            var world = EnterWorld(Cell(310, 310));
 
             var root = TSingleton<IslandManager>.Instance.IslandRoot;
-            var near = root.Find("Island_11");
+            var near = root.Find("Island_2");
             Assert.NotNull(near);
             Assert.Equal(Cell(310, 320), near.localPosition);
-            Assert.NotNull(root.Find("Island_12"));
-            Assert.Null(root.Find("Island_13"));
+            Assert.NotNull(root.Find("Island_3"));
+            Assert.Null(root.Find("Island_4"));
+
+            // The focus moves to column 8: its nine areas show island 4 and no longer 2 and 3.
+            world.focusTarget(Cell(490, 310));
+            EngineHost.RunFrames(3, Dt);
+            Assert.Equal(Cell(500, 310), root.Find("Island_4").localPosition);
+            Assert.Null(root.Find("Island_2"));
+            Assert.Null(root.Find("Island_3"));
         }
 
         [Fact]

@@ -33,10 +33,6 @@ cfg_dataconfig = {
     },
 }
 
--- IslandManager: 岛屿类型 {id, basex, basey, path, basepath} 与 岛屿位置 {id, areaid, posx, posy, landtype}
-cfg_island_type = {}
-cfg_island_pos = {}
-
 -- ResourcePoolManager: 预加载对象池 {name, path, number, realactive, fixedsize}
 cfg_res_preload = {}
 -- uGUI_LuaManager.CreateFlyAni: 获得/消耗飞行动画
