@@ -416,7 +416,7 @@ namespace Syvelio.Tests
         public void TheIslandsOfTheNineIslandAreasAroundTheFocusShow()
         {
             // The shipped rows (world/cfg_island.lua): island areas are 60×60 cells, 20 a side; the focus
-            // (310,310) is in area column 5, row 5 (id 106), island 3 in the next area up and across (87),
+            // (310,310) is in area column 5, row 5 (id 106), island 3 in the diagonal neighbour (87: column 6, row 4),
             // island 4 three areas across (109).
             var world = EnterWorld(Cell(310, 310));
 
