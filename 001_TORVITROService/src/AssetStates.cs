@@ -15,9 +15,8 @@ namespace TORVITRO.Service
 
             // Folder for assets from package:
             string aAssetDataFolder = PathUtility.DataFolder + AssetConst.Folder;
-            // Only the folder's existence is checked: if it already exists, extraction is skipped
-            // even when it holds no files.
-            if (Directory.Exists(aAssetDataFolder))
+            // Extraction is skipped only when the folder holds the listing and every file it names.
+            if (Directory.Exists(aAssetDataFolder) && _IsExtracted(aAssetDataFolder))
             {
                 this.mExtracted = true;
                 Diagnosis.L("Assets have been extracted.");
@@ -79,9 +78,11 @@ namespace TORVITRO.Service
                 var aWWW = pTask.Result as WWW;
                 if (aWWW.error == null)
                 {
-                    // Writes under the same relative name as the source, so subfolders in a path
-                    // must already exist.
-                    File.WriteAllBytes(PathUtility.DataFolder + AssetConst.Folder + pFileName, aWWW.bytes);
+                    // Writes under the same relative name as the source, creating subfolders in a
+                    // path as needed.
+                    string aTargetPath = PathUtility.DataFolder + AssetConst.Folder + pFileName;
+                    Directory.CreateDirectory(Path.GetDirectoryName(aTargetPath));
+                    File.WriteAllBytes(aTargetPath, aWWW.bytes);
                 }
                 else
                 {
@@ -92,6 +93,24 @@ namespace TORVITRO.Service
                 pCallback.Invoke();
                 return null;
             });
+        }
+
+        private static bool _IsExtracted(string pFolder)
+        {
+            string aConfigPath = pFolder + AssetConst.ConfigFile;
+            if (!File.Exists(aConfigPath))
+            {
+                return false;
+            }
+            foreach (string aLine in File.ReadAllLines(aConfigPath))
+            {
+                string[] aItems = aLine.Split('|');
+                if (!File.Exists(pFolder + aItems[2]))
+                {
+                    return false;
+                }
+            }
+            return true;
         }
 
         private bool mExtracted = false;
