@@ -226,6 +226,9 @@ namespace TORVITRO.Service
 
         void _FlipToPage(int pIndex)
         {
+            if (mLogItems == null)
+                return;
+
             for (int i = 0; i < mLogItems.Length; ++i)
             {
                 // Log index for a row is row plus page times page size, so row 3 on page 2 with 10
