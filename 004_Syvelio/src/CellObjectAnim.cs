@@ -33,7 +33,8 @@ public class CellObjectAnim : MonoBehaviour
         }
         else
         {
-            // visible stays true until the close clip calls CloseKeyEvent.
+            // visible turns false now; the close clip hides the object through CloseKeyEvent.
+            visible = false;
             if (withAnim)
             {
                 AnimController.SetTrigger(closeTrigger);
@@ -49,6 +50,7 @@ public class CellObjectAnim : MonoBehaviour
     // 关闭动画的最后一帧回调
     void CloseKeyEvent()
     {
+        if (visible) return;
         CommonUtil.HideGameObject(transform);
         visible = false;
     }

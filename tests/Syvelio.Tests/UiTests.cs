@@ -1212,7 +1212,7 @@ namespace Syvelio.Tests
 
             anim.Show(false);
             Assert.True(animator.GetBool("close"));
-            Assert.True(anim.IsVisible);
+            Assert.False(anim.IsVisible);
 
             cell.SendMessage("CloseKeyEvent");
             Assert.False(anim.IsVisible);
@@ -1221,6 +1221,14 @@ namespace Syvelio.Tests
             anim.Show(true);
             Assert.True(animator.GetBool("open"));
             Assert.True(anim.IsVisible);
+
+            // Shown again before the close clip ends: its close key leaves the object in place.
+            cell.transform.position = Vector3.zero;
+            anim.Show(false);
+            anim.Show(true);
+            cell.SendMessage("CloseKeyEvent");
+            Assert.True(anim.IsVisible);
+            Assert.Equal(Vector3.zero, cell.transform.position);
         }
 
         [Fact]
