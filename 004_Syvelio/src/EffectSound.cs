@@ -102,6 +102,7 @@ public class EffectSound : MonoBehaviour
 
     void OnDestroy()
     {
+        AkSoundEngine.UnregisterGameObj(gameObject);
     }
     private void PlaySound(string name, bool stop)
     {

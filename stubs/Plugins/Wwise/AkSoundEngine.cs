@@ -68,6 +68,13 @@ public static class AkSoundEngine
 		return AKRESULT.AK_Success;
 	}
 
+	public static AKRESULT UnregisterGameObj(GameObject in_gameObjectID)
+	{
+		Registered.Remove(in_gameObjectID);
+		Positions.Remove(in_gameObjectID);
+		return AKRESULT.AK_Success;
+	}
+
 	public static AKRESULT SetObjectPosition(GameObject in_GameObjectID, float PosX, float PosY, float PosZ, float OrientationX, float OrientationY, float OrientationZ)
 	{
 		Positions[in_GameObjectID] = new AkGameObjPositionData { position = new Vector3(PosX, PosY, PosZ), forward = new Vector3(OrientationX, OrientationY, OrientationZ) };
