@@ -102,7 +102,7 @@ public class EventTriggerListener : MonoBehaviour, ISubmitHandler, IPointerClick
 
     public void OnDrag(PointerEventData eventdata)
     {
-        OnDrag(eventdata.position);
+        OnDrag(eventdata.delta);
     }
 
     public void OnEndDrag(PointerEventData eventdata)
@@ -177,7 +177,7 @@ public class EventTriggerListener : MonoBehaviour, ISubmitHandler, IPointerClick
 
     public void OnSelect(BaseEventData eventdata)
     {
-        OnSelect(eventdata.used);
+        OnSelect(true);
     }
 
     /// <summary>
