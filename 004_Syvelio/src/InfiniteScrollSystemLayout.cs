@@ -287,6 +287,9 @@ public class InfiniteScrollSystemLayout : UIBehaviour
 			if (_scrollRect != null) {
 				if ((_scrollRect.content == m_parentRectTransform)) {
 					_scrollRect.verticalNormalizedPosition = 1;
+					if (direction == Direction.Horizontal) {
+						_scrollRect.horizontalNormalizedPosition = 0;
+					}
 				}
 			}
         }
@@ -321,7 +324,7 @@ public class InfiniteScrollSystemLayout : UIBehaviour
 			if(AnchoredPosition + Offset > 0 || pos > currenAllLine)
                 return;
 
-			if(lastDirection > nowDirection) {
+			if(direction == Direction.Vertical ? lastDirection > nowDirection : lastDirection < nowDirection) {
 				// Keeps two lines of slack behind the view before recycling. Each callback shifts
 				// the window by at most one line.
 				if(pos > lastShowItemListStarLineOrRow + 2) {

@@ -78,6 +78,7 @@ namespace UnityEngine.UI
         }
 
         public Vector2 normalizedPosition { get { return new Vector2(GetNormalizedPosition(0), GetNormalizedPosition(1)); } }
+        public float horizontalNormalizedPosition { get { return GetNormalizedPosition(0); } set { SetNormalizedPosition(value, 0); } }
         public float verticalNormalizedPosition { get { return GetNormalizedPosition(1); } set { SetNormalizedPosition(value, 1); } }
 
         public virtual void OnBeginDrag(PointerEventData eventData)
