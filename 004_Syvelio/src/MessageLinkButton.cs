@@ -31,17 +31,17 @@ public class MessageLinkButton : MonoBehaviour
 		string itemPt = data ["itemPattern"].ToString ();
 		string reportPt = data ["reportPattern"].ToString ();
 		itemdata = ltTable ["data"].ToString ();
-		string finalText = string.Empty;
-		// Each pass starts again from the raw text, so when several patterns are set only the last
-		// non-empty one is kept. With none set, the text ends up empty.
+		string finalText = datatext;
+		// Each pass works on the result of the previous one, so links from every non-empty
+		// pattern are kept. With none set, the text is left as it is.
 		if (!string.IsNullOrEmpty (posPt)) {
-			finalText = MatchBuildLinkForPosition (datatext, posPt);
+			finalText = MatchBuildLinkForPosition (finalText, posPt);
 		}
 		if (!string.IsNullOrEmpty (itemPt)) {
-			finalText = MatchBuildLinkForItem (datatext, itemPt);
+			finalText = MatchBuildLinkForItem (finalText, itemPt);
 		}
 		if (!string.IsNullOrEmpty (reportPt)) {
-			finalText = MatchBuildLinkForItem (datatext, reportPt);
+			finalText = MatchBuildLinkForItem (finalText, reportPt);
 		}
 		this.linkText.onHrefClick.AddListener ((href)=>{ 
 			if(onLinkClick!=null)

@@ -998,6 +998,10 @@ namespace Syvelio.Tests
 
             Assert.Equal(new[] { "href,120,340", "back", "flag,item:7" }, LuaCalls());
             Assert.Equal("[Sword]", flag.GetComponent<Text>().text);
+
+            lua.DoString("plain = { text = 'Hold the gate', color = '#ff0', posPattern = '', itemPattern = '', reportPattern = '', data = '' }");
+            button.CreateLink(lua.GetTable("plain"), null, null);
+            Assert.Equal("Hold the gate", linkText.text);
         }
 
         [Fact]
