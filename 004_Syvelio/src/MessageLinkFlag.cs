@@ -39,8 +39,7 @@ public class MessageLinkFlag : MonoBehaviour,IPointerClickHandler {
 		{
 			button = this.gameObject.AddComponent<Button>();
 		}
-        // The width is measured on the data string, not on the content that is shown.
-        Text.text = data;
+        // The width is measured on the content that is shown.
         PreSelfWordWidth = Text.preferredWidth;
         Text.text = content;
 	}
@@ -82,7 +81,7 @@ public class MessageLinkFlag : MonoBehaviour,IPointerClickHandler {
         float abWidth = 0f;
         if (PreFrontWidth> BaseSizeDeltaX)
         {
-            abWidth = Mathf.Ceil(PreFrontWidth) / Mathf.Ceil(BaseSizeDeltaX);
+            abWidth = Mathf.Ceil(PreFrontWidth) % Mathf.Ceil(BaseSizeDeltaX);
         }
         else
         {
