@@ -582,6 +582,14 @@ public class ResourceManager
                         else
                         {
                             Debug.LogError("CheckVersionWithServerCallBack Update_Hotpatch Error");
+                            if (checkUpdateFinishCallBack != null)
+                            {
+                                checkUpdateFinishCallBack(CheckServerVersionStatus.Error);
+                            }
+                            if (OnCheckUpdateStatusChanged != null)
+                            {
+                                OnCheckUpdateStatusChanged(CheckServerVersionStatus.Error);
+                            }
                         }                        
                     }));                   
                 }
@@ -786,6 +794,8 @@ public class ResourceManager
             catch
             {
                 Debug.LogError(" Error while copy file from server ");
+                callBack(false);
+                yield break;
             }
             finally
             {

@@ -162,6 +162,19 @@ namespace Syvelio.Tests
         }
 
         [Fact]
+        public void CheckUpdate_APatchFileThatCannotBeWrittenReportsAnErrorAndKeepsTheVersion()
+        {
+            File.WriteAllText(Path.Combine(m_Sandbox, "version.txt"), "1.0.0");
+            // A folder stands where the patched file goes.
+            Directory.CreateDirectory(Path.Combine(m_Sandbox, "staticconfig.json"));
+            m_Server.Version = "1.0.1";
+            m_Server.Start();
+
+            Assert.Equal(Status.Error, CheckUpdate());
+            Assert.Equal("1.0.0", File.ReadAllText(Path.Combine(m_Sandbox, "version.txt")));
+        }
+
+        [Fact]
         public void CheckUpdate_HigherMainVersionReportsReInstallAndTheLoadScreenOffersTheDownload()
         {
             File.WriteAllText(Path.Combine(m_Sandbox, "version.txt"), "1.0.0");
