@@ -41,7 +41,10 @@ public class SetRenderQueue : MonoBehaviour
         {
             _material = renderer.material;
             if (_material != null)
+            {
                 _shaderQueue = _material.shader.renderQueue;
+                _material.renderQueue = _shaderQueue + _queue;
+            }
         }
     }
 
