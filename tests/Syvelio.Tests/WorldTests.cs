@@ -732,6 +732,11 @@ namespace Syvelio.Tests
             Assert.True(Vector3.Distance(Cell(320, 300), Focus(world)) < 0.5f, "focus at " + Focus(world));
             Assert.Equal(WorldMiniLandManager.ConvertWorldPosToMiniCoord(Cell(320, 300)), TSingleton<WorldMiniLandManager>.Instance.CurrentFocusCoord);
 
+            // A slide past the map's edge ends on the edge.
+            world.focusTargetWithSlideSpeed(Cell(320, -10), Vector3.Distance(Cell(320, 300), Cell(320, -10)));
+            EngineHost.RunFrames(35, Dt);
+            Assert.True(Vector3.Distance(Cell(320, 0), Focus(world)) < 0.5f, "focus at " + Focus(world));
+
             world.tweenCameraSize(400, 200, 1, null);
             EngineHost.RunFrames(15, Dt);
             Assert.InRange(world.sceneCamera.orthographicSize, 250, 350);

@@ -394,7 +394,7 @@ namespace Syvelio.Common
 
 			Vector3 dir = -getTwoTouchWorldOffset(start, end);
 			
-            inertiaSpeed = dir / (nodeCount - 1) * inertiaScale;
+            inertiaSpeed = dir / Mathf.Max(nodeCount - 1, 1) * inertiaScale;
             inertiaMoveSpeed = inertiaSpeed * startInertiaSpeedScale;
         }
 
@@ -454,22 +454,23 @@ namespace Syvelio.Common
 				tw.onFinished.AddListener(()=>
 					{
 						DestroyImmediate(tw);
+
+						Vector3 currentPos = CommonUtil.correctZero(Pos);
+						Vector3 validPos = WorldSceneManager.instance.GetCyclePos(currentPos);
+						validPos.y = currentPos.y;
+
+						if (Vector3.Distance(currentPos, validPos) > 0.05f)
+						{
+							Vector3 dec = validPos - currentPos;
+							trans.position += dec;
+						}
+
 						if(action!=null)
 						{
 							action();
 						}
 						
 					});
-
-                Vector3 currentPos = CommonUtil.correctZero(Pos);
-                Vector3 validPos = WorldSceneManager.instance.GetCyclePos(currentPos);
-                validPos.y = currentPos.y;
-
-                if (Vector3.Distance(currentPos, validPos) > 0.05f)
-                {
-                    Vector3 dec = validPos - currentPos;
-                    trans.position += dec;
-                }
 
 			}
             else if(action != null)
