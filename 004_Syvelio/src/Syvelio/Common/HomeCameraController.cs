@@ -332,7 +332,7 @@ namespace Syvelio.Common
             // intervals gives a per-frame step. For example, 10 samples and an 18-unit offset give
             // 18 / 9 * 0.7 = 1.4.
             Vector3 moveOffset = -GetTwoTouchWorldOffset(start, end);
-            inertiaSpeed = moveOffset / (pathNodeLength - 1) * inertiaScale;
+            inertiaSpeed = moveOffset / Mathf.Max(pathNodeLength - 1, 1) * inertiaScale;
             inertiaMoveSpeed =  inertiaSpeed * startInertiaSpeedScale;
         }
 
