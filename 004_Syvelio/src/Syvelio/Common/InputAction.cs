@@ -58,6 +58,7 @@ namespace Syvelio.Common
                 } else {
                     if (Input.GetTouch(1).phase == TouchPhase.Began) {
                         onDown2();
+                        _lastTouchPos_2 = Input.touches[1].position;
                     }
 
                     Vector3 secondTouchPos = Input.touches[1].position;
@@ -165,7 +166,7 @@ namespace Syvelio.Common
                 return;
             }
 			// A release whose touch-down was refused, by UI or by disabled input, is dropped.
-			if (_UIOperation || !_isDown_1){
+			if (!_isDown_1){
                 return;
             }
             _isUp = true;
