@@ -97,7 +97,11 @@ namespace Syvelio.Common
                 for (int i = 0; i < timeOutList.Count; ++i)
                 {
                     var key = timeOutList[i];
-                    var item = timerDic[key];
+                    TimerItem item;
+                    if (!timerDic.TryGetValue(key, out item))
+                    {
+                        continue;
+                    }
                     // Removed before its callback runs, so the callback may add a timer under the
                     // same key and keep it.
                     timerDic.Remove(key);
