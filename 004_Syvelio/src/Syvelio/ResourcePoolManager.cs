@@ -80,6 +80,7 @@ namespace Syvelio
                 catch (Exception e)
                 {
                     Debug.LogError("ResourcePoolManager.CreatePoolAsync: " + e.ToString());
+                    counter++;
                 }
                 // One entry per frame keeps the loading bar redrawing.
                 yield return null;
