@@ -35,9 +35,9 @@ namespace Syvelio.World.EntityEffect
             currentAlpha += deltaTime * fadeInSpeed;
             // The alpha stays within 0..maxAlpha, e.g. speed 0.5 and maxAlpha 1 reach full alpha
             // after 2 seconds.
-            currentAlpha = Mathf.Clamp01(currentAlpha) * maxAlpha;
-            SetAlpha(currentAlpha);
-            if(Mathf.Approximately(currentAlpha, maxAlpha))
+            currentAlpha = Mathf.Clamp01(currentAlpha);
+            SetAlpha(currentAlpha * maxAlpha);
+            if(Mathf.Approximately(currentAlpha, 1))
             {
                 fadeIn = false;
             }
