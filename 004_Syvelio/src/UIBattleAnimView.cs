@@ -287,7 +287,7 @@ public class UIBattleAnimView : MonoBehaviour
             }
             else
             {
-                name = report["DeferName"].ToString();
+                name = report["AtkerName"].ToString();
                 OtherSkillPanel.ShowPanel(name, skillName, skillArmName, postfix, skillIconPath, () =>
                 {
                     int atkFunc = Convert.ToInt32(settings.CallFunc("GetAtkFunc", arm));
@@ -422,6 +422,7 @@ public class UIBattleAnimView : MonoBehaviour
         int atkIndex = Convert.ToInt32(report["AtkArmyIndex"]);
         int defIndex = Convert.ToInt32(report["DefArmyIndex"]);
         float moveY = float.Parse(settings.CallFunc("GetPosY", atkCamp, atkIndex, defIndex).ToString());
+        uTweenLocalPosition hitTween = null;
         for (int i = 3; i > 0; i--)
         {
             GameObject plane = (go.transform.FindChild(planePrefix + i)).gameObject;
@@ -441,15 +442,16 @@ public class UIBattleAnimView : MonoBehaviour
             tween.ignoreTimeScale = false;
             tween.method = EaseType.easeInCubic;
             tween.PlayForward();
-            // The hit is tied to plane 1's missile alone, so the target reacts once.
-            if (i == 1)
+            // The hit is tied to the lowest active plane's missile alone, so the target reacts once.
+            hitTween = tween;
+        }
+        if (hitTween != null)
+        {
+            hitTween.onFinished = new UnityEngine.Events.UnityEvent();
+            hitTween.onFinished.AddListener(() =>
             {
-                tween.onFinished = new UnityEngine.Events.UnityEvent();
-                tween.onFinished.AddListener(() =>
-                {
-                    PlaneHit(target);
-                });
-            }
+                PlaneHit(target);
+            });
         }
         // Null keeps the attacker visible, because missiles leave it in place.
         StartCoroutine(OnEndAction(null));
