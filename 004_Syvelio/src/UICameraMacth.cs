@@ -43,11 +43,12 @@ public class UICameraMacth : MonoBehaviour {
 				{
 					RaycastResult res = results[i];
 					Debug.Log("res obj = " + res.gameObject + " ,btn = " + btn.gameObject);
-					if (res.gameObject == btn.gameObject)
+					if (res.gameObject == btn.gameObject && Input.GetTouch(0).phase == TouchPhase.Began)
 					{
-						// Runs once for each raycast hit on btn, on every frame the touch lasts
-						// and the camera is still moving.
+						// Runs once, on the frame the touch begins while the camera is still
+						// moving.
 						btn.onClick.Invoke();
+						break;
 					}
 				}
 			}
