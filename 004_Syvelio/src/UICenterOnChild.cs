@@ -114,9 +114,8 @@ public class UICenterOnChild : MonoBehaviour, IEndDragHandler, IDragHandler, IBe
         }
         else
         {
-            // This picks the child at templateItemNum, but FindTargetPos also adds
-            // calculateItemCenterPosStartNum, so the two agree only when that value is 0.
-            curStableObject = _container.GetChild(templateItemNum).gameObject;
+            // This picks the first selectable child, matching the index FindTargetPos uses.
+            curStableObject = _container.GetChild(templateItemNum + calculateItemCenterPosStartNum).gameObject;
             //遗留page显示
             if (choosePageImg != null)
                 choosePageImg.SetActive(true);
