@@ -128,7 +128,10 @@ public class UICenterOnChildBySlider : MonoBehaviour, IEndDragHandler, IDragHand
 		// Starts past the leading padding cells, so the first selectable position is
 		// -(cell+spacing)*startNum.
 		initPosLocalPosX -= (grid.cellSize.x + grid.spacing.x) * calculateItemCenterPosStartNum;
-		_childrenPos.Add(initPosLocalPosX);
+		if (_container.childCount > templateItemNum + calculateItemCenterPosStartNum + calculateItemCenterPosEndNum)
+		{
+			_childrenPos.Add(initPosLocalPosX);
+		}
         //减一是因为，第一个节点的起始坐标是初始值
         for (int i = 0; i < _container.childCount - templateItemNum - 1 - calculateItemCenterPosStartNum- calculateItemCenterPosEndNum; ++i)
         {
@@ -319,6 +322,10 @@ public class UICenterOnChildBySlider : MonoBehaviour, IEndDragHandler, IDragHand
     {
         // Content dragged past the last or first cell pulls back toward it while the drag goes on;
         // inside the range it follows the finger.
+        if (_childrenPos.Count == 0)
+        {
+            return;
+        }
         if (_container.localPosition.x < (_childrenPos[_childrenPos.Count - 1]))
         {
             _targetPos = _childrenPos[_childrenPos.Count - 1];
@@ -343,10 +350,14 @@ public class UICenterOnChildBySlider : MonoBehaviour, IEndDragHandler, IDragHand
     }
     /// <summary>
     /// Unlike UICenterOnChild, this picks the cell nearest endPos. sensitiveFactor is only kept in
-    /// range and does not affect the choice. With no cells, indexing _childrenPos[0] throws.
+    /// range and does not affect the choice. With no cells, it keeps the current position.
     /// </summary>
     private float FindTargetPos()
     {
+        if (_childrenPos.Count == 0)
+        {
+            return _container.localPosition.x;
+        }
         int tempIndex = 0;
         float tempFloat = 0.0f;
 
