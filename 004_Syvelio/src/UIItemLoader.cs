@@ -110,7 +110,10 @@ public class UIItemLoader : MonoBehaviour
         }
         GameObject go = items[index];
         items.RemoveAt(index);
+        go.SetActive(false);
         itemPool.Enqueue(go);
+        currentCount--;
+        totalCount--;
     }
 
     /// <summary>
