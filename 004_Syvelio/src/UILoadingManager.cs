@@ -60,8 +60,8 @@ public class UILoadingManager : MonoBehaviour
                 versionText.text = Syvelio.Common.TSingleton<VersionManager>.Instance.CurrentVersionString;
             }
 
-            // A new random tip is shown every randomInterval seconds while the screen is on.
-            if (deltaTime > randomInterval)
+            // A new random tip is shown every randomInterval seconds while the screen is on and tips are enabled.
+            if (enableRandomTips && deltaTime > randomInterval)
             {
                 deltaTime = 0;
                 RandomTips();
@@ -73,9 +73,9 @@ public class UILoadingManager : MonoBehaviour
 
             // The slider moves faster the larger the gap between the previous and the new target,
             // e.g. 50 * 0.02 * (0.6 - 0.2) = 0.4 per step.
-            if (currentPercentage < percentage)
+            if (loadingSlider.value < percentage)
             {
-                loadingSlider.value += animationSpeed * Time.deltaTime * (percentage - currentPercentage);
+                loadingSlider.value = Mathf.Min(percentage, loadingSlider.value + animationSpeed * Time.deltaTime * (percentage - currentPercentage));
             }
         }
     }

@@ -271,6 +271,10 @@ namespace Syvelio.Tests
             EngineHost.RunUntil(() => finished, 100, 0.02f);
 
             Assert.True(UILoadingManager.Instance.root.activeSelf);
+            // The bar stops at the last progress (below 1), and the title stays.
+            EngineHost.RunFrames(30, 0.02f);
+            Assert.InRange(UILoadingManager.Instance.loadingSlider.value, 0.5f, 0.99f);
+            Assert.Equal("正在加载资源", UILoadingManager.Instance.loadingText.text);
             var missiles = new[] { ResourcePoolManager.Instance.GetObjectFromPool("FX/missile_1070"), ResourcePoolManager.Instance.GetObjectFromPool("FX/missile_1070") };
             Assert.True(missiles[0].activeSelf);
             ResourcePoolManager.Instance.ReturnObjectToPool(missiles[0]);
