@@ -29,7 +29,12 @@ namespace World {
 			} 
 			if (manager == null) {
 				manager = new GameObject("WorldStationArmyManager");
+			}
+			instance = manager.GetComponent<WorldStationArmyManager>();
+			if (instance == null) {
 				instance = manager.AddComponent<WorldStationArmyManager>();
+			}
+			if (instance.mArmyDic == null) {
 				instance.Init();
 			}
 		}
