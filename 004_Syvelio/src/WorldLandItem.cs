@@ -247,7 +247,7 @@ public class WorldLandItem : MonoBehaviour
         // beyond the map edge.
         Vector2 v = model.getLandCoordCenterPos(_coord);
 		Vector3 targetPos = new Vector3(v.x, cachedTransform.localPosition.y, v.y);
-		targetPos = cachedTransform.parent.InverseTransformPoint(targetPos);
+		targetPos = cachedTransform.parent.TransformPoint(targetPos);
 		_cycleTranslate = cachedTransform.position - targetPos;
 	}
 
