@@ -511,7 +511,8 @@ public sealed class uGUI_LuaManager
         // original spot.
         Vector3 to = rt.anchoredPosition;
         // Screen.width / 2 is integer division: a width of 1081 gives 540.
-        RectTransformUtility.ScreenPointToLocalPointInRectangle(rt, new Vector2(Screen.width / 2, Screen.height / 2), getUICamera(), out from);
+        RectTransformUtility.ScreenPointToLocalPointInRectangle(rt.parent as RectTransform, new Vector2(Screen.width / 2, Screen.height / 2), getUICamera(), out from);
+        from -= (Vector2)rt.localPosition - rt.anchoredPosition;
 
         // Scales from 0.2 to 1.6 over 0.4 seconds with no delay. After that it snaps back to scale
         // 1 and moves to its original position.
