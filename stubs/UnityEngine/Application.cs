@@ -27,7 +27,7 @@ namespace UnityEngine
             get
             {
                 if (s_DataPath == null)
-                    s_DataPath = Path.GetFullPath(Environment.GetEnvironmentVariable("SYVELIO_DATA_PATH") ?? "004_Syvelio/Assets").Replace('\\', '/');
+                    s_DataPath = Path.GetFullPath(Environment.GetEnvironmentVariable("SYVELIO_DATA_PATH") ?? "Syvelio/Assets").Replace('\\', '/');
                 return s_DataPath;
             }
         }

@@ -18,7 +18,7 @@ namespace Syvelio.Tests
     public static class GameHost
     {
         public static readonly string Repo = FindRepo();
-        public static readonly string Assets = Path.Combine(Repo, "004_Syvelio", "Assets");
+        public static readonly string Assets = Path.Combine(Repo, "Syvelio", "Assets");
 
         /// <summary>The loopback port of the stand-in HTTP server that tests start: the game's HTTP goes through it
         /// as through the http_proxy setting, so the server list host named in the code is never reached.</summary>
