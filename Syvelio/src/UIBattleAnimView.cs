@@ -145,18 +145,18 @@ public class UIBattleAnimView : MonoBehaviour
         UpdateSprite(atkArm, defArm);
         // The "1" tables hold states before the hit. The player table is passed as attacker only
         // when the player attacks.
-        LuaTable s1t = t["PlayerArmyStates1"] as LuaTable;
-        LuaTable s2t = t["OtherArmyStates1"] as LuaTable;
+        LuaTable playerStates = t["PlayerArmyStates1"] as LuaTable;
+        LuaTable otherStates = t["OtherArmyStates1"] as LuaTable;
         if (playerIsAtker == 1)
         {
-            BeforePlaneStates(s1t, s2t);
+            BeforePlaneStates(playerStates, otherStates);
         }
         else
         {
-            BeforePlaneStates(s2t, s1t);
+            BeforePlaneStates(otherStates, playerStates);
         }
-        ActionType aMode = (ActionType)Convert.ToInt32(t["AtkMode"]);
-        AtkCampAtk(aMode, atkArm, AtkArmyFlag);
+        ActionType actionType = (ActionType)Convert.ToInt32(t["AtkMode"]);
+        AtkCampAtk(actionType, atkArm, AtkArmyFlag);
     }
 
     /// <summary>
@@ -169,10 +169,10 @@ public class UIBattleAnimView : MonoBehaviour
         string defArmStr = settings[string.Format(spritePrefix, DefArmyFlag, defArm)].ToString();
         for (int i = 0; i < maxPlaneCount; i++)
         {
-            GameObject atk1 = RtAtker.transform.Find(planePrefix + (i + 1)).gameObject;
-            uGUI_LuaManager.GetInstance().SetSprite(atk1, atkArmStr);
-            GameObject def1 = RtDefer.transform.Find(planePrefix + (i + 1)).gameObject;
-            uGUI_LuaManager.GetInstance().SetSprite(def1, defArmStr);
+            GameObject atkPlane = RtAtker.transform.Find(planePrefix + (i + 1)).gameObject;
+            uGUI_LuaManager.GetInstance().SetSprite(atkPlane, atkArmStr);
+            GameObject defPlane = RtDefer.transform.Find(planePrefix + (i + 1)).gameObject;
+            uGUI_LuaManager.GetInstance().SetSprite(defPlane, defArmStr);
         }
     }
 
@@ -184,39 +184,39 @@ public class UIBattleAnimView : MonoBehaviour
     {
         for (int i = 1; i <= atk.Length; i++)
         {
-            GameObject atk1 = (RtAtker.transform.FindChild(planePrefix + i)).gameObject;
-            int tmp = Convert.ToInt32(atk[i]);
-            if (tmp == -1 || tmp == 2)
+            GameObject atkPlane = (RtAtker.transform.FindChild(planePrefix + i)).gameObject;
+            int planeState = Convert.ToInt32(atk[i]);
+            if (planeState == -1 || planeState == 2)
             {//没有部队或者部队注定要死亡
-                atk1.SetActive(false);
+                atkPlane.SetActive(false);
             }
-            else if (tmp == 0)
+            else if (planeState == 0)
             {//存在部队,但没有开始战斗
-                atk1.SetActive(true);
+                atkPlane.SetActive(true);
             }
-            else if (tmp == 1)
+            else if (planeState == 1)
             {//存在部队，已开始战斗，已经着火
-                atk1.SetActive(true);
-                PlaneFire(atk1);
+                atkPlane.SetActive(true);
+                PlaneFire(atkPlane);
             }
         }
 
         for (int i = 1; i <= def.Length; i++)
         {
-            GameObject def1 = (RtDefer.transform.FindChild(planePrefix + i)).gameObject;
-            int tmp = Convert.ToInt32(def[i]);
-            if (tmp == -1 || tmp == 2)
+            GameObject defPlane = (RtDefer.transform.FindChild(planePrefix + i)).gameObject;
+            int planeState = Convert.ToInt32(def[i]);
+            if (planeState == -1 || planeState == 2)
             {//没有部队或者部队注定要死亡
-                def1.SetActive(false);
+                defPlane.SetActive(false);
             }
-            else if (tmp == 0)
+            else if (planeState == 0)
             {//存在部队,但没有开始战斗
-                def1.SetActive(true);
+                defPlane.SetActive(true);
             }
-            else if (tmp == 1)
+            else if (planeState == 1)
             {//存在部队，已开始战斗，已经着火
-                def1.SetActive(true);
-                PlaneFire(def1);
+                defPlane.SetActive(true);
+                PlaneFire(defPlane);
             }
         }
     }
@@ -229,24 +229,24 @@ public class UIBattleAnimView : MonoBehaviour
     {
         for (int i = 1; i <= def.Length; i++)
         {
-            GameObject def1 = (RtDefer.transform.FindChild(planePrefix + i)).gameObject;
-            int tmp = Convert.ToInt32(def[i]);
-            if (tmp == -1)
+            GameObject defPlane = (RtDefer.transform.FindChild(planePrefix + i)).gameObject;
+            int planeState = Convert.ToInt32(def[i]);
+            if (planeState == -1)
             {//没有部队
-                def1.SetActive(false);
+                defPlane.SetActive(false);
             }
-            else if (tmp == 2)
+            else if (planeState == 2)
             {//部队死亡
-                PlaneDead(def1);
+                PlaneDead(defPlane);
             }
-            else if (tmp == 0)
+            else if (planeState == 0)
             {//存活
-                def1.SetActive(true);
+                defPlane.SetActive(true);
             }
-            else if (tmp == 1)
+            else if (planeState == 1)
             {//存活，但着火
-                def1.SetActive(true);
-                PlaneFire(def1);
+                defPlane.SetActive(true);
+                PlaneFire(defPlane);
             }
         }
     }
@@ -304,12 +304,12 @@ public class UIBattleAnimView : MonoBehaviour
         }
         else if (atkMode == ActionType.Atk)
         {
-            int atkFunc2 = Convert.ToInt32(settings.CallFunc("GetAtkFunc", arm));
-            if (atkFunc2 == 1)
+            int atkFunc = Convert.ToInt32(settings.CallFunc("GetAtkFunc", arm));
+            if (atkFunc == 1)
             {
                 FlyAtk(RtAtker, RtDefer);
             }
-            else if (atkFunc2 == 2)
+            else if (atkFunc == 2)
             {
                 OnlyAtk(RtAtker, RtDefer);
             }
@@ -431,12 +431,12 @@ public class UIBattleAnimView : MonoBehaviour
                 continue;
             }
             // Each missile destroys itself at 1.06s, just after its 0.9s flight.
-            GameObject z = InstanceGo(missileFx, plane, 1.06f);
+            GameObject missile = InstanceGo(missileFx, plane, 1.06f);
             if (playerIsAtker == 1)
             {
-                z.transform.localScale = new Vector3(1f, -1f, 1f);
+                missile.transform.localScale = new Vector3(1f, -1f, 1f);
             }
-            uTweenLocalPosition tween = uTweenLocalPosition.Begin(z, new Vector3(0f, 0f, 0f), new Vector3(0f, moveY, 0f), 1f, 0f);
+            uTweenLocalPosition tween = uTweenLocalPosition.Begin(missile, new Vector3(0f, 0f, 0f), new Vector3(0f, moveY, 0f), 1f, 0f);
             // Overrides the 1s passed to Begin, so the hit lands at 0.9s.
             tween.duration = 0.9f;
             tween.ignoreTimeScale = false;
@@ -499,8 +499,8 @@ public class UIBattleAnimView : MonoBehaviour
         {
             key = "PlayerArmyStates2";
         }
-        LuaTable bTable = report[key] as LuaTable;
-        AfterPlaneStates(bTable);
+        LuaTable defStates = report[key] as LuaTable;
+        AfterPlaneStates(defStates);
         yield return null;
         object reportIndex = report["ReportIndex"];
         object returnIndex = report["ReturnIndex"];

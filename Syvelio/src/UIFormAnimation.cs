@@ -98,7 +98,6 @@ public class UIFormAnimation : MonoBehaviour
 
     public float PopAlphaFormBackSpeed = 0.4f;
 
-    static UnityAction gin;
     
     /// <summary>
     /// Pop-in: the child named mask or Mask fades to PopAlphaBgTo while every other direct child

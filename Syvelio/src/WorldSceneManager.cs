@@ -605,7 +605,6 @@ public class WorldSceneManager : CachedMono, IScene
 
     #region NGUI Input Event
 
-    private static System.Action<Vector3> giz = null;
 
     /// <summary>
     /// Ngui输入监听 选中建筑

@@ -261,7 +261,6 @@ public abstract class uTweener : MonoBehaviour
 	float mStartTime = 0f;
 	float mDuration = 0f;
 	float mFactor = 0f;
-    private static Dictionary<string, int> gim = new Dictionary<string, int>();
     
     /// <summary>
     /// Update the tweening factor and call the virtual update function.

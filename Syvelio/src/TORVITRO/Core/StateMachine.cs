@@ -4,7 +4,7 @@ namespace TORVITRO.Core
     /// Runs one State at a time over a model object; Pulse executes the current state, which may change
     /// to the next one from inside its Execute.
     /// </summary>
-    public class StateMachine : C0
+    public class StateMachine : DisposableBase
     {
         private object mModel = null;
         private State mState = null;

@@ -20,7 +20,7 @@ namespace TORVITRO.Service
     /// One entry from the listing: id, kind and relative path, plus the loaded object cached after
     /// the first successful load.
     /// </summary>
-    class Asset : C0
+    class Asset : DisposableBase
     {
         public Asset(AssetManager pManager, string pId, AssetType pType, string pPath)
             : base()

@@ -5,7 +5,7 @@ using TORVITRO.ServiceFramework.UnityPlatform;
 
 namespace TORVITRO.Service
 {
-    public class AssetManager : C0, IAssetManager
+    public class AssetManager : DisposableBase, IAssetManager
     {
         /// <summary>
         /// Disposes the state machine first, so Pulse stops driving states once it is null.

@@ -41,8 +41,8 @@ namespace TORVITRO.Service
 			// the Running state.
 			if (paused != null)
 			{
-				InnerTaskResult tr = paused.Update();
-				switch (tr.state)
+				InnerTaskResult result = paused.Update();
+				switch (result.state)
 				{
 				case RoutineState.Running:
 					return;
@@ -55,19 +55,19 @@ namespace TORVITRO.Service
 					paused.Terminate();
 					// A finished task may hand back a follow-up IEnumerator or Task, which becomes
 					// the new wait instead of resuming the routine.
-					if (tr.handle is KeyValuePair<string, IEnumerator>)
+					if (result.handle is KeyValuePair<string, IEnumerator>)
 					{
-						KeyValuePair<string, IEnumerator> kv0 = (KeyValuePair<string, IEnumerator>)tr.handle;
-						if (null != kv0.Value)
-							paused = new InnerTask(kv0.Value);
+						KeyValuePair<string, IEnumerator> routinePair = (KeyValuePair<string, IEnumerator>)result.handle;
+						if (null != routinePair.Value)
+							paused = new InnerTask(routinePair.Value);
 						else
 							paused = null;
 					}
-					else if (tr.handle is KeyValuePair<string, Task>)
+					else if (result.handle is KeyValuePair<string, Task>)
 					{
-						KeyValuePair<string, Task> kv1 = (KeyValuePair<string, Task>)tr.handle;
-						if (null != kv1.Value)
-							paused = new InnerTask(kv1.Value);
+						KeyValuePair<string, Task> taskPair = (KeyValuePair<string, Task>)result.handle;
+						if (null != taskPair.Value)
+							paused = new InnerTask(taskPair.Value);
 						else
 							paused = null;
 					}
@@ -81,8 +81,8 @@ namespace TORVITRO.Service
 			{
 				if (Logic.Current is WaitForSeconds)
 				{
-					WaitForSeconds second = (WaitForSeconds)Logic.Current;
-					paused = new InnerTask(second.NSeconds);
+					WaitForSeconds wait = (WaitForSeconds)Logic.Current;
+					paused = new InnerTask(wait.NSeconds);
 					return;
 				}
 				else if (Logic.Current is IEnumerator)

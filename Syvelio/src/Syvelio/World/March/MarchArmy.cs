@@ -243,8 +243,8 @@ namespace Syvelio.World.March{
 			ArmyRoot = armyGo.transform;
 			ArmyRoot.SetParent(EntityOwner.cachedTransform, false);
 			ArmyRoot.position = new Vector3(0, MarchConfig.Instance.ArmyHeight, 0);
-			var clock = armyGo.AddComponent<BoxCollider>();
-			clock.size = new Vector3(1, 1, 1) * MarchConfig.Instance.BoxColliderSize;
+			var boxCollider = armyGo.AddComponent<BoxCollider>();
+			boxCollider.size = new Vector3(1, 1, 1) * MarchConfig.Instance.BoxColliderSize;
 			armyGo.layer = 18;
 		}
 
@@ -323,9 +323,9 @@ namespace Syvelio.World.March{
                 List<string> missileSoldierIDList = new List<string>();
 
                 var table = armyList.ToDictTable();
-                foreach (DictionaryEntry de1 in table)
+                foreach (DictionaryEntry entry in table)
                 {
-                    var item = de1.Value as LuaTable;
+                    var item = entry.Value as LuaTable;
                     var armyID = item["armyID"].ToString();
                     // The first four characters of armyID name the unit kind and its prefab.
                     var missileSoldierID = armyID.Substring(0, 4);

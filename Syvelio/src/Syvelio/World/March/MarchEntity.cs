@@ -368,10 +368,10 @@ namespace Syvelio.World.March
         private void ProcPosParams(LuaTable marchData)
         {
 			
-			var a = Convert.ToInt64(marchData["attX"]);
-			var b = Convert.ToInt64(marchData["attY"]);
-			var c = Convert.ToInt64(marchData["defX"]);
-			var d = Convert.ToInt64(marchData["defY"]);
+			var attX = Convert.ToInt64(marchData["attX"]);
+			var attY = Convert.ToInt64(marchData["attY"]);
+			var defX = Convert.ToInt64(marchData["defX"]);
+			var defY = Convert.ToInt64(marchData["defY"]);
 			var marchType = Convert.ToInt64(marchData["marchType"]);
             var islandType = uint.Parse(marchData["islandType"].ToString());
             var islandOffsetX = float.Parse(marchData["islandOffsetX"].ToString());
@@ -379,10 +379,10 @@ namespace Syvelio.World.March
             var islandOffsetZ = float.Parse(marchData["islandOffsetY"].ToString());
             var marchFlag = Convert.ToInt64(marchData["marchFlag"]);
             // Logic coordinates are scaled to world units before the offsets are added.
-            var ax = a * WorldSceneModel.LogicToWorldRatio;
-			var ay = b * WorldSceneModel.LogicToWorldRatio;
-			var cx = c * WorldSceneModel.LogicToWorldRatio;
-			var cy = d * WorldSceneModel.LogicToWorldRatio;
+            var ax = attX * WorldSceneModel.LogicToWorldRatio;
+			var ay = attY * WorldSceneModel.LogicToWorldRatio;
+			var cx = defX * WorldSceneModel.LogicToWorldRatio;
+			var cy = defY * WorldSceneModel.LogicToWorldRatio;
 			Vector3 offset1, offset2;
             if (islandType == 0)
             {

@@ -3,9 +3,9 @@ namespace TORVITRO.Core
     /// <summary>
     /// Base object of the TORVITRO services; subclasses release what they hold in Dispose.
     /// </summary>
-    public class C0
+    public class DisposableBase
     {
-        public C0()
+        public DisposableBase()
         {
         }
 
