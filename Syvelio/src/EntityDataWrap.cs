@@ -57,11 +57,11 @@ public class EntityDataWrap
 	{
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
+			int count = LuaDLL.lua_gettop(L);
 			// Exactly one stack value is accepted, the data table. New must be called with a dot
 			// (EntityData.New(t)); a colon call adds a second value and takes the error path
 			// below.
-			if (num == 1)
+			if (count == 1)
 			{
 				LuaTable dataTable = ToLua.CheckLuaTable(L, 1);
 				EntityData obj = new EntityData(dataTable);

@@ -163,10 +163,10 @@ public class EntityPopUIWrap
             ToLua.CheckArgsCount(L, 2);
             // ToObject does no type check, so a non-Unity operand fails the cast and is reported
             // as a Lua error.
-            UnityEngine.Object obj = (UnityEngine.Object)ToLua.ToObject(L, 1);
-            UnityEngine.Object obj2 = (UnityEngine.Object)ToLua.ToObject(L, 2);
-            bool b = obj == obj2;
-            LuaDLL.lua_pushboolean(L, b);
+            UnityEngine.Object arg0 = (UnityEngine.Object)ToLua.ToObject(L, 1);
+            UnityEngine.Object arg1 = (UnityEngine.Object)ToLua.ToObject(L, 2);
+            bool o = arg0 == arg1;
+            LuaDLL.lua_pushboolean(L, o);
             return 1;
         }
         catch (Exception e)

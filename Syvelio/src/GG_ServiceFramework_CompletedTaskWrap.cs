@@ -18,8 +18,8 @@ public class GG_ServiceFramework_CompletedTaskWrap
 	{
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
-			if (num == 1)
+			int count = LuaDLL.lua_gettop(L);
+			if (count == 1)
 			{
 				// Any Lua value is accepted as the result, and any other argument count raises an
 				// error.

@@ -17,8 +17,8 @@ public class GG_ServiceFramework_ServiceTaskWrap
 	{
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
-			if (num == 1)
+			int count = LuaDLL.lua_gettop(L);
+			if (count == 1)
 			{
 				// The single argument must convert to a string array, and any other argument count
 				// raises an error.

@@ -20,9 +20,9 @@ public class GG_ServiceFramework_TaskWrap
 	{
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
+			int count = LuaDLL.lua_gettop(L);
 			// Only a call with no arguments constructs a plain Task.
-			if (num == 0)
+			if (count == 0)
 			{
 				GG.ServiceFramework.Task obj = new GG.ServiceFramework.Task();
 				ToLua.PushObject(L, obj);
@@ -94,8 +94,8 @@ public class GG_ServiceFramework_TaskWrap
             // Result on a nil value" message. Any other failure reports the exception text.
             obj = ToLua.ToObject(L, 1);
             GG.ServiceFramework.Task task = (GG.ServiceFramework.Task)obj;
-            object result2 = task.Result;
-            ToLua.Push(L, result2);
+            object result = task.Result;
+            ToLua.Push(L, result);
             return 1;
         }
         catch (Exception e)

@@ -22,10 +22,10 @@ public class GG_Service_ClientCollectorWrap
 	{
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
+			int count = LuaDLL.lua_gettop(L);
 			// Only a call with no arguments constructs a collector. Other argument counts raise an
 			// error that names the constructor.
-			if (num == 0)
+			if (count == 0)
 			{
 				TORVITRO.Service.ClientCollector obj = new TORVITRO.Service.ClientCollector();
 				ToLua.PushObject(L, obj);

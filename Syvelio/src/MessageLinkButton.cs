@@ -65,8 +65,8 @@ public class MessageLinkButton : MonoBehaviour
 		string[] values
 			= match.Value.Split (match.Groups [2].Value.ToCharArray () [0]);
 		for (int i = 0; i < values.Length; i++) {
-			int cor = int.Parse (values [i]);
-			if (cor > 1200 || cor < 0) {
+			int coordinate = int.Parse (values [i]);
+			if (coordinate > 1200 || coordinate < 0) {
 				return match.Value;
 			}
 		}	

@@ -59,24 +59,24 @@ public class MessageLinkFlag : MonoBehaviour,IPointerClickHandler {
         Text.gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(Mathf.CeilToInt(PreSelfWordWidth * 1.1f), Mathf.CeilToInt( PreHeigth * 1.1f));
         {
             Text.text = "_";
-            float isSpace = Text.preferredWidth;
+            float underscoreWidth = Text.preferredWidth;
             // Number of underscores that covers the width in front. For example, 45 / 10 rounds up
             // to 5.
-            int a = Mathf.CeilToInt(PreFrontWidth / isSpace);
-            string str = string.Empty;
-            for (int i = 0; i < a; i++)
+            int underscoreCount = Mathf.CeilToInt(PreFrontWidth / underscoreWidth);
+            string padding = string.Empty;
+            for (int i = 0; i < underscoreCount; i++)
             {
-                str += "_";
+                padding += "_";
             }
-            Text.text = "<color=" + Color + ">" + str + "</color>";            //  頭部空格
+            Text.text = "<color=" + Color + ">" + padding + "</color>";            //  頭部空格
         }
 
 
         Debug.LogError(" ------------------   PreTotalWidth ="+PreTotalWidth +"||  BaseSizeDeltaX="+ BaseSizeDeltaX );
         // Row count. For example, a total of 250 with a line width of 100 gives 3 rows, so y =
         // -60.
-        int b = Mathf.CeilToInt(Mathf.Ceil(PreTotalWidth) / Mathf.Ceil(BaseSizeDeltaX));          //行數
-        float abHeight = -PreHeigth * b;      //豎直高度      位置1推到位置2
+        int rowCount = Mathf.CeilToInt(Mathf.Ceil(PreTotalWidth) / Mathf.Ceil(BaseSizeDeltaX));          //行數
+        float abHeight = -PreHeigth * rowCount;      //豎直高度      位置1推到位置2
 
         float abWidth = 0f;
         if (PreFrontWidth> BaseSizeDeltaX)

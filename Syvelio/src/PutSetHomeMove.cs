@@ -33,10 +33,10 @@ public class PutSetHomeMove
 			UiGo.GetComponent<Canvas>().worldCamera = WorldSceneManager.instance.cameraCtrl.getOpUILayerCamera();
 		}
 		IsPutting = true;
-		int maxX = 0, maxY = 0;
+		int posX = 0, posY = 0;
 		// A failed parse leaves the start position at 0.
-		int.TryParse(data["PosX"].ToString(), out maxX);
-		int.TryParse(data["PosY"].ToString(), out maxY);
+		int.TryParse(data["PosX"].ToString(), out posX);
+		int.TryParse(data["PosY"].ToString(), out posY);
 
 		OnDragChange = (px, py) =>
 		{
@@ -51,7 +51,7 @@ public class PutSetHomeMove
 		};
 
 		// PosX maps to x and PosY to z on the ground plane.
-		Go.transform.localPosition = new Vector3(maxX, 0, maxY);
+		Go.transform.localPosition = new Vector3(posX, 0, posY);
 		if (m_effectGo == null)
 		{
 			m_effectGo = ResourceManager.Instance.loadGameObject("Prefabs/World/Buildings/building_4grid");

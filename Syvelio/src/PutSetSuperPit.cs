@@ -39,9 +39,9 @@ public class PutSetSuperPit
 			grids = m_effectGo.GetComponentsInChildren<SuperPitCellCollider>();
 		}
 		IsPutting = true;
-		int maxX = 0, maxY = 0;
-		int.TryParse(data["PosX"].ToString(), out maxX);
-		int.TryParse(data["PosY"].ToString(), out maxY);
+		int posX = 0, posY = 0;
+		int.TryParse(data["PosX"].ToString(), out posX);
+		int.TryParse(data["PosY"].ToString(), out posY);
 
 		OnDragChange = (px, py) => 
 		{
@@ -69,7 +69,7 @@ public class PutSetSuperPit
 			
 		} 
 
-		Go.transform.localPosition = new Vector3(maxX, 0, maxY);
+		Go.transform.localPosition = new Vector3(posX, 0, posY);
 		DragData = new DragAutoData();
 		DragData.DragWeight = int.Parse(data["Weight"].ToString());
 		DragData.DragHeight = int.Parse(data["Height"].ToString());

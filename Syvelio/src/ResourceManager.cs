@@ -34,7 +34,7 @@ public class ResourceManager
     public delegate void CheckUpdateStatusChanged(CheckServerVersionStatus status);
     public event CheckUpdateStatusChanged OnCheckUpdateStatusChanged;
 
-    private static string streamPath = Application.persistentDataPath;
+    private static string sandboxPath = Application.persistentDataPath;
 
     public class UpdateFileInfo
     {
@@ -878,7 +878,7 @@ public class ResourceManager
 	[NoToLua]
     public static bool IsFileExist(string fileName)
     {
-        string filePath = streamPath + "/" + fileName;
+        string filePath = sandboxPath + "/" + fileName;
         return File.Exists(filePath);
     }
 
@@ -888,7 +888,7 @@ public class ResourceManager
         string retStr = string.Empty;
         try
         {
-            retStr = File.ReadAllText(streamPath + "/" + fileName);
+            retStr = File.ReadAllText(sandboxPath + "/" + fileName);
         }
         catch (System.Exception ex)
         {
@@ -903,7 +903,7 @@ public class ResourceManager
         byte[] retBytes = null;
         try
         {
-            retBytes = File.ReadAllBytes(streamPath + "/" + fileName);
+            retBytes = File.ReadAllBytes(sandboxPath + "/" + fileName);
         }
         catch (System.Exception ex)
         {
@@ -915,7 +915,7 @@ public class ResourceManager
 	[NoToLua]
     public static void WriteFile(string fileName, string content)
     {
-        var vFile = new FileStream(streamPath + "/" + fileName, FileMode.Truncate);
+        var vFile = new FileStream(sandboxPath + "/" + fileName, FileMode.Truncate);
         StreamWriter writer = new StreamWriter(vFile);
         writer.Write(content);
         writer.Close();

@@ -109,11 +109,11 @@ public class Syvelio_World_Island_WorldMapIslandFortWrap
 			ToLua.CheckArgsCount(L, 2);
 			// ToObject does no type check, so a non-Unity operand fails the cast and surfaces as a
 			// Lua error rather than comparing false.
-			UnityEngine.Object @object = (UnityEngine.Object)ToLua.ToObject(L, 1);
-			UnityEngine.Object object2 = (UnityEngine.Object)ToLua.ToObject(L, 2);
+			UnityEngine.Object arg0 = (UnityEngine.Object)ToLua.ToObject(L, 1);
+			UnityEngine.Object arg1 = (UnityEngine.Object)ToLua.ToObject(L, 2);
 			// Unity's overloaded == applies, so a destroyed object compares equal to nil.
-			bool b = @object == object2;
-			LuaDLL.lua_pushboolean(L, b);
+			bool o = arg0 == arg1;
+			LuaDLL.lua_pushboolean(L, o);
 			result = 1;
 		}
 		catch (Exception e)

@@ -40,8 +40,8 @@ using Syvelio.World.March;
 			{
 				// Only the parameterless constructor is exposed; any other argument count raises a
 				// Lua error.
-				int num = LuaDLL.lua_gettop(L);
-				if (num == 0)
+				int count = LuaDLL.lua_gettop(L);
+				if (count == 0)
 				{
 					MarchArmy o = new MarchArmy();
 					ToLua.PushObject(L, o);

@@ -128,12 +128,12 @@ public class TextPicWrap
 			LuaInterface.ToLua.CheckArgsCount(L, 2);
 			// ToObject does no type check, so nil is accepted. A value that is not a
 			// UnityEngine.Object makes the cast throw, and that becomes a Lua error.
-			UnityEngine.Object a = (UnityEngine.Object)LuaInterface.ToLua.ToObject(L, 1);
-			UnityEngine.Object a2 = (UnityEngine.Object)LuaInterface.ToLua.ToObject(L, 2);
+			UnityEngine.Object arg0 = (UnityEngine.Object)LuaInterface.ToLua.ToObject(L, 1);
+			UnityEngine.Object arg1 = (UnityEngine.Object)LuaInterface.ToLua.ToObject(L, 2);
 			// Unity's overloaded == treats a destroyed object as null, so a destroyed TextPic
 			// compares equal to nil.
-			bool b = a == a2;
-			LuaInterface.LuaDLL.lua_pushboolean(L, b);
+			bool o = arg0 == arg1;
+			LuaInterface.LuaDLL.lua_pushboolean(L, o);
 			return 1;
 		}
 		catch (System.Exception e)

@@ -58,10 +58,10 @@ public class UIBeatWrap
 			LuaInterface.ToLua.CheckArgsCount(L, 2);
 			// ToObject accepts nil, and values that are not UnityEngine.Object fail the cast.
 			// Unity's == makes a destroyed UIBeat compare equal to nil.
-			UnityEngine.Object a = (UnityEngine.Object)LuaInterface.ToLua.ToObject(L, 1);
-			UnityEngine.Object a2 = (UnityEngine.Object)LuaInterface.ToLua.ToObject(L, 2);
-			bool b = a == a2;
-			LuaInterface.LuaDLL.lua_pushboolean(L, b);
+			UnityEngine.Object arg0 = (UnityEngine.Object)LuaInterface.ToLua.ToObject(L, 1);
+			UnityEngine.Object arg1 = (UnityEngine.Object)LuaInterface.ToLua.ToObject(L, 2);
+			bool o = arg0 == arg1;
+			LuaInterface.LuaDLL.lua_pushboolean(L, o);
 			return 1;
 		}
 		catch (System.Exception e)

@@ -66,11 +66,11 @@ public class UILoadingManagerWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
+			int count = LuaDLL.lua_gettop(L);
 			// The overload is picked by argument count and type. Two values select progress only,
 			// and three select description then progress. The description must come before the
 			// number.
-			if (num == 2 && TypeChecker.CheckTypes(L, 1, typeof(UILoadingManager), typeof(float)))
+			if (count == 2 && TypeChecker.CheckTypes(L, 1, typeof(UILoadingManager), typeof(float)))
 			{
 				UILoadingManager uILoadingManager = (UILoadingManager)ToLua.ToObject(L, 1);
 				// The Lua number is a double and is narrowed to float, so very small differences
@@ -79,13 +79,13 @@ public class UILoadingManagerWrap
 				uILoadingManager.SetProgress(progress);
 				result = 0;
 			}
-			else if (num == 3 && TypeChecker.CheckTypes(L, 1, typeof(UILoadingManager), typeof(string), typeof(float)))
+			else if (count == 3 && TypeChecker.CheckTypes(L, 1, typeof(UILoadingManager), typeof(string), typeof(float)))
 			{
 				// Only the three-value form changes the description text.
-				UILoadingManager uILoadingManager2 = (UILoadingManager)ToLua.ToObject(L, 1);
+				UILoadingManager uILoadingManager = (UILoadingManager)ToLua.ToObject(L, 1);
 				string desc = ToLua.ToString(L, 2);
-				float progress2 = (float)LuaDLL.lua_tonumber(L, 3);
-				uILoadingManager2.SetProgress(desc, progress2);
+				float progress = (float)LuaDLL.lua_tonumber(L, 3);
+				uILoadingManager.SetProgress(desc, progress);
 				result = 0;
 			}
 			else

@@ -361,14 +361,14 @@ public class WorldMapEntityWrap
 			ToLua.CheckArgsCount(L, 2);
 			// ToObject does no type check. A non-Unity userdata in either slot makes the cast
 			// throw InvalidCastException, which reaches Lua as an error rather than as false.
-			UnityEngine.Object @object = (UnityEngine.Object)ToLua.ToObject(L, 1);
-			UnityEngine.Object object2 = (UnityEngine.Object)ToLua.ToObject(L, 2);
+			UnityEngine.Object arg0 = (UnityEngine.Object)ToLua.ToObject(L, 1);
+			UnityEngine.Object arg1 = (UnityEngine.Object)ToLua.ToObject(L, 2);
 			// This uses UnityEngine.Object's overloaded ==, not reference equality. An entity
 			// whose GameObject was destroyed compares equal to null, and two destroyed entities
 			// compare equal to each other. Lua scripts therefore see destroyed entities as equal
 			// even when they were different objects.
-			bool flag = @object == object2;
-			LuaDLL.lua_pushboolean(L, flag);
+			bool o = arg0 == arg1;
+			LuaDLL.lua_pushboolean(L, o);
 			result = 1;
 		}
 		catch (Exception e)

@@ -713,9 +713,9 @@ public class WorldSceneManagerWrap
 			// picks the candidate, and TypeChecker confirms every argument type from index 1 (the
 			// manager) onward before anything is read. Adding a third overload means adding a
 			// branch here, ordered so that no two branches accept the same stack.
-			int num = LuaDLL.lua_gettop(L);
+			int count = LuaDLL.lua_gettop(L);
 
-			if (num == 2 && TypeChecker.CheckTypes(L, 1, typeof(WorldSceneManager), typeof(EntityData)))
+			if (count == 2 && TypeChecker.CheckTypes(L, 1, typeof(WorldSceneManager), typeof(EntityData)))
 			{
 				// The types were already verified by CheckTypes, so the unchecked ToObject and
 				// lua_tonumber reads are enough here; the Check variants would only repeat the
@@ -725,7 +725,7 @@ public class WorldSceneManagerWrap
 				worldSceneManager.RemoveEntityData(data);
 				return 0;
 			}
-			else if (num == 3 && TypeChecker.CheckTypes(L, 1, typeof(WorldSceneManager), typeof(uint), typeof(uint)))
+			else if (count == 3 && TypeChecker.CheckTypes(L, 1, typeof(WorldSceneManager), typeof(uint), typeof(uint)))
 			{
 				WorldSceneManager worldSceneManager = (WorldSceneManager)ToLua.ToObject(L, 1);
 				uint ID = (uint)LuaDLL.lua_tonumber(L, 2);

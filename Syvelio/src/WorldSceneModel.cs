@@ -33,10 +33,10 @@ public class WorldSceneModel :MonoBehaviour {
 	
 	public void InitModel()
 	{
-		LuaInterface.LuaTable lt = Syvelio.Common.TSingleton<LuaManager>.Instance.GetTable("MapManager");
-		int areaWidth = int.Parse(lt["AreaWidth"].ToString());
-		int areaHeight = int.Parse(lt["AreaHeight"].ToString());
-		lt.Dispose ();
+		LuaInterface.LuaTable mapManager = Syvelio.Common.TSingleton<LuaManager>.Instance.GetTable("MapManager");
+		int areaWidth = int.Parse(mapManager["AreaWidth"].ToString());
+		int areaHeight = int.Parse(mapManager["AreaHeight"].ToString());
+		mapManager.Dispose ();
 		areaSize =areaWidth * LogicToWorldRatio;
 		_mapAreaSize = new CPoint(Map_Width / areaWidth, Map_Width / areaWidth);
 		
@@ -152,11 +152,11 @@ public class WorldSceneModel :MonoBehaviour {
 
 		uint idx = areaID - 1;
 		
-		uint porX = idx % (uint)_mapAreaSize.x;
-		uint porY = idx / (uint)_mapAreaSize.x;
+		uint column = idx % (uint)_mapAreaSize.x;
+		uint row = idx / (uint)_mapAreaSize.x;
 
-		worldPos.x = porX * areaSize;
-		worldPos.z = porY * areaSize;
+		worldPos.x = column * areaSize;
+		worldPos.z = row * areaSize;
 		
 		return worldPos;
 	}

@@ -43,10 +43,10 @@ public class World_WorldCellInfoWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
+			int count = LuaDLL.lua_gettop(L);
 			// Only the constructor without arguments is exposed, so New called with any argument
 			// raises a Lua error.
-			if (num == 0)
+			if (count == 0)
 			{
 				World.WorldCellInfo o = new World.WorldCellInfo();
 				ToLua.PushObject(L, o);

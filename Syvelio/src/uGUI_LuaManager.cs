@@ -182,8 +182,8 @@ public sealed class uGUI_LuaManager
         Transform[] trans = root.transform.GetComponentsInChildren<Transform>(false);
         Transform tran = null;
 
-        int fi = path.LastIndexOf("/");
-        string name = path.Substring(fi > 0 ? fi + 1 : 0);
+        int lastSlash = path.LastIndexOf("/");
+        string name = path.Substring(lastSlash > 0 ? lastSlash + 1 : 0);
 
         for (int i = 0; i < trans.Length; ++i)
         {
@@ -193,9 +193,9 @@ public sealed class uGUI_LuaManager
                 string curPath = name;
                 // Builds the candidate's path by prepending each ancestor's name up to the top of
                 // the hierarchy.
-                for (Transform trans2 = tran; trans2.parent; trans2 = trans2.parent)
+                for (Transform ancestor = tran; ancestor.parent; ancestor = ancestor.parent)
                 {
-                    curPath = trans2.parent.name + "/" + curPath;
+                    curPath = ancestor.parent.name + "/" + curPath;
 
                 }
                 if (curPath == path)
@@ -660,11 +660,11 @@ public sealed class uGUI_LuaManager
     {
         // Size is applied against the current anchors, one axis at a time, so it also works for
         // stretched anchors.
-        RectTransform tans = obj.GetComponent<RectTransform>();
+        RectTransform rect = obj.GetComponent<RectTransform>();
         //单独设置其宽度
-        tans.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, width);
+        rect.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, width);
         //单独设置其高度
-        tans.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, height);
+        rect.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, height);
     }
     public void SetUIPop(int pPopType, GameObject pFormObj)
     {
@@ -691,12 +691,12 @@ public sealed class uGUI_LuaManager
             // Names containing "mask" or "mainwindow" are skipped in any letter case.
             if (go.name.ToLower().Contains("mask") || go.name.ToLower().Contains("mainwindow")) return;
             // A Button component is required once the skip checks pass.
-            var img = go.GetComponent<Button>();
+            var button = go.GetComponent<Button>();
 
-            if (img.targetGraphic == null) return;
-            var sl = go.GetComponent<RectTransform>();
-            Single width = Mathf.Abs(sl.sizeDelta.x);
-            Single height = Mathf.Abs(sl.sizeDelta.y);
+            if (button.targetGraphic == null) return;
+            var rect = go.GetComponent<RectTransform>();
+            Single width = Mathf.Abs(rect.sizeDelta.x);
+            Single height = Mathf.Abs(rect.sizeDelta.y);
             // A sizeDelta of zero on either axis skips the effect. With stretched anchors,
             // sizeDelta is the offset from the parent, so a full-stretch button counts as zero.
             if (width == 0 || height == 0) return;
@@ -713,8 +713,8 @@ public sealed class uGUI_LuaManager
     /// </summary>
     public void SetAnimatorEnable(GameObject go, bool able)
     {
-        var ator = go.GetComponent<UnityEngine.Animator>();
-        ator.enabled = able;
+        var animator = go.GetComponent<UnityEngine.Animator>();
+        animator.enabled = able;
     }
 
     /// <summary>

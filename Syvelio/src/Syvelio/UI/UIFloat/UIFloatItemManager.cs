@@ -119,11 +119,10 @@ namespace Syvelio.UI.UIFloat
         public void AddItem(GameObject obj)
         {
             RectTransform rect = obj.transform as RectTransform;
-            // Holds the anchored position, not a size, so it survives reparenting with
-            // worldPositionStays false.
-            Vector2 size = rect.anchoredPosition;
+            // Kept so the anchored position survives reparenting with worldPositionStays false.
+            Vector2 anchoredPos = rect.anchoredPosition;
             obj.transform.SetParent(CachedTransform, false);
-            rect.anchoredPosition = size;
+            rect.anchoredPosition = anchoredPos;
             UIFloatItem item = obj.GetComponent<UIFloatItem>();
             if (item == null)
             {

@@ -189,12 +189,12 @@ namespace Syvelio.World.Atlantis
             // unrotated.
             go.transform.FindChild("model_Root").transform.localEulerAngles = euler;
 
-            WorldMapThroneTower throneEntity = go.AddComponent<WorldMapThroneTower>();
-            throneEntity.mIsLoaded = true;
-            throneEntity.towerId = id;
-            throneEntity.init(id, cellPos);
+            WorldMapThroneTower towerEntity = go.AddComponent<WorldMapThroneTower>();
+            towerEntity.mIsLoaded = true;
+            towerEntity.towerId = id;
+            towerEntity.init(id, cellPos);
             // The same id replaces the earlier entry.
-            towerDic[id] = throneEntity;
+            towerDic[id] = towerEntity;
             NotifyModelReady(id, go);
         }
 

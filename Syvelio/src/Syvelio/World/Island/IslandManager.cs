@@ -333,7 +333,7 @@ namespace Syvelio.World.Island
             List<uint> addKeys = null;
             SetDiff(oldVisibleIslandSet, newVisibleIslandSet, out deleteKeys, out addKeys);
 
-            int oldChildCount = 0;
+            int newIslandCount = 0;
             // Pairs every area that leaves view with one that enters and reuses its entity list;
             // with nine areas before and after, both counts are always equal.
             for (int i = 0; i < deleteKeys.Count && addKeys.Count > 0; ++i)
@@ -351,24 +351,24 @@ namespace Syvelio.World.Island
                 {
                     // The list is resized to the island count of the new area; areas without
                     // islands end up with an empty list.
-                    oldChildCount = islandDataValue.Count;
+                    newIslandCount = islandDataValue.Count;
                 }
                 else
                 {
-                    oldChildCount = 0;
+                    newIslandCount = 0;
                 }
 
-                if (entityValue.Count < oldChildCount)
+                if (entityValue.Count < newIslandCount)
                 {
                     //从对象池中重新获取并更新数据
-                    for (int alterCount = oldChildCount - entityValue.Count, j = 0; j < alterCount; ++j)
+                    for (int alterCount = newIslandCount - entityValue.Count, j = 0; j < alterCount; ++j)
                     {
                         entityValue.Add(GetEntityFromPool());
                     }
                 }
-                else if (entityValue.Count > oldChildCount)
+                else if (entityValue.Count > newIslandCount)
                 {
-                    int removeCount = entityValue.Count - oldChildCount;
+                    int removeCount = entityValue.Count - newIslandCount;
                     int lastOldIndex = entityValue.Count - 1;
                     // Removes from the end so indexes below are not shifted while items are
                     // removed.
@@ -380,7 +380,7 @@ namespace Syvelio.World.Island
                 }
 
                 //为每个岛屿实体操作，更新数据状态等
-                for (int j = 0; j < oldChildCount; ++j)
+                for (int j = 0; j < newIslandCount; ++j)
                 {
                     // The entity and the data are paired by index, so the list order follows the
                     // order of islandDic.
