@@ -507,7 +507,7 @@ namespace Syvelio.Common
 			Ray ray = MainCamera.ScreenPointToRay(pos);
 			// Layer 19 is tested first, then 20, then 8. The first layer hit decides the action,
 			// and a hit on 8 alone only deselects.
-			if (Physics.Raycast(ray, out hitInfo, MainCamera.farClipPlane, 1 << 19)) {
+			if (Physics.Raycast(ray, out hitInfo, MainCamera.farClipPlane, LayerMaskConst.HomeBuild)) {
                 Transform hitTransform = hitInfo.transform;
                 
                 BuildingEntity building = hitTransform.GetComponentInParent<BuildingEntity>();
@@ -515,7 +515,7 @@ namespace Syvelio.Common
                 {
                     BuildingManager.Instance.SelectBuildingByID(building.SlotID);
                 }
-			} else if(Physics.Raycast(ray, out hitInfo, MainCamera.farClipPlane, 1 << 20)){
+			} else if(Physics.Raycast(ray, out hitInfo, MainCamera.farClipPlane, LayerMaskConst.Chest)){
 
                 Transform hitTransform = hitInfo.transform;
                 // Chests must carry the component on the hit transform itself. Buildings are also
@@ -528,7 +528,7 @@ namespace Syvelio.Common
             }
             else
             {
-                if(Physics.Raycast(ray, out hitInfo, MainCamera.farClipPlane, 1 << 8))
+                if(Physics.Raycast(ray, out hitInfo, MainCamera.farClipPlane, LayerMaskConst.groundHit))
                 {
                     BuildingManager.Instance.UnSelectBuilding();
                 }

@@ -81,10 +81,9 @@ namespace Syvelio.GameState
         private void OnConnectedToFLServer()
         {
             Debug.Log("OnConnectedToFLServer");
-            // Handlers are registered only after the connection is up, keyed by message ids 1128
-            // for success and 872 for failure.
-            TSingletonMono<NetManager>.Instance.RegisterMessageHandler(1128, OnRetFLServerLoginSuccess);
-            TSingletonMono<NetManager>.Instance.RegisterMessageHandler(872, OnRetFLServerLoginFailed);
+            // Handlers are registered only after the connection is up.
+            TSingletonMono<NetManager>.Instance.RegisterMessageHandler((ushort)CommandID.stServerReturnLoginSuccessCmd, OnRetFLServerLoginSuccess);
+            TSingletonMono<NetManager>.Instance.RegisterMessageHandler((ushort)CommandID.stServerReturnLoginFailedCmd, OnRetFLServerLoginFailed);
             TSingletonMono<Root>.Instance.StartCoroutineJob(SendMessageInternal());
         }
 
