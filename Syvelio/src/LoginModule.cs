@@ -51,7 +51,7 @@ public class LoginModule
 	public void UpdateServerEntryList ()
 	{
 
-        List<GameServer> serverList = ((GameParam)TSingleton<GameParam>.Instance).GateServerList;
+        List<GameServer> serverList = TSingleton<GameParam>.Instance.GateServerList;
 		this.serverEntryList = new List<GameServer> ();
 		for (Int32 i = 0; i < serverList.Count; i++) {
 			GameServer server = serverList [i];

@@ -19,21 +19,21 @@ public class PutSetMonsterBossWrap
 		// Naming MonoBehaviour as the base lets scripts reach inherited Unity members through the
 		// same object.
 		L.BeginClass(typeof(PutSetMonsterBoss), typeof(UnityEngine.MonoBehaviour), null);
-		L.RegFunction("AddBuilding", (LuaInterface.LuaCSFunction)PutSetMonsterBossWrap.AddBuilding);
-		L.RegFunction("onDrag", (LuaInterface.LuaCSFunction)PutSetMonsterBossWrap.onDrag);
-		L.RegFunction("updateWorldPos", (LuaInterface.LuaCSFunction)PutSetMonsterBossWrap.updateWorldPos);
-		L.RegFunction("isPutting", (LuaInterface.LuaCSFunction)PutSetMonsterBossWrap.isPutting);
-		L.RegFunction("isBuildShow", (LuaInterface.LuaCSFunction)PutSetMonsterBossWrap.isBuildShow);
-		L.RegFunction("PutEnd", (LuaInterface.LuaCSFunction)PutSetMonsterBossWrap.PutEnd);
+		L.RegFunction("AddBuilding", PutSetMonsterBossWrap.AddBuilding);
+		L.RegFunction("onDrag", PutSetMonsterBossWrap.onDrag);
+		L.RegFunction("updateWorldPos", PutSetMonsterBossWrap.updateWorldPos);
+		L.RegFunction("isPutting", PutSetMonsterBossWrap.isPutting);
+		L.RegFunction("isBuildShow", PutSetMonsterBossWrap.isBuildShow);
+		L.RegFunction("PutEnd", PutSetMonsterBossWrap.PutEnd);
 		// Routes Lua's == operator to op_Equality so that two handles to the same component
 		// compare equal.
-		L.RegFunction("__eq", (LuaInterface.LuaCSFunction)PutSetMonsterBossWrap.op_Equality);
-		L.RegFunction("__tostring", (LuaInterface.LuaCSFunction)LuaInterface.ToLua.op_ToString);
-		L.RegVar("IsPutting", (LuaInterface.LuaCSFunction)PutSetMonsterBossWrap.get_IsPutting, (LuaInterface.LuaCSFunction)PutSetMonsterBossWrap.set_IsPutting);
-		L.RegVar("Go", (LuaInterface.LuaCSFunction)PutSetMonsterBossWrap.get_Go, (LuaInterface.LuaCSFunction)PutSetMonsterBossWrap.set_Go);
-		L.RegVar("UiGo", (LuaInterface.LuaCSFunction)PutSetMonsterBossWrap.get_UiGo, (LuaInterface.LuaCSFunction)PutSetMonsterBossWrap.set_UiGo);
-		L.RegVar("CellPos", (LuaInterface.LuaCSFunction)PutSetMonsterBossWrap.get_CellPos, (LuaInterface.LuaCSFunction)PutSetMonsterBossWrap.set_CellPos);
-		L.RegVar("DataTable", (LuaInterface.LuaCSFunction)PutSetMonsterBossWrap.get_DataTable, (LuaInterface.LuaCSFunction)PutSetMonsterBossWrap.set_DataTable);
+		L.RegFunction("__eq", PutSetMonsterBossWrap.op_Equality);
+		L.RegFunction("__tostring", LuaInterface.ToLua.op_ToString);
+		L.RegVar("IsPutting", PutSetMonsterBossWrap.get_IsPutting, PutSetMonsterBossWrap.set_IsPutting);
+		L.RegVar("Go", PutSetMonsterBossWrap.get_Go, PutSetMonsterBossWrap.set_Go);
+		L.RegVar("UiGo", PutSetMonsterBossWrap.get_UiGo, PutSetMonsterBossWrap.set_UiGo);
+		L.RegVar("CellPos", PutSetMonsterBossWrap.get_CellPos, PutSetMonsterBossWrap.set_CellPos);
+		L.RegVar("DataTable", PutSetMonsterBossWrap.get_DataTable, PutSetMonsterBossWrap.set_DataTable);
 		L.EndClass();
 	}
 

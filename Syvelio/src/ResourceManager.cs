@@ -924,9 +924,8 @@ public class ResourceManager
 
     public static LuaByteBuffer ReadLuaBufferFile(string fileName)
     {
-        byte[] luaBytes = ResourceManager.ReadFileAllBytes(fileName.ToString());
-        LuaByteBuffer luaBuffer = new LuaByteBuffer(luaBytes);
-        return luaBuffer;
+        byte[] luaBytes = ResourceManager.ReadFileAllBytes(fileName);
+        return new LuaByteBuffer(luaBytes);
     }
 
     #endregion

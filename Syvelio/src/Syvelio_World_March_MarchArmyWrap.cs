@@ -150,7 +150,7 @@ using Syvelio.World.March;
 				MarchArmy marchArmy = (MarchArmy)ToLua.CheckObject(L, 1, typeof(MarchArmy));
 				// MarchEntity is checked as a Unity object with CheckUnityObject; the cast through
 				// object only narrows the result.
-				MarchEntity entity = (MarchEntity)((object)ToLua.CheckUnityObject(L, 2, typeof(MarchEntity)));
+				MarchEntity entity = (MarchEntity)ToLua.CheckUnityObject(L, 2, typeof(MarchEntity));
 				marchArmy.Attach(entity);
 				result = 0;
 			}

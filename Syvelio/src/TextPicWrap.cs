@@ -9,20 +9,20 @@ public class TextPicWrap
 		// Naming Text as the base lets Lua look up inherited members through the base type's
 		// registration, so they are not repeated here.
 		L.BeginClass(typeof(TextPic), typeof(UnityEngine.UI.Text), null);
-		L.RegFunction("SetVerticesDirty", (LuaInterface.LuaCSFunction)SetVerticesDirty);
-		L.RegFunction("OnPointerClick", (LuaInterface.LuaCSFunction)OnPointerClick);
-		L.RegFunction("OnPointerEnter", (LuaInterface.LuaCSFunction)OnPointerEnter);
-		L.RegFunction("OnPointerExit", (LuaInterface.LuaCSFunction)OnPointerExit);
-		L.RegFunction("OnSelect", (LuaInterface.LuaCSFunction)OnSelect);
-		L.RegFunction("__eq", (LuaInterface.LuaCSFunction)op_Equality);
-		L.RegFunction("__tostring", (LuaInterface.LuaCSFunction)LuaInterface.ToLua.op_ToString);
+		L.RegFunction("SetVerticesDirty", SetVerticesDirty);
+		L.RegFunction("OnPointerClick", OnPointerClick);
+		L.RegFunction("OnPointerEnter", OnPointerEnter);
+		L.RegFunction("OnPointerExit", OnPointerExit);
+		L.RegFunction("OnSelect", OnSelect);
+		L.RegFunction("__eq", op_Equality);
+		L.RegFunction("__tostring", LuaInterface.ToLua.op_ToString);
 		// Each RegVar pairs a getter with a setter, so Lua reads and assigns the field with plain
 		// dot syntax.
-		L.RegVar("inspectorIconList", (LuaInterface.LuaCSFunction)get_inspectorIconList, (LuaInterface.LuaCSFunction)set_inspectorIconList);
-		L.RegVar("ImageScalingFactor", (LuaInterface.LuaCSFunction)get_ImageScalingFactor, (LuaInterface.LuaCSFunction)set_ImageScalingFactor);
-		L.RegVar("hyperlinkColor", (LuaInterface.LuaCSFunction)get_hyperlinkColor, (LuaInterface.LuaCSFunction)set_hyperlinkColor);
-		L.RegVar("imageOffset", (LuaInterface.LuaCSFunction)get_imageOffset, (LuaInterface.LuaCSFunction)set_imageOffset);
-		L.RegVar("onHrefClick", (LuaInterface.LuaCSFunction)get_onHrefClick, (LuaInterface.LuaCSFunction)set_onHrefClick);
+		L.RegVar("inspectorIconList", get_inspectorIconList, set_inspectorIconList);
+		L.RegVar("ImageScalingFactor", get_ImageScalingFactor, set_ImageScalingFactor);
+		L.RegVar("hyperlinkColor", get_hyperlinkColor, set_hyperlinkColor);
+		L.RegVar("imageOffset", get_imageOffset, set_imageOffset);
+		L.RegVar("onHrefClick", get_onHrefClick, set_onHrefClick);
 		L.EndClass();
 	}
 
@@ -39,7 +39,7 @@ public class TextPicWrap
 			// count raises a Lua error.
 			LuaInterface.ToLua.CheckArgsCount(L, 1);
 			TextPic textPic = (TextPic)LuaInterface.ToLua.CheckObject(L, 1, typeof(TextPic));
-			((UnityEngine.UI.Graphic)textPic).SetVerticesDirty();
+			textPic.SetVerticesDirty();
 			return 0;
 		}
 		catch (System.Exception e)

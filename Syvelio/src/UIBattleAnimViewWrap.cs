@@ -9,15 +9,15 @@ public class UIBattleAnimViewWrap
 		// Naming MonoBehaviour as the base lets Lua look up inherited component members through
 		// that type's registration.
 		L.BeginClass(typeof(UIBattleAnimView), typeof(UnityEngine.MonoBehaviour), null);
-		L.RegFunction("InitBattleView", (LuaInterface.LuaCSFunction)InitBattleView);
-		L.RegFunction("InitSkillPanel", (LuaInterface.LuaCSFunction)InitSkillPanel);
-		L.RegFunction("StartUpOnes", (LuaInterface.LuaCSFunction)StartUpOnes);
-		L.RegFunction("SetTimeFact", (LuaInterface.LuaCSFunction)SetTimeFact);
-		L.RegFunction("ResetPanelFire", (LuaInterface.LuaCSFunction)ResetPanelFire);
-		L.RegFunction("InstanceGo", (LuaInterface.LuaCSFunction)InstanceGo);
-		L.RegFunction("CloseView", (LuaInterface.LuaCSFunction)CloseView);
-		L.RegFunction("__eq", (LuaInterface.LuaCSFunction)op_Equality);
-		L.RegFunction("__tostring", (LuaInterface.LuaCSFunction)LuaInterface.ToLua.op_ToString);
+		L.RegFunction("InitBattleView", InitBattleView);
+		L.RegFunction("InitSkillPanel", InitSkillPanel);
+		L.RegFunction("StartUpOnes", StartUpOnes);
+		L.RegFunction("SetTimeFact", SetTimeFact);
+		L.RegFunction("ResetPanelFire", ResetPanelFire);
+		L.RegFunction("InstanceGo", InstanceGo);
+		L.RegFunction("CloseView", CloseView);
+		L.RegFunction("__eq", op_Equality);
+		L.RegFunction("__tostring", LuaInterface.ToLua.op_ToString);
 		L.EndClass();
 	}
 

@@ -6,12 +6,12 @@ public class UIBeatWrap
 	public static void Register(LuaInterface.LuaState L)
 	{
 		L.BeginClass(typeof(UIBeat), typeof(UnityEngine.MonoBehaviour), null);
-		L.RegFunction("Beat", (LuaInterface.LuaCSFunction)Beat);
-		L.RegFunction("AutoBeat", (LuaInterface.LuaCSFunction)AutoBeat);
-		L.RegFunction("__eq", (LuaInterface.LuaCSFunction)op_Equality);
-		L.RegFunction("__tostring", (LuaInterface.LuaCSFunction)LuaInterface.ToLua.op_ToString);
-		L.RegVar("scale", (LuaInterface.LuaCSFunction)get_scale, (LuaInterface.LuaCSFunction)set_scale);
-		L.RegVar("beatSpeed", (LuaInterface.LuaCSFunction)get_beatSpeed, (LuaInterface.LuaCSFunction)set_beatSpeed);
+		L.RegFunction("Beat", Beat);
+		L.RegFunction("AutoBeat", AutoBeat);
+		L.RegFunction("__eq", op_Equality);
+		L.RegFunction("__tostring", LuaInterface.ToLua.op_ToString);
+		L.RegVar("scale", get_scale, set_scale);
+		L.RegVar("beatSpeed", get_beatSpeed, set_beatSpeed);
 		L.EndClass();
 	}
 

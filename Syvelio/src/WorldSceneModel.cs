@@ -69,8 +69,8 @@ public class WorldSceneModel :MonoBehaviour {
 	{
           areaID--;
 		  CPoint p=new CPoint();
-		  p.x=(int)Mathf.FloorToInt((float)(areaID%_mapAreaSize.x));
-          p.y=(int)Mathf.FloorToInt((float)(areaID/_mapAreaSize.x));
+		  p.x=Mathf.FloorToInt((float)(areaID%_mapAreaSize.x));
+          p.y=Mathf.FloorToInt((float)(areaID/_mapAreaSize.x));
           return p;
 	}
 	
