@@ -28,8 +28,7 @@ public class CommonUtil
 
     public static Transform[] myFindChilds(Transform root,bool includeInactive)
     {
-        Transform[] components = root.GetComponentsInChildren<Transform>(includeInactive);
-        return components;
+        return root.GetComponentsInChildren<Transform>(includeInactive);
     }
 
 
@@ -58,15 +57,13 @@ public class CommonUtil
             max = Vector3.Max(cur, max);
         }
         
-        Vector3 vv = (min + max) / 2;
-        return vv;
+        return (min + max) / 2;
     }
 
     /// <summary>通过名字找到相应的表，例如：UIRes</summary>
     public static LuaTable getTableInLua(string tableName)
     {
-        LuaTable table = LuaManager.getInstance().GetTable(tableName);
-        return table;
+        return LuaManager.getInstance().GetTable(tableName);
     }
 
     /// <summary>添加子物体</summary>
@@ -153,8 +150,7 @@ public class CommonUtil
     /// <summary>替代UnityEngine.Object.Instantiate方法</summary>
     public static UnityEngine.Object Instantiate(UnityEngine.Object orig)
     {
-        UnityEngine.Object obj = UnityEngine.Object.Instantiate(orig);
-        return obj;
+        return UnityEngine.Object.Instantiate(orig);
     }
 
     /// <summary>替代UnityEngine.Object.Destroy方法</summary>
@@ -261,8 +257,7 @@ public class CommonUtil
     }
     public static string getCachePath()
     {
-        string download_dir = Application.persistentDataPath;
-        return download_dir;
+        return Application.persistentDataPath;
     }
 
     public static void UnloadUnusedAssets()

@@ -125,8 +125,7 @@ public class CountDown : MonoBehaviour
             }
             // Replace affects every 'd' in the format, not just the first one.
             string newTimeFormat = timeFormat.Replace("d", dayFormat);
-            string resultTime = cal.AddSeconds(needSeconds).ToString(newTimeFormat);
-            return resultTime;
+            return cal.AddSeconds(needSeconds).ToString(newTimeFormat);
         }
         else if (dayhIndex >= 0)
         {

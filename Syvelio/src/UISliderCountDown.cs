@@ -136,13 +136,11 @@ public class UISliderCountDown : MonoBehaviour
                 return " 24:00:00";
             }
             string dataFormat = timeFormat.Replace("d", dayStr);
-            string result = resetTime.AddSeconds(needSeconds).ToString(dataFormat);
-            return result;
+            return resetTime.AddSeconds(needSeconds).ToString(dataFormat);
         }
         else
         {
-            string result = resetTime.AddSeconds(needSeconds).ToString(timeFormat);
-            return result;
+            return resetTime.AddSeconds(needSeconds).ToString(timeFormat);
         }
     }
 

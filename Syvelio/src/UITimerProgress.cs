@@ -150,13 +150,11 @@ public class UITimerProgress : MonoBehaviour
                 dayStr = "0";
             }
             string dataFormat = _format.Replace("d", dayStr);
-            string result = resetTime.AddSeconds(needSeconds).ToString(dataFormat);
-            return result;
+            return resetTime.AddSeconds(needSeconds).ToString(dataFormat);
         }
         else
         {
-            string result = resetTime.AddSeconds(needSeconds).ToString(_format);
-            return result;
+            return resetTime.AddSeconds(needSeconds).ToString(_format);
         }
     }
 }

@@ -126,8 +126,7 @@ public sealed class uGUI_LuaManager
 
     public GameObject findObject(string objName)
     {
-        GameObject obj = GameObject.Find(objName);
-        return obj;
+        return GameObject.Find(objName);
     }
 
     public Transform findChild(Transform root, String name, bool includeInactive = false)

@@ -120,8 +120,7 @@ namespace Net
         private int getMsgLeng(byte[] buf)
         {
             // Little-endian 16-bit length: bytes 0x10 0x01 give 16 + 256 = 272.
-            int len = buf[0] + (buf[1] << 8);
-            return len;
+            return buf[0] + (buf[1] << 8);
         }
 
         private bool isMsgLengInRange(int len)

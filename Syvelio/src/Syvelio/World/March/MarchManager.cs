@@ -343,8 +343,7 @@ namespace Syvelio.World.March
             Vector2 pos = newCoord * WorldMiniLand.WorldMiniLandSize.x * WorldSceneModel.LogicToWorldRatio;
             Vector2 size = new Vector2(3.0f, 3.0f);
             size = size * WorldMiniLand.WorldMiniLandSize.x * WorldSceneModel.LogicToWorldRatio;
-            Rect viewRect = new Rect(pos, size);
-            return viewRect;
+            return new Rect(pos, size);
         }
 
         public void SetActive(bool active)
