@@ -17,7 +17,6 @@ public class AnimShip : MonoBehaviour {
         // Finds the bridge by a fixed scene path; if the path is missing, Find returns null and
         // GetComponent throws.
         objBridgeAnim = GameObject.Find("HomeScene/island_l_02/island_l_02/bridge/FX_Brige");
-        var objHomeScene = GameObject.Find("HomeScene");
         anmBridge = objBridgeAnim.GetComponent<Animator>();
         anmShip = transform.GetComponent<Animator>();
     }

@@ -135,7 +135,7 @@ public class AudioManager
     {
         if (eventName != null && eventName != string.Empty)
         {
-            uint playingId = AkSoundEngine.PostEvent(eventName, SoundObj);
+            AkSoundEngine.PostEvent(eventName, SoundObj);
         }
     }
 
@@ -146,14 +146,14 @@ public class AudioManager
         {
             // Fade-out time is clamped to 0..10000, so negative values become an immediate stop.
             timeFadeOut = Mathf.Clamp(timeFadeOut, 0, 10000);
-            AKRESULT result = AkSoundEngine.ExecuteActionOnEvent(eventName, AkActionOnEventType.AkActionOnEventType_Stop, gameObj, timeFadeOut, AkCurveInterpolation.AkCurveInterpolation_Linear);
+            AkSoundEngine.ExecuteActionOnEvent(eventName, AkActionOnEventType.AkActionOnEventType_Stop, gameObj, timeFadeOut, AkCurveInterpolation.AkCurveInterpolation_Linear);
         }
     }
 
 
     public void StopSound()
     {
-        uint id = AkSoundEngine.PostEvent("Stop_Sound", AudioSetting);
+        AkSoundEngine.PostEvent("Stop_Sound", AudioSetting);
     }
 
 
@@ -178,11 +178,11 @@ public class AudioManager
                 // Only one callback is held, so a second voice posted before the first ends
                 // replaces the first callback.
                 eventCallBack = callBack;
-                uint playingId = AkSoundEngine.PostEvent(eventName, VoiceObj, (uint)AkCallbackType.AK_EndOfEvent, CallBack, null);
+                AkSoundEngine.PostEvent(eventName, VoiceObj, (uint)AkCallbackType.AK_EndOfEvent, CallBack, null);
             }
             else
             {
-                uint playingId = AkSoundEngine.PostEvent(eventName, VoiceObj);
+                AkSoundEngine.PostEvent(eventName, VoiceObj);
             }
         }
 
@@ -194,13 +194,13 @@ public class AudioManager
         // VoiceObj is resolved before the check, so the lookup runs even for an empty name.
         if (eventName != null && eventName != string.Empty && VoiceObj != null)
         {
-            AKRESULT result = AkSoundEngine.ExecuteActionOnEvent(eventName, AkActionOnEventType.AkActionOnEventType_Stop, VoiceObj, timeFadeOut, AkCurveInterpolation.AkCurveInterpolation_Linear);
+            AkSoundEngine.ExecuteActionOnEvent(eventName, AkActionOnEventType.AkActionOnEventType_Stop, VoiceObj, timeFadeOut, AkCurveInterpolation.AkCurveInterpolation_Linear);
         }
     }
 
     public void StopVoice()
     {
-        uint id = AkSoundEngine.PostEvent("Stop_Voice_Dialogue", AudioSetting);
+        AkSoundEngine.PostEvent("Stop_Voice_Dialogue", AudioSetting);
     }
 
 

@@ -198,7 +198,6 @@ namespace Syvelio.World.Entity
             LuaInterface.LuaDictTable ts = dataList.ToDictTable();
             var it = ts.GetEnumerator();
             it.Reset();
-            int cnt = 0;
 
             while (it.MoveNext())
             {
@@ -207,7 +206,6 @@ namespace Syvelio.World.Entity
                 EntityData data;
 
                 uint dataKey = uint.Parse(table["id"].ToString());
-                cnt += 1;
                 if (dic.ContainsKey(dataKey))
                 {
                     data = dic[dataKey];

@@ -392,9 +392,6 @@ namespace Syvelio.World.March{
 		/// </summary>
 		public void SetOrientation(Vector3 orientation)
 		{
-			var right = Quaternion.Euler(0f, 90f, 0f) * orientation;
-			right = right.normalized;
-
 			var forward = orientation.normalized;
 
 			float rowWidth = WorldTrackRoadManager.ArmyConfig.rowWidth;

@@ -442,7 +442,6 @@ namespace Syvelio.World.March
                     // For type 6, the digits above the low pair are split further: 1010306 becomes
                     // 10103, and ownerFlag is 101.
                     marchType /= 100;
-					var state = (int)marchType % 100;
 					var ownerFlag = (int)marchType / 100;//这个是归属标志位，范例：两个两位数形式为 01060001，01为采矿，06为掠夺，00为客户端笛卡尔坐标加偏移(暂开为笛卡尔)，01为我方
 					if (ownerFlag == 101)//归属是自己
 					{
