@@ -12,13 +12,13 @@ public class CellCollider : MonoBehaviour {
 	/// Holds instance IDs of overlapping colliders. Duplicates are allowed, and Remove takes out
 	/// one occurrence, so enter and exit pairs balance.
 	/// </summary>
-	List<int> TriggerDic = new List<int>();
+	List<int> triggerIds = new List<int>();
 
 	/// <summary>
 	/// Neither IsTrigger nor the visuals are updated here.
 	/// </summary>
 	public void ClearTrigger(){
-		TriggerDic.Clear();
+		triggerIds.Clear();
 	}
 
 	// Use this for initialization
@@ -36,7 +36,7 @@ public class CellCollider : MonoBehaviour {
 		if (col.gameObject.name == "groundLayer") {
 			return;
 		}
-		TriggerDic.Add (col.transform.GetInstanceID ());
+		triggerIds.Add (col.transform.GetInstanceID ());
 		CheckTrigger ();
 		UpdateTrigger ();
 	}
@@ -44,12 +44,12 @@ public class CellCollider : MonoBehaviour {
 		if (col.gameObject.name == "groundLayer") {
 			return;
 		}
-		TriggerDic.Remove (col.transform.GetInstanceID ());
+		triggerIds.Remove (col.transform.GetInstanceID ());
 		CheckTrigger ();
 		UpdateTrigger ();
 	}
 	void CheckTrigger(){
-		bool result = TriggerDic.Count > 0;
+		bool result = triggerIds.Count > 0;
 		bool IsChange = false;
 		if (result != IsTrigger) {
 			IsChange = true;

@@ -113,7 +113,7 @@ public class CountDown : MonoBehaviour
         DateTime cal = new DateTime();
         // 是否需要显示d的天数
         int dayIndex = timeFormat.IndexOf('d');
-        int dayhIndex = timeFormat.IndexOf('h');
+        int hourIndex = timeFormat.IndexOf('h');
         if (dayIndex >= 0)
         {
             string dayFormat = string.Empty;
@@ -127,7 +127,7 @@ public class CountDown : MonoBehaviour
             string newTimeFormat = timeFormat.Replace("d", dayFormat);
             return cal.AddSeconds(needSeconds).ToString(newTimeFormat);
         }
-        else if (dayhIndex >= 0)
+        else if (hourIndex >= 0)
         {
             // Any format with an 'h' but no 'd' ends up here, including "hh:mm:ss". It shows whole
             // hours rounded up, so 3601 seconds shows "2".

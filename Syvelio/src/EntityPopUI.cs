@@ -17,7 +17,7 @@ public class EntityPopUI : MonoBehaviour
 
     PopType popType = PopType.None;
 
-    UnityEngine.EventSystems.EventTrigger et = null;
+    UnityEngine.EventSystems.EventTrigger eventTrigger = null;
     LuaInterface.LuaFunction collectFuncall;
 
     public void SetUIPopType(uint type)
@@ -44,33 +44,33 @@ public class EntityPopUI : MonoBehaviour
     {
         // The trigger is added once and only for PopRes. Changing the type afterwards does not
         // remove it.
-        if (et == null && popType == PopType.PopRes)
+        if (eventTrigger == null && popType == PopType.PopRes)
         {
-            et = gameObject.AddComponent<UnityEngine.EventSystems.EventTrigger>();
-            et.triggers.Clear();
+            eventTrigger = gameObject.AddComponent<UnityEngine.EventSystems.EventTrigger>();
+            eventTrigger.triggers.Clear();
             UnityEngine.Events.UnityAction<UnityEngine.EventSystems.BaseEventData> down = new UnityEngine.Events.UnityAction<UnityEngine.EventSystems.BaseEventData>(OnUIDown);
             UnityEngine.EventSystems.EventTrigger.Entry entryDown = new UnityEngine.EventSystems.EventTrigger.Entry();
             entryDown.eventID = UnityEngine.EventSystems.EventTriggerType.PointerDown;
             entryDown.callback.AddListener(down);
-            et.triggers.Add(entryDown);
+            eventTrigger.triggers.Add(entryDown);
 
             UnityEngine.Events.UnityAction<UnityEngine.EventSystems.BaseEventData> up = new UnityEngine.Events.UnityAction<UnityEngine.EventSystems.BaseEventData>(OnUIUp);
             UnityEngine.EventSystems.EventTrigger.Entry entryUp = new UnityEngine.EventSystems.EventTrigger.Entry();
             entryUp.eventID = UnityEngine.EventSystems.EventTriggerType.PointerUp;
             entryUp.callback.AddListener(up);
-            et.triggers.Add(entryUp);
+            eventTrigger.triggers.Add(entryUp);
 
             UnityEngine.Events.UnityAction<UnityEngine.EventSystems.BaseEventData> enter = new UnityEngine.Events.UnityAction<UnityEngine.EventSystems.BaseEventData>(OnUIEnter);
             UnityEngine.EventSystems.EventTrigger.Entry entryEnter = new UnityEngine.EventSystems.EventTrigger.Entry();
             entryEnter.eventID = UnityEngine.EventSystems.EventTriggerType.PointerEnter;
             entryEnter.callback.AddListener(enter);
-            et.triggers.Add(entryEnter);
+            eventTrigger.triggers.Add(entryEnter);
 
             UnityEngine.Events.UnityAction<UnityEngine.EventSystems.BaseEventData> exit = new UnityEngine.Events.UnityAction<UnityEngine.EventSystems.BaseEventData>(OnUIExit);
             UnityEngine.EventSystems.EventTrigger.Entry entryExit = new UnityEngine.EventSystems.EventTrigger.Entry();
             entryExit.eventID = UnityEngine.EventSystems.EventTriggerType.PointerExit;
             entryExit.callback.AddListener(exit);
-            et.triggers.Add(entryExit);
+            eventTrigger.triggers.Add(entryExit);
         }
     }
 

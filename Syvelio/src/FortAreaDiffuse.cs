@@ -3,7 +3,7 @@ using UnityEngine;
 public class FortAreaDiffuse : MonoBehaviour
 {
     private float time;
-    private float len;
+    private float scale;
     public float minLocalScale = 0.1f;
     float maxLocalScale = 1;
 
@@ -23,8 +23,8 @@ public class FortAreaDiffuse : MonoBehaviour
             // scale is 0.1 + 0.9 * 0.25 = 0.325.
             time += Time.deltaTime * speed;
             time = time - (int)time;
-            len = Mathf.Lerp(minLocalScale, maxLocalScale, time);
-            transform.localScale = new Vector3(len, len, 1);
+            scale = Mathf.Lerp(minLocalScale, maxLocalScale, time);
+            transform.localScale = new Vector3(scale, scale, 1);
         }
     }
 

@@ -9,13 +9,13 @@ public class IdleGuideTimeControl : MonoBehaviour
     public float showTime = 2.0f;
     public float intervalTime = 10.0f;
     private float waitTime = 0.1f;
-    private float secondTime = 0.1f;
+    private float tickInterval = 0.1f;
 
 	void Start ()
     {
         imgObj = this.gameObject.transform.FindChild("dialogImg").gameObject;
         // Ticks every 0.1 s.
-        InvokeRepeating("CountSecondFunc", 0, secondTime); 
+        InvokeRepeating("CountSecondFunc", 0, tickInterval); 
     }
 
     void Update ()
@@ -29,7 +29,7 @@ public class IdleGuideTimeControl : MonoBehaviour
     /// </summary>
     void CountSecondFunc()
     {
-        waitTime += secondTime;
+        waitTime += tickInterval;
         // A tick landing exactly on a boundary changes nothing.
         if(waitTime < showTime)
             imgObj.SetActive(true);

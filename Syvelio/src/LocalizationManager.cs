@@ -29,8 +29,8 @@ class LocalizationManager
         string value = string.Empty;
         try
         {
-            object[] obj = LuaManager.getInstance().CallFunction("TextUtil.getText", key);
-            value = obj[0].ToString();
+            object[] results = LuaManager.getInstance().CallFunction("TextUtil.getText", key);
+            value = results[0].ToString();
         }
         catch (System.Exception ex)
         {

@@ -118,12 +118,12 @@ public class LoginModule
 
         uint sum = 0;
         {
-            string guid = TSingleton<Syvelio.Game.LoginModel>.Instance.OpenID;
+            string openId = TSingleton<Syvelio.Game.LoginModel>.Instance.OpenID;
             // Sums the UTF-16 code units, so one id always maps to the same server. For "AB": 65 +
             // 66 = 131, and with 3 servers 131 % 3 = 2.
-            for (int i = 0; i < guid.Length; i++)
+            for (int i = 0; i < openId.Length; i++)
             {
-                sum += guid[i];
+                sum += openId[i];
             }
             // An empty id gives server 0; serverEntryList must be non-empty, or the modulo divides
             // by zero.

@@ -110,10 +110,10 @@ public sealed class LuaManager : TSingleton<LuaManager>
     public int GetGlobalTableLength(string tableName)
     {
         // A missing helper gives 0, but a result that is not an integer makes int.Parse throw.
-        object[] os = CallFunction("CommonUtility.GetGlobalTableLength", tableName);
-        if (os != null && os.Length > 0)
+        object[] results = CallFunction("CommonUtility.GetGlobalTableLength", tableName);
+        if (results != null && results.Length > 0)
         {
-            return int.Parse(os[0].ToString());
+            return int.Parse(results[0].ToString());
         }
 
         return 0;

@@ -10,7 +10,7 @@ using UnityEngine.UI;
 public class MessageLinkButton : MonoBehaviour
 {
 	MessageLinkText linkText;
-	LuaInterface.LuaTable ltTable;
+	LuaInterface.LuaTable linkData;
 	GameObject m_flag;
 
 	string itemdata = string.Empty;
@@ -24,13 +24,13 @@ public class MessageLinkButton : MonoBehaviour
 	//构建消息超链接
 	public void CreateLink (LuaTable data, LuaFunction onLinkClick, LuaFunction onBackClick )
 	{
-		this.ltTable = data;
+		this.linkData = data;
 		string datatext = data ["text"].ToString ();
 		string color = data ["color"].ToString ();
 		string posPt = data ["posPattern"].ToString ();
 		string itemPt = data ["itemPattern"].ToString ();
 		string reportPt = data ["reportPattern"].ToString ();
-		itemdata = ltTable ["data"].ToString ();
+		itemdata = linkData ["data"].ToString ();
 		string finalText = datatext;
 		// Each pass works on the result of the previous one, so links from every non-empty
 		// pattern are kept. With none set, the text is left as it is.

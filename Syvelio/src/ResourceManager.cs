@@ -463,10 +463,10 @@ public class ResourceManager
     private string GetBundleName(string assetPath)
     {
         string fileName = assetPath;
-        int lastSplat = Math.Max(fileName.LastIndexOf("\\"), fileName.LastIndexOf("/"));
-        if (lastSplat >= 0)
+        int lastSlash = Math.Max(fileName.LastIndexOf("\\"), fileName.LastIndexOf("/"));
+        if (lastSlash >= 0)
         {
-            fileName = fileName.Substring(0, lastSplat);
+            fileName = fileName.Substring(0, lastSlash);
         }
         return fileName + ".ab";
     }
@@ -915,11 +915,11 @@ public class ResourceManager
 	[NoToLua]
     public static void WriteFile(string fileName, string content)
     {
-        var vFile = new FileStream(sandboxPath + "/" + fileName, FileMode.Truncate);
-        StreamWriter writer = new StreamWriter(vFile);
+        var fileStream = new FileStream(sandboxPath + "/" + fileName, FileMode.Truncate);
+        StreamWriter writer = new StreamWriter(fileStream);
         writer.Write(content);
         writer.Close();
-        vFile.Close();
+        fileStream.Close();
     }
 
     public static LuaByteBuffer ReadLuaBufferFile(string fileName)

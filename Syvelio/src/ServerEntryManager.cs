@@ -172,8 +172,8 @@ public class ServerEntryManager : TSingleton<ServerEntryManager>
             }
             else
             {
-                Syvelio.Util.Version.VersionState re = VersionManager.CompareVersion(localVersion, version);
-                if (re == Syvelio.Util.Version.VersionState.Lower)
+                Syvelio.Util.Version.VersionState comparison = VersionManager.CompareVersion(localVersion, version);
+                if (comparison == Syvelio.Util.Version.VersionState.Lower)
                 {
                     PlayerPrefs.SetString("BroadNoticeKey", version);
                     LuaManager.getInstance().CallFunction("PlayerManager.ShowBroadNoticeWindow", version, title, content, datestr);

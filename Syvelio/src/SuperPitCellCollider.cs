@@ -19,11 +19,11 @@ public class SuperPitCellCollider : MonoBehaviour
     private bool IsInIsland;
     private bool IsInSelf;
 
-    private List<int> TriggerDic = new List<int>();
+    private List<int> triggerIds = new List<int>();
 
     public void ClearTrigger()
     {
-        TriggerDic.Clear();
+        triggerIds.Clear();
     }
 
     private void OnTriggerEnter(Collider col)
@@ -47,7 +47,7 @@ public class SuperPitCellCollider : MonoBehaviour
         }
 
         // Stored in a list, so a duplicate enter adds a second entry and each exit removes one.
-        TriggerDic.Add(col.transform.GetInstanceID());
+        triggerIds.Add(col.transform.GetInstanceID());
 
         CheckTrigger();
 
@@ -73,7 +73,7 @@ public class SuperPitCellCollider : MonoBehaviour
             return;
         }
 
-        TriggerDic.Remove(col.transform.GetInstanceID());
+        triggerIds.Remove(col.transform.GetInstanceID());
 
         CheckTrigger();
 
@@ -97,7 +97,7 @@ public class SuperPitCellCollider : MonoBehaviour
             {
                 // On the island, the cell is blocked when any other collider overlaps it. The
                 // callback fires only when this changes.
-                bool newState = TriggerDic.Count > 0;
+                bool newState = triggerIds.Count > 0;
 
                 bool changed = false;
 

@@ -22,10 +22,10 @@ public class WaterSelect : MonoBehaviour {
 
 	private bool UseWaterV2()
 	{
-		string vgqCoreName = SystemInfo.graphicsDeviceName;
-		Debug.Log("WaterSelect.UseWaterV2:" + vgqCoreName);
+		string gpuName = SystemInfo.graphicsDeviceName;
+		Debug.Log("WaterSelect.UseWaterV2:" + gpuName);
 		// A case-sensitive substring match on the GPU name.
-		if(vgqCoreName.IndexOf("Mali") >= 0)
+		if(gpuName.IndexOf("Mali") >= 0)
 		{
 			Debug.Log("WaterSelect.UseWaterV2 true");
 			return true;

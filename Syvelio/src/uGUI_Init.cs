@@ -362,12 +362,12 @@ public class uGUI_Init : TSingletonMono<uGUI_Init>
   {
     try
     {
-      System.Collections.ArrayList paraml = args as System.Collections.ArrayList;
-      GameObject go = paraml[0] as GameObject;
-      string str = paraml[1].ToString();
-      LuaFunction func = paraml[2] as LuaFunction;
+      System.Collections.ArrayList argList = args as System.Collections.ArrayList;
+      GameObject go = argList[0] as GameObject;
+      string eventType = argList[1].ToString();
+      LuaFunction func = argList[2] as LuaFunction;
 
-      switch (str)
+      switch (eventType)
       {
         // Button and the cases below it append a listener, so binding the same object twice calls
         // the handler twice. Toggle, Slider and InputField clear their listeners first, so
@@ -628,15 +628,15 @@ public class uGUI_Init : TSingletonMono<uGUI_Init>
 
   private void InitAkGameObject()
   {
-    var gameGoj = GetUINode(UINodeEnum.UICamera);
-    var akGameObj = gameGoj.GetComponent<AkGameObj>();
+    var uiCamera = GetUINode(UINodeEnum.UICamera);
+    var akGameObj = uiCamera.GetComponent<AkGameObj>();
     if( akGameObj == null)
     {
-      akGameObj = gameGoj.AddComponent<AkGameObj>();
+      akGameObj = uiCamera.AddComponent<AkGameObj>();
     }
     // UI sounds are played from the camera object with environment effects turned off.
     akGameObj.isEnvironmentAware = false;
-    UIAkGameObject = gameGoj;
+    UIAkGameObject = uiCamera;
   }
 
   #endregion

@@ -95,9 +95,9 @@ namespace Net
         private void completeRead()
         {
             // The frame is header plus body, so a body length of 16 parses 20 bytes from offset 0.
-            UMessage m = UMessage.Parse(receiveBuffer, msgLeng + HEAD_SIZE);
-            m.Decompress();
-            OnMessage(m);
+            UMessage message = UMessage.Parse(receiveBuffer, msgLeng + HEAD_SIZE);
+            message.Decompress();
+            OnMessage(message);
             isProcessHeader = true;
         }
 

@@ -19,15 +19,15 @@ namespace Syvelio.Common
             // Keyed by the full type name. Return<T> must use the same T as Get<T>, because a base
             // or interface type queues under a different key.
             string key = type.ToString();
-            Queue<object> objToes = null;
-            avaliableObjs.TryGetValue(key, out objToes);
-            if (objToes == null)
+            Queue<object> freeObjs = null;
+            avaliableObjs.TryGetValue(key, out freeObjs);
+            if (freeObjs == null)
             {
-                objToes = new Queue<object>();
-                avaliableObjs[key] = objToes;
+                freeObjs = new Queue<object>();
+                avaliableObjs[key] = freeObjs;
             }
             object obj = null;
-            if (objToes.Count == 0)
+            if (freeObjs.Count == 0)
             {
                 // Requires a public parameterless constructor. A new object is recorded in
                 // existObjs but is not put in the free queue.
@@ -43,7 +43,7 @@ namespace Syvelio.Common
             }
             else
             {
-                obj = objToes.Dequeue();
+                obj = freeObjs.Dequeue();
             }
             return obj as T;
         }
@@ -56,22 +56,22 @@ namespace Syvelio.Common
         {
             Type type = typeof(T);
             string key = type.ToString();
-            List<object> objToes = null;
-            existObjs.TryGetValue(key, out objToes);
-            if (objToes == null)
+            List<object> uniqueObjs = null;
+            existObjs.TryGetValue(key, out uniqueObjs);
+            if (uniqueObjs == null)
             {
-                objToes = new List<object>();
-                existObjs[key] = objToes;
+                uniqueObjs = new List<object>();
+                existObjs[key] = uniqueObjs;
             }
             object obj = null;
-            if (objToes.Count == 0)
+            if (uniqueObjs.Count == 0)
             {
                 obj = Activator.CreateInstance<T>();
-                objToes.Add(obj);
+                uniqueObjs.Add(obj);
             }
             else
             {
-                obj = objToes[0];
+                obj = uniqueObjs[0];
             }
             return obj as T;
         }
@@ -80,18 +80,18 @@ namespace Syvelio.Common
         {
             Type type = typeof(T);
             string key = type.ToString();
-            Queue<object> objToes = null;
-            avaliableObjs.TryGetValue(key, out objToes);
-            if (objToes == null)
+            Queue<object> freeObjs = null;
+            avaliableObjs.TryGetValue(key, out freeObjs);
+            if (freeObjs == null)
             {
-                objToes = new Queue<object>();
-                avaliableObjs[key] = objToes;
+                freeObjs = new Queue<object>();
+                avaliableObjs[key] = freeObjs;
             }
             // An object already in the queue is ignored, so returning it twice does not hand it
             // out twice. The check scans the whole queue.
-            if (!objToes.Contains(obj))
+            if (!freeObjs.Contains(obj))
             {
-                objToes.Enqueue(obj);
+                freeObjs.Enqueue(obj);
             }
         }
     }
