@@ -18,14 +18,14 @@ public class UILoadingManager : MonoBehaviour
 
     private bool isOn;
     private float percentage;
-    private float currentPercentage;
+    private float previousPercentage;
 
     private bool enableRandomTips = false;
     private float randomInterval = 5f;
     /// <summary>
     /// Starts above randomInterval so the first FixedUpdate while shown picks a tip at once.
     /// </summary>
-    private float deltaTime = 5.1f; //第一次是回调 所以就设置的5.1
+    private float tipElapsed = 5.1f; //第一次是回调 所以就设置的5.1
 
     public LuaInterface.LuaFunction luaFunc = null;
 
@@ -61,21 +61,21 @@ public class UILoadingManager : MonoBehaviour
             }
 
             // A new random tip is shown every randomInterval seconds while the screen is on and tips are enabled.
-            if (enableRandomTips && deltaTime > randomInterval)
+            if (enableRandomTips && tipElapsed > randomInterval)
             {
-                deltaTime = 0;
+                tipElapsed = 0;
                 RandomTips();
             }
             else
             {
-                deltaTime += Time.deltaTime;
+                tipElapsed += Time.deltaTime;
             }
 
             // The slider moves faster the larger the gap between the previous and the new target,
             // e.g. 50 * 0.02 * (0.6 - 0.2) = 0.4 per step.
             if (loadingSlider.value < percentage)
             {
-                loadingSlider.value = Mathf.Min(percentage, loadingSlider.value + animationSpeed * Time.deltaTime * (percentage - currentPercentage));
+                loadingSlider.value = Mathf.Min(percentage, loadingSlider.value + animationSpeed * Time.deltaTime * (percentage - previousPercentage));
             }
         }
     }
@@ -93,7 +93,7 @@ public class UILoadingManager : MonoBehaviour
             }
 
             isOn = true;
-            currentPercentage = this.percentage;
+            previousPercentage = this.percentage;
             this.percentage = percentage;
             // A titled update stops tips so the title text stays visible until the untitled
             // overload turns tips back on.
@@ -117,14 +117,14 @@ public class UILoadingManager : MonoBehaviour
             }
 
             isOn = true;
-            currentPercentage = this.percentage;
+            previousPercentage = this.percentage;
             this.percentage = percentage;
             // Tips restart only on the first untitled call after a titled one, so repeated
             // progress calls do not reshuffle the text.
             if (!enableRandomTips)
             {
                 enableRandomTips = true;
-                deltaTime = 0;
+                tipElapsed = 0;
                 RandomTips();
             }
         }
@@ -138,7 +138,7 @@ public class UILoadingManager : MonoBehaviour
     public void Reset()
     {
         isOn = false;
-        currentPercentage = 0f;
+        previousPercentage = 0f;
         percentage = 0f;
         loadingSlider.value = 0f;
         fx.anchoredPosition3D = new Vector3(0f, fx.anchoredPosition3D.y, fx.anchoredPosition3D.z);

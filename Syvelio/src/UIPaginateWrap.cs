@@ -128,17 +128,17 @@ public class UIPaginateWrap
     {
         try
         {
-            // Registers a page from exactly four arguments: the widget, a UIPageEnum key, a
-            // resource string and the page GameObject.
+            // Registers a page from exactly four arguments: the widget, a UIPageEnum type, a
+            // key string and the page GameObject.
             ToLua.CheckArgsCount(L, 4);
             UIPaginate paginate = (UIPaginate)ToLua.CheckObject(L, 1, typeof(UIPaginate));
             // The key is checked against UIPageEnum with CheckObject and then cast from the
             // returned object.
             UIPageEnum type = (UIPageEnum)ToLua.CheckObject(L, 2, typeof(UIPageEnum));
-            string resources = ToLua.CheckString(L, 3);
+            string key = ToLua.CheckString(L, 3);
             // Anything but a GameObject raises a Lua error.
             UnityEngine.GameObject page = (UnityEngine.GameObject)ToLua.CheckUnityObject(L, 4, typeof(UnityEngine.GameObject));
-            paginate.AddPage(type, resources, page);
+            paginate.AddPage(type, key, page);
             return 0;
         }
         catch (Exception ex)

@@ -47,13 +47,13 @@ public class UIResourceWrap
     {
         try
         {
-            // Takes exactly three arguments: the component, the actor id truncated to int, and a
-            // boolean passed on as unLock.
+            // Takes exactly three arguments: the component, the target truncated to int, and a
+            // boolean passed on as withAni.
             ToLua.CheckArgsCount(L, 3);
             UIResource resource = (UIResource)ToLua.CheckObject(L, 1, typeof(UIResource));
-            int actorId = (int)LuaDLL.luaL_checknumber(L, 2);
-            bool unLock = LuaDLL.luaL_checkboolean(L, 3);
-            resource.UpData(actorId, unLock);
+            int target = (int)LuaDLL.luaL_checknumber(L, 2);
+            bool withAni = LuaDLL.luaL_checkboolean(L, 3);
+            resource.UpData(target, withAni);
             return 0;
         }
         catch (Exception ex)

@@ -50,16 +50,16 @@ public class UITimerProgressWrap
 		int result;
 		try
 		{
-			// There are six slots: self, total time, current time, particle name, GameObject and
+			// There are six slots: self, total time, remaining time, format, GameObject and
 			// completion callback, in that order.
 			ToLua.CheckArgsCount(L, 6);
 			UITimerProgress uITimerProgress = (UITimerProgress)ToLua.CheckObject(L, 1, typeof(UITimerProgress));
 			double totalTime = LuaDLL.luaL_checknumber(L, 2);
-			double currTime = LuaDLL.luaL_checknumber(L, 3);
-			string particleName = ToLua.CheckString(L, 4);
+			double remainTime = LuaDLL.luaL_checknumber(L, 3);
+			string format = ToLua.CheckString(L, 4);
 			UnityEngine.GameObject obj = (UnityEngine.GameObject)ToLua.CheckUnityObject(L, 5, typeof(UnityEngine.GameObject));
 			LuaFunction onCompleted = ToLua.CheckLuaFunction(L, 6);
-			uITimerProgress.init(totalTime, currTime, particleName, obj, onCompleted);
+			uITimerProgress.init(totalTime, remainTime, format, obj, onCompleted);
 			// Nothing is pushed, so Lua sees no return value.
 			result = 0;
 		}

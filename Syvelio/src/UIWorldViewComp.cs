@@ -122,8 +122,8 @@ public class UIWorldViewComp : MonoBehaviour
 
         // The vector is reversed and turned -45 degrees about Y. The angle, the label flip and the
         // position all use this turned vector.
-        Quaternion worldToLogicRatio = Quaternion.Euler(0, -45, 0);
-        targetDir = worldToLogicRatio * (-targetDir);
+        Quaternion viewRotation = Quaternion.Euler(0, -45, 0);
+        targetDir = viewRotation * (-targetDir);
         // The mark hides when the squared length is under 5000 (about 70.7 units) or when the home
         // position is the origin.
         if (targetDir.sqrMagnitude < Distance_Threshold || homeWorldPos == Vector3.zero)

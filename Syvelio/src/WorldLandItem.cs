@@ -312,20 +312,20 @@ public class WorldLandItem : MonoBehaviour
         objDic = entityDic[intType];
     }
 
-    private WorldMapEntity GetEntityPool(EntityData data)
+    private WorldMapEntity GetPooledEntity(EntityData data)
     {
-        WorldMapEntity _pool = null;
+        WorldMapEntity entity = null;
         uint identity = data.getIdentity();
-        WorldMapEntityPool poolManager = null;
+        WorldMapEntityPool pool = null;
         int _type = (int)data.type;
         if (!entityPool.ContainsKey(_type))
         {
             entityPool[_type] = new WorldMapEntityPool();
         }
-        poolManager = entityPool[_type];
-        _pool = poolManager.Get(identity);
+        pool = entityPool[_type];
+        entity = pool.Get(identity);
 
-        return _pool;
+        return entity;
     }
     // 加载场景实体
     private bool LoadMapEntity(WorldEntityType type)
@@ -359,7 +359,7 @@ public class WorldLandItem : MonoBehaviour
         data.truthPos = translatePos(data.pos);
 
         // Reuses a hidden entity with the same identity, or builds a new one.
-        WorldMapEntity item = GetEntityPool(data);
+        WorldMapEntity item = GetPooledEntity(data);
         // 如果没有池中的物体，则重新创建
         if (null == item)
         {

@@ -538,9 +538,9 @@ public class WorldSceneManager : CachedMono, IScene
         cameraGroup = CachedTransform.Find("CameraRoot").gameObject;
 
         Transform cameraObject = CommonUtil.myFindChild(CachedTransform, "Camera", false);
-        Transform op2CameraObj = CommonUtil.myFindChild(CachedTransform, "OpCamera", false);
+        Transform opCameraObj = CommonUtil.myFindChild(CachedTransform, "OpCamera", false);
         _sceneCamera = cameraObject.GetComponent<Camera>();
-        opCamera = op2CameraObj.GetComponent<Camera>();
+        opCamera = opCameraObj.GetComponent<Camera>();
         _cameraCtrl = cameraObject.GetComponent<WorldCameraCtrl>();
         _entityCamera = cameraObject.GetComponent<Camera>();
 

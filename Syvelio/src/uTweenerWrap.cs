@@ -159,8 +159,8 @@ public class uTweenerWrap
 			float factor = (float)LuaInterface.LuaDLL.luaL_checknumber(L, 2);
 			// This must be a Lua boolean. luaL_checkboolean raises an error instead of treating
 			// nil or a number as false.
-			bool inForward = LuaInterface.LuaDLL.luaL_checkboolean(L, 3);
-			uTweener.Sample(factor, inForward);
+			bool isFinished = LuaInterface.LuaDLL.luaL_checkboolean(L, 3);
+			uTweener.Sample(factor, isFinished);
 			result = 0;
 		}
 		catch (System.Exception e)

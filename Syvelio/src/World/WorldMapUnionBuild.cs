@@ -20,11 +20,11 @@ namespace World
             }
 
             this.owner = uint.Parse(data["owner"].ToString());
-            float logicX = float.Parse(data["x"].ToString());
+            float x = float.Parse(data["x"].ToString());
             // The "z" key supplies the map Y coordinate, and the values are taken as world units
             // with no ratio applied.
-            float logicY = float.Parse(data["z"].ToString());
-            worldPos = new Vector3(logicX, 0, logicY);
+            float z = float.Parse(data["z"].ToString());
+            worldPos = new Vector3(x, 0, z);
             this.initCellInfo();
             // The transform uses the position after SetPos, so the building sits on its cell.
             gameObject.transform.position = this.CellInfo.WorldPos;

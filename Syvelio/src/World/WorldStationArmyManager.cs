@@ -81,7 +81,7 @@ namespace World {
 		{
 			// Keys are gathered first because removing entries while enumerating the dictionary
 			// throws.
-			List<string> charidList = new List<string> ();
+			List<string> uidsToRemove = new List<string> ();
 			foreach (KeyValuePair<string, Transform> kvp in mArmyDic)
 			{
 				GameObject go;
@@ -90,12 +90,12 @@ namespace World {
 				if(army!=null){
 					Debug.Log("Compare uid"+kvp.Key+" owner "+army.owner);
 					if(army.owner == charid){
-						charidList.Add(kvp.Key);
+						uidsToRemove.Add(kvp.Key);
 					}
 				}
 			}
 
-			foreach(string key in charidList){
+			foreach(string key in uidsToRemove){
 				GameObject.DestroyImmediate(mArmyDic[key].gameObject);
 				mArmyDic.Remove(key);
 			}
