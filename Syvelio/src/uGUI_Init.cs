@@ -194,23 +194,29 @@ public class uGUI_Init : TSingletonMono<uGUI_Init>
   {
     if (luaExecuteInvokeList.Count != 0)
     {
-      // Walks backwards so that removing the current index does not skip the next entry.
-      for (int i = luaExecuteInvokeList.Count - 1; i >= 0; i--)
+      // Walks a copy backwards, because a callback may add entries or remove named ones; an entry
+      // removed meanwhile is skipped.
+      LuaFunctionInvokeStruct[] invokes = luaExecuteInvokeList.ToArray();
+      for (int i = invokes.Length - 1; i >= 0; i--)
       {
+        if (!luaExecuteInvokeList.Contains(invokes[i]))
+        {
+          continue;
+        }
         // The callback runs on the first frame after the countdown reaches zero. Example: 0.5s at
         // 50 fps is about 25 frames of SubTime, then the call comes one frame later. An entry with
         // a null function is dropped without a call.
-        if (luaExecuteInvokeList[i].invokeTime <= 0f)
+        if (invokes[i].invokeTime <= 0f)
         {
-          if (luaExecuteInvokeList[i].luaFunc != null)
+          if (invokes[i].luaFunc != null)
           {
-            luaExecuteInvokeList[i].luaFunc.Call();
+            invokes[i].luaFunc.Call();
           }
-          luaExecuteInvokeList.Remove(luaExecuteInvokeList[i]);
+          luaExecuteInvokeList.Remove(invokes[i]);
         }
         else
         {
-          luaExecuteInvokeList[i].SubTime();
+          invokes[i].SubTime();
         }
       }
 
@@ -218,8 +224,15 @@ public class uGUI_Init : TSingletonMono<uGUI_Init>
 
     if (luaRepeatInvokeFunctionDic.Count > 0)
     {
-      foreach (var item in luaRepeatInvokeFunctionDic)
+      // A callback may add or remove repeat functions, so a copy is walked and an entry removed
+      // meanwhile is skipped.
+      foreach (var item in new List<KeyValuePair<string, LuaRepeatInvokeFunction>>(luaRepeatInvokeFunctionDic))
       {
+        LuaRepeatInvokeFunction current;
+        if (!luaRepeatInvokeFunctionDic.TryGetValue(item.Key, out current) || current != item.Value)
+        {
+          continue;
+        }
         item.Value.Update();
         if (item.Value.CanDelete())
         {

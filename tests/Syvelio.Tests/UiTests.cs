@@ -330,7 +330,10 @@ namespace Syvelio.Tests
             lua.DoString(@"
                 local ui = uGUI_LuaManager.GetInstance()
                 ui:DelegateLuaFunctionToUnityInvoke(function() record('later', now) end, 0.5)
-                ui:AddRepeatFunction('tick', 0.25, function() record('tick', now) end, 3)");
+                ui:AddRepeatFunction('tick', 0.25, function() record('tick', now) end, 3)
+                ui:DelegateLuaFunctionToUnityInvokeName(function() record('cancelled') end, 1, 'named')
+                ui:DelegateLuaFunctionToUnityInvoke(function() record('cancel', now) ui:RemoveDelegateLuaFunctionToUnityInovke(nil, 'named') end, 0.75)
+                ui:AddRepeatFunction('spawn', 1, function() ui:AddRepeatFunction('spawned', 0.5, function() record('spawned', now) end, 1) end, 1)");
 
             for (int frame = 1; frame <= 12; frame++)
             {
@@ -338,7 +341,7 @@ namespace Syvelio.Tests
                 EngineHost.Frame(0.125f);
             }
 
-            Assert.Equal(new[] { "tick,2", "tick,4", "later,5", "tick,6" }, LuaCalls());
+            Assert.Equal(new[] { "tick,2", "tick,4", "later,5", "tick,6", "cancel,7", "spawned,12" }, LuaCalls());
         }
 
         [Fact]
