@@ -175,9 +175,8 @@ public class UICenterOnChild : MonoBehaviour, IEndDragHandler, IDragHandler, IBe
 	{
 		startPos = _container.localPosition.x;
 		_centering = true;
-		// A fake drag of +0.1 is smaller than the threshold, so it only snaps to the nearest cell
-		// unless sensitiveFactor is tiny.
-		endPos = _container.localPosition.x+0.1f;
+		// A fake drag of one cell, which is past the threshold, so it steps one cell.
+		endPos = _container.localPosition.x + grid.cellSize.x + grid.spacing.x;
 		_targetPos = FindTargetPos();
 	}
 	//x->正方向移动到下一个标记物
@@ -185,7 +184,7 @@ public class UICenterOnChild : MonoBehaviour, IEndDragHandler, IDragHandler, IBe
     {
         startPos = _container.localPosition.x;
         _centering = true;
-        endPos = _container.localPosition.x-0.1f;
+        endPos = _container.localPosition.x - grid.cellSize.x - grid.spacing.x;
         _targetPos = FindTargetPos();
     }
 

@@ -769,6 +769,13 @@ namespace Syvelio.Tests
 
             Assert.Equal(-210f, content.localPosition.x, 1);
             Assert.Equal("page1", ((GameObject)lua["chosen"]).name);
+
+            center.MoveToNextRightItem();
+            EngineHost.RunFrames(30, 0.05f);
+            Assert.Equal(-420f, content.localPosition.x, 1);
+            center.MoveToNextLeftItem();
+            EngineHost.RunFrames(30, 0.05f);
+            Assert.Equal("page1", ((GameObject)lua["chosen"]).name);
         }
 
         [Fact]
