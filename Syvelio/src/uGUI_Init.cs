@@ -183,7 +183,8 @@ public class uGUI_Init : TSingletonMono<uGUI_Init>
 
   void UpdateRepeate()
   {
-    foreach (var func in luaRepeatInvokeList)
+    // A copy is walked, as a callback may add another.
+    foreach (var func in luaRepeatInvokeList.ToArray())
     {
       func.Call();
     }

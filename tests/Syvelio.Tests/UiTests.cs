@@ -342,6 +342,12 @@ namespace Syvelio.Tests
             }
 
             Assert.Equal(new[] { "tick,2", "tick,4", "later,5", "tick,6", "cancel,7", "spawned,12" }, LuaCalls());
+
+            lua.DoString(@"
+                local ui = uGUI_LuaManager.GetInstance()
+                ui:AddLuaFunctionRepeateInvoke(function() ui:AddLuaFunctionRepeateInvoke(function() record('repeat') end) end)");
+            EngineHost.RunFrames(66, 1f / 3f);
+            Assert.Equal("repeat", LuaCalls().Last());
         }
 
         [Fact]
